@@ -1,0 +1,4 @@
+using Calleno.OpenCNC;
+namespace Calleno.OpenCNC
+{
+}

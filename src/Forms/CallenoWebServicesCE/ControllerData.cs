@@ -1,0 +1,21 @@
+namespace Calleno.OpenCNC.Forms.CallenoWebServicesCE
+{
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace = "http://schemas.microsoft.com/clr/nsassem/CncMeeting/CncMeeting%2C%20Version%3D1.0" +
+        ".1153.18882%2C%20Culture%3Dneutral%2C%20PublicKeyToken%3Dnull")]
+    public partial class ControllerData
+    {
+        /// <summary>
+        /// Field names and types are the SOAP contract; changing either breaks exchange with the
+        /// service.
+        /// </summary>
+        public string MachineID;
+
+        public string Location;
+
+        public string Version;
+
+        public long ParamSize;
+    }
+}
