@@ -769,9 +769,8 @@ namespace Calleno.OpenCNC
         {
             Out_OCK_LASER_ReloadDistortionTable sOutBuffer = new Out_OCK_LASER_ReloadDistortionTable();
             int RetVal = 0;
-            // This overload takes no link handle and no input buffer, only the output struct and
-            // its size.
-            RetVal = OcApi.KrnlAPI(OCK_CODE.LASER_ReloadDistortionTable, ref sOutBuffer, Marshal.SizeOf(sOutBuffer));
+            // This overload takes no link handle and no input buffer.
+            RetVal = OcApi.KrnlAPI(OCK_CODE.LASER_ReloadDistortionTable, IntPtr.Zero, 0, ref sOutBuffer, Marshal.SizeOf(sOutBuffer));
             if (FAILED(RetVal))
             {
                 return false;
@@ -839,9 +838,7 @@ namespace Calleno.OpenCNC
             sInBuffer.xPos = xPos;
             sInBuffer.yPos = yPos;
             sInBuffer.zPos = zPos;
-            // This overload is called without an output byte count, unlike the other laser calls
-            // here.
-            int RetVal = OcApi.KrnlAPI(OCK_CODE.LASER_DoInverseTransform, ref sInBuffer, Marshal.SizeOf(sInBuffer), ref sOutBuffer);
+            int RetVal = OcApi.KrnlAPI(OCK_CODE.LASER_DoInverseTransform, ref sInBuffer, Marshal.SizeOf(sInBuffer), ref sOutBuffer, Marshal.SizeOf(sOutBuffer));
             if (FAILED(RetVal))
             {
                 // null signals failure, so callers must check for it before indexing.

@@ -617,7 +617,7 @@ namespace Calleno.OpenCNC
         {
             int nNullIn = 0;
             Out_OCK_GetFeedrateOverride nullOut = new Out_OCK_GetFeedrateOverride();
-            int nReturn = OcApi.KrnlAPI(OCK_CODE.GetRapidTravelOverride, ref nNullIn, 0, ref nullOut,
+            int nReturn = OcApi.KrnlAPI(OCK_CODE.GetFeedrateOverride, ref nNullIn, 0, ref nullOut,
                             System.Runtime.InteropServices.Marshal.SizeOf(nullOut));
             if (FAILED(nReturn))
             {

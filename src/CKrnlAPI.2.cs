@@ -1245,7 +1245,7 @@ namespace Calleno.OpenCNC
         //
         public static double GetPitchCompSpace(int nAxisID)
         {
-            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_PitchCompSpace)));
+            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_PCOMP_SPACE)));
         }	// GetPitchCompSpace
 
         //
@@ -1255,7 +1255,7 @@ namespace Calleno.OpenCNC
         {
             // The value is converted to Int32 and then widened to Int64. A value outside the Int32
             // range throws OverflowException.
-            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_PitchCompHomeIndex)));
+            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_PCOMP_HOMEIDX)));
         }   // GetPitchCompHomeIndex
 
         //
@@ -1263,7 +1263,7 @@ namespace Calleno.OpenCNC
         //
         public static int GetSearchOriginStatus(int nAxisID)
         {
-            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_SearchRefPointFSM)));
+            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_HOME_STATUS)));
         }	// GetSearchOriginStatus
 
         //
@@ -1271,7 +1271,7 @@ namespace Calleno.OpenCNC
         //
         public static int GetFricCompMethod(int nAxisID)
         {
-            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_FricCompMethod)));
+            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_FricComp_Method)));
         }	// GetFricCompMethod
 
         //
@@ -1279,7 +1279,7 @@ namespace Calleno.OpenCNC
         //
         public static int IsDrvSupportTFF(int nAxisID)
         {
-            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_IsDrvSupportTFF)));
+            return (Convert.ToInt32(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_IsDrvSupportTFF)));
         }	// IsDrvSupportTFF
 
         //
@@ -1288,7 +1288,7 @@ namespace Calleno.OpenCNC
         public static bool TFFGlitchCompLStatus(int nAxisID)
         {
             // Convert.ToBoolean treats a nonzero numeric state as true.
-            return (Convert.ToBoolean(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_TFFGlitchCompLStatus)));
+            return (Convert.ToBoolean(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_TFFGlitchCompLStatus)));
         }   // TFFGlitchCompLStatus
 
         //
@@ -1296,7 +1296,7 @@ namespace Calleno.OpenCNC
         //
         public static double GetMotorInerita(int nAxisID)
         {
-            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_MotorInerita)));
+            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_MotorInerita)));
         }   // GetMotorInerita
 
         //
@@ -1304,7 +1304,7 @@ namespace Calleno.OpenCNC
         //
         public static double GetRatedTorque(int nAxisID)
         {
-            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_RatedTorque)));
+            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_RatedTorque)));
         }   // GetRatedTorque
 
         //
@@ -1312,7 +1312,7 @@ namespace Calleno.OpenCNC
         //
         public static double GetStaticFricPos(int nAxisID)
         {
-            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_StaticFricPos)));
+            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_FricCoeff_StaticFricPos)));
         }   // GetStaticFricPos
 
         //
@@ -1320,7 +1320,7 @@ namespace Calleno.OpenCNC
         //
         public static double GetStaticFricNeg(int nAxisID)
         {
-            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)TAxisState.state_StaticFricNeg)));
+            return (Convert.ToDouble(MultiTCPAxisStateGetValue(IntPtr.Zero, nAxisID, (int)AxisState.AX_VAR_FricCoeff_StaticFricNeg)));
         }	// GetStaticFricNeg
 
         //

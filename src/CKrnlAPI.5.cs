@@ -424,7 +424,7 @@ namespace Calleno.OpenCNC
             switch ((EventTriggerEnum.EDataType) tHeader.DataType)
             {
                 case EventTriggerEnum.EDataType.DT_SYSTIME:
-                    tList.Add(new EventTriggerStruct.DataRecord(tHeader.EventID, tHeader.DataType, tHeader.DataArg, ((long)tHeader.TimeTick.QuadPart), 0d));
+                    tList.Add(new EventTriggerStruct.DataRecord(tHeader.EventID, tHeader.DataType, tHeader.DataArg, ((ulong)tHeader.TimeTick.QuadPart), 0d));
 
                 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-using TParamSpec = Calleno.OpenCNC.SimpleKernelAPI.TParamSpec;
+using TParamSpec = Calleno.OpenCNC.TParamSpec;
 
 namespace Calleno.OpenCNC
 {

@@ -894,7 +894,7 @@ namespace Calleno.OpenCNC
             /// </summary>
             public Object Polling(int nNo)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_GLOBAL, nNo);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.GLOBAL_VARIABLE, nNo);
                 if (value == null)
                     return default(Vacant);
                 else
@@ -912,7 +912,7 @@ namespace Calleno.OpenCNC
 
             public Object Polling(int nID, int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_COORD_VAR, nIndex, nID);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.SYSTEM_VARIABLE, nIndex, nID);
                 if (value == null)
                     return default(Vacant);
                 else
@@ -931,7 +931,7 @@ namespace Calleno.OpenCNC
             internal TCoordStateVariableZone() { }
             public Object Polling(int nID, int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_COORD_STATE, nIndex, nID);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.COORD_VARIABLE, nIndex, nID);
                 if (value == null)
                     return default(Vacant);
                 else
@@ -993,7 +993,7 @@ namespace Calleno.OpenCNC
             /// </summary>
             public int Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_REGISTRY, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.L_REGISTER, nIndex);
                 if (value == null)
                     return 0;
                 else
@@ -1039,7 +1039,7 @@ namespace Calleno.OpenCNC
 
             public int Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PARAMETER, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.PARAM, nIndex);
                 if (value == null)
                     return 0;
                 else
@@ -1289,7 +1289,7 @@ namespace Calleno.OpenCNC
             /// <returns>   An object.                      </returns>
             public byte Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_I, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.I_BIT, nIndex);
                 if (value == null)
                     return 0;
                 else return Convert.ToByte(value);
@@ -1343,7 +1343,7 @@ namespace Calleno.OpenCNC
             /// <returns>   An object.                      </returns>
             public byte Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_O, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.O_BIT, nIndex);
                 if (value == null)
                     return 0;
                 else return Convert.ToByte(value);
@@ -1376,7 +1376,7 @@ namespace Calleno.OpenCNC
             /// <returns>   An object.                      </returns>
             public byte Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_C, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.C_BIT, nIndex);
                 if (value == null)
                     return 0;
                 else return Convert.ToByte(value);
@@ -1409,7 +1409,7 @@ namespace Calleno.OpenCNC
             /// <returns>   An object.                      </returns>
             public byte Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_S, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.S_BIT, nIndex);
                 if (value == null)
                     return 0;
                 else return Convert.ToByte(value);
@@ -1441,7 +1441,7 @@ namespace Calleno.OpenCNC
             /// <returns>   An object.                      </returns>
             public byte Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_A, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.A_BIT, nIndex);
                 if (value == null)
                     return 0;
                 else return Convert.ToByte(value);
@@ -1493,7 +1493,7 @@ namespace Calleno.OpenCNC
             }
             public int Polling(int nNo)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_R, nNo);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.R_REGISTER, nNo);
                 if (value == null)
                     return 0;
                 else return Convert.ToInt32(value);
@@ -1516,22 +1516,21 @@ namespace Calleno.OpenCNC
             public TPlcTimer Polling(int nNo)
             {
                 TPlcTimer ret = new TPlcTimer(0, 0, 0, 0);
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_T_S, nNo);
-                Object value1 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_T_T, nNo);
-                Object value2 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_T_SET, nNo);
-                Object value3 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_T_V, nNo);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.TIMER_STATE, nNo);
+                Object value1 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.TIMER_TYPE, nNo);
+                Object value2 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.TIMER_SETTING, nNo);
+                Object value3 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.TIMER_ELAPSE, nNo);
                 // If any of the four buffered fields is missing, a zeroed timer is returned rather
                 // than a partial one.
                 if (value == null || value2 == null ||
                     value1 == null || value3 == null)
                     return ret;
 
-                // Each field is unboxed straight to short, so the buffer must hold boxed Int16
-                // values; any other boxed type throws InvalidCastException.
-                ret.State = (short)value;
-                ret.Type = (short)value1;
-                ret.Setting = (short)value2;
-                ret.Elapse = (short)value3;
+                // Each field is converted from the boxed value the buffer holds.
+                ret.State = Convert.ToInt16(value);
+                ret.Type = Convert.ToInt16(value1);
+                ret.Setting = Convert.ToInt32(value2);
+                ret.Elapse = Convert.ToInt32(value3);
                 return ret;
             }
         }
@@ -1552,19 +1551,19 @@ namespace Calleno.OpenCNC
             public TPlcCounter Polling(int nNo)
             {
                 TPlcCounter ret = new TPlcCounter(0, 0, 0, 0);
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_K_S, nNo);
-                Object value1 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_K_T, nNo);
-                Object value2 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_K_SET, nNo);
-                Object value3 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_PLC_K_V, nNo);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.COUNTER_STATE, nNo);
+                Object value1 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.COUNTER_TYPE, nNo);
+                Object value2 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.COUNTER_SETTING, nNo);
+                Object value3 = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.COUNTER_COUNT, nNo);
                 if (value == null || value2 == null ||
                     value1 == null || value3 == null)
                     return ret;
 
-                // As with timers, the buffered fields must be boxed Int16 or the unbox throws.
-                ret.State = (short)value;
-                ret.Type = (short)value1;
-                ret.Setting = (short)value2;
-                ret.Count = (short)value3;
+                // As with timers, each field is converted from the boxed value.
+                ret.State = Convert.ToInt16(value);
+                ret.Type = Convert.ToInt16(value1);
+                ret.Setting = Convert.ToInt32(value2);
+                ret.Count = Convert.ToInt32(value3);
                 return ret;
             }
         }
@@ -1833,7 +1832,7 @@ namespace Calleno.OpenCNC
             /// <returns>   An object.                      </returns>
             public int Polling(int nIndex)
             {
-                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.E_DEV_STATE, nIndex);
+                Object value = CBridgeAPI.FetchValueFromDeviceBuffer(EDevice_Type.STATE_VARIABLE, nIndex);
                 if (value == null)
                     return 0;
                 else return Convert.ToInt32(value);

@@ -27,24 +27,24 @@ namespace Calleno.OpenCNC
         }
 
         /// <summary>
-        /// If no variant type is given, the format defaults to VT_I4 and the coordinate ID defaults
+        /// If no variant type is given, the format defaults to LONG and the coordinate ID defaults
         /// to 0.
         /// </summary>
         public CncDeviceObject(EDevice_Type EDevType, int nNo, byte nGroupID)
-            : this(EDevType, nNo, nGroupID, EOcVariantType.VT_I4, 0)
+            : this(EDevType, nNo, nGroupID, EOcVariantType.LONG, 0)
         {
 
         }
 
         public CncDeviceObject(EDevice_Type EDevType, int nNo)
-            : this(EDevType, nNo, 0, EOcVariantType.VT_I4, 0)
+            : this(EDevType, nNo, 0, EOcVariantType.LONG, 0)
         {
         }
 
         /// <summary>
         /// The default object has an undefined device type, number 0 and group 0.
         /// </summary>
-        public CncDeviceObject():this(EDevice_Type.UnDefined,0,0,EOcVariantType.VT_I4,0)
+        public CncDeviceObject():this(EDevice_Type.NOT_DEFINE,0,0,EOcVariantType.LONG,0)
         {
         }
 

@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using VARENUM = System.Runtime.InteropServices.VarEnum;
 using System.Xml.Serialization;
 using System.IO;
 

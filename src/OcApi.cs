@@ -812,12 +812,8 @@ namespace Calleno.OpenCNC
         [DllImport("OCAPI.dll", EntryPoint = "#91")]
         public static extern Int32 KrnlAPI(Int32 dwCode, ref In_OCK_LASER_IsBufferFull pBufferIn, Int32 dwSizeIn, ref Out_OCK_LASER_IsBufferFull pBufferOut, Int32 dwSizeOut);
 
-        /// <summary>
-        /// This overload has no dwSizeOut argument, so it pushes one fewer argument to #91 than the
-        /// others.
-        /// </summary>
         [DllImport("OCAPI.dll", EntryPoint = "#91")]
-        public static extern Int32 KrnlAPI(Int32 dwCode, ref In_OCK_LASER_DoInverseTransform pBufferIn, Int32 dwSizeIn, ref Out_OCK_LASER_DoInverseTransform pBufferOut);
+        public static extern Int32 KrnlAPI(Int32 dwCode, ref In_OCK_LASER_DoInverseTransform pBufferIn, Int32 dwSizeIn, ref Out_OCK_LASER_DoInverseTransform pBufferOut, Int32 dwSizeOut);
 
 
         [DllImport("OCAPI.dll", EntryPoint = "#91")]
@@ -857,11 +853,10 @@ namespace Calleno.OpenCNC
         public static extern Int32 KrnlAPI(Int32 dwCode, ref In_OCK_LASER_ParamExport pBufferIn, Int32 dwSizeIn, ref Out_OCK_LASER_ParamExport pBufferOut, Int32 dwSizeOut);
 
         /// <summary>
-        /// This overload has only a command code, an output struct and its size, with no input
-        /// buffer or input size.
+        /// This overload takes no input: the caller passes IntPtr.Zero with size 0.
         /// </summary>
         [DllImport("OCAPI.dll", EntryPoint = "#91")]
-        public static extern Int32 KrnlAPI(Int32 dwCode, ref Out_OCK_LASER_ReloadDistortionTable pBufferOut, Int32 dwSizeOut);
+        public static extern Int32 KrnlAPI(Int32 dwCode, IntPtr pBufferIn, Int32 dwSizeIn, ref Out_OCK_LASER_ReloadDistortionTable pBufferOut, Int32 dwSizeOut);
 
         [DllImport("OCAPI.dll", EntryPoint = "#91")]
         public static extern Int32 KrnlAPI(Int32 dwCode, ref In_OCK_LASER_ChangeServoOnState pBufferIn, Int32 dwSizeIn, ref Out_OCK_LASER_ChangeServoOnState pBufferOut, Int32 dwSizeOut);

@@ -295,7 +295,7 @@ namespace Calleno.OpenCNC
 
     public static void FileBurnIn(IntPtr lpLinkHandle, int nStationID, TUnitBurnin[] units, ref bool bAlarm)
     {
-      bAlarm = CKrnlAPI.MultiTCPSyn_ModuleBurnin(lpLinkHandle, nStationID, units);
+      bAlarm = !CKrnlAPI.MultiTCPSyn_ModuleBurnin(lpLinkHandle, nStationID, units);
     }
 
     public static void BurnInMonitor(IntPtr lpLinkHandle, int nStationID, ref bool bAlarm, ref bool bFinished, ref int nProgress)
@@ -969,7 +969,7 @@ namespace Calleno.OpenCNC
         int nVal = 0;
         // The call's status is ignored, so a failed read returns 0, which cannot be told apart
         // from a stored 0.
-        int num = (int) CKrnlAPI.MultiTCPParamGetValue(lpLinkHandle, index, ref nVal);
+        CKrnlAPI.MultiTCPParamGetValue(lpLinkHandle, index, ref nVal);
         return nVal;
       }
 

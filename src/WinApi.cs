@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using OpenNETCF.Windows.Forms;
 
 namespace Calleno.OpenCNC
 {
@@ -75,6 +76,7 @@ namespace Calleno.OpenCNC
         public const int WM_PAINT = 0X000F;
         public const int WM_ERASEBKGND = 0x0014;
         public const int WM_DRAWITEM = 0x002B;
+        public const int WM_KEYFIRST = 0x0100;
         public const int WM_KEYDOWN = 0x0100;
         public const int WM_KEYUP = 0x0101;
         public const int WM_CHAR = 0x0102;

@@ -131,6 +131,31 @@ namespace Calleno.OpenCNC.BridgeAPI
         }
 
         /// <summary>
+        /// Get the paths of all files under a folder of the controller, each followed by ';'.
+        /// </summary>
+        /// <param name="szDirPath"> Folder on the controller.</param>
+        /// <param name="szAllFilePathList"> The list.</param>
+        /// <returns> Whether it's success or failed.</returns>
+        unsafe public static bool TCPGetAllFileList(string szDirPath, ref string szAllFilePathList)
+        {
+            BridgeAPIStruct.In_OCA_TCPGetAllFileListParams tIn_OCA_TCPGetAllFileListParams = new BridgeAPIStruct.In_OCA_TCPGetAllFileListParams();
+            BridgeAPIStruct.Out_OCA_TCPGetAllFileListParams tOut_OCA_TCPGetAllFileListParams = new BridgeAPIStruct.Out_OCA_TCPGetAllFileListParams();
+            fixed (char* pDirPath = szDirPath)
+            {
+                tIn_OCA_TCPGetAllFileListParams.szDirPath = pDirPath;
+                Int32 nRet = OcApi.BridgeAPI(OCA_CODE.TCPGetAllFileList,
+                                (byte*)&tIn_OCA_TCPGetAllFileListParams, sizeof(BridgeAPIStruct.In_OCA_TCPGetAllFileListParams),
+                                (byte*)&tOut_OCA_TCPGetAllFileListParams, sizeof(BridgeAPIStruct.Out_OCA_TCPGetAllFileListParams));
+                if (nRet != S_OK || tOut_OCA_TCPGetAllFileListParams.hr != S_OK)
+                {
+                    return false;
+                }
+            }
+            szAllFilePathList = new string(tOut_OCA_TCPGetAllFileListParams.szAllFilePathList);
+            return true;
+        }
+
+        /// <summary>
         /// Install commands.
         /// </summary>
         /// <param name="uMethod">Install method.</param>

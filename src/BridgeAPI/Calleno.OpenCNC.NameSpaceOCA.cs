@@ -16,12 +16,13 @@ namespace Calleno.OpenCNC.BridgeAPI
         }
 
         /// <summary>
-        /// Function numbers 5 and 9 are not assigned in this list.
+        /// Function number 9 is not assigned in this list.
         /// </summary>
         public static readonly int GetHMIKey                        = CODE(EOCA_API.API, 1);
         public static readonly int isTCPIPMode                      = CODE(EOCA_API.API, 2);
         public static readonly int RegisterDipoleDevice             = CODE(EOCA_API.API, 3);
         public static readonly int UnRegisterDipoleDevice           = CODE(EOCA_API.API, 4);
+        public static readonly int OCA_SetMMIThreadAffinity         = CODE(EOCA_API.API, 5);
         public static readonly int TCPGetAllFileList                = CODE(EOCA_API.API, 6);
         public static readonly int InstallCommand                   = CODE(EOCA_API.API, 7);
         public static readonly int ProgExecute                      = CODE(EOCA_API.API, 8);

@@ -343,7 +343,7 @@ namespace Calleno.OpenCNC.Forms {
 			// can change several times.
 			if ( !m_bHookTouch)
 			{ 
-				Control	ctl = TopLevelControl;
+				System.Windows.Forms.Control	ctl = TopLevelControl;
 				// Nothing is hooked while the top-level control is not a Form, so a later binding
 				// change tries again.
 				if (ctl is Form)
@@ -359,7 +359,7 @@ namespace Calleno.OpenCNC.Forms {
         /// </summary>
         private void FormLoadHandler(Object sender, EventArgs e)  
 		{
-			Control	ctl = TopLevelControl;
+			System.Windows.Forms.Control	ctl = TopLevelControl;
 			if (ctl is Form)
 			{				
 				((Form) ctl).Load -= new EventHandler(FormLoadHandler); 

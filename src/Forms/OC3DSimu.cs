@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Calleno.OpenCNC.Vector;
-using Calleno.OpenCNC.Data;
 
 namespace Calleno.OpenCNC.Forms
 {

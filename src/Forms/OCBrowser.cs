@@ -1026,7 +1026,7 @@ namespace Calleno.OpenCNC.Forms
                         // The word order differs by locale. zh_TW puts Missing before the section
                         // and In before the file, with spaces between the parts. Other locales put
                         // the file first and join the parts with no added spaces.
-                        if (ResMap.Locale == ResMap.ELocale.zh_TW)
+                        if (ResMap.Locale == 0)
                         {
                             strTemp = ResMap.Lookup("LoadPage::Missing") + " " + szSection + " " + ResMap.Lookup("LoadPage::In") + " " + FileinfoPage;
                             this.ComponentProperty["FileNameOfLoadPageErr.Caption"] = strTemp;

@@ -390,7 +390,7 @@ namespace Calleno.OpenCNC.Forms
 				}
 
 				// set the modified flag in the control.
-				WinApi.SendMessage(Handle, (uint) WinApi.EM_SETMODIFY, (IntPtr)(value ? 1 : 0), IntPtr.Zero);
+				WinApi.SendMessage(Handle, WinApi.EM_SETMODIFY, (IntPtr)(value ? 1 : 0), IntPtr.Zero);
 			}
 		}
 
@@ -802,7 +802,7 @@ namespace Calleno.OpenCNC.Forms
             int wparam;
             if(((ft.chrg.cpMax > ft.chrg.cpMin)) || (ft.chrg.cpMax == -1))
             {
-                wparam = WinApi.FR_DOWN;
+                wparam = (int)WinApi.FR_DOWN;
             }
             else
             {

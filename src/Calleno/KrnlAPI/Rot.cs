@@ -3,6 +3,8 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Calleno.OpenCNC;
+using SerialServoEnum = Calleno.OpenCNC.SerialServoEnum;
+using SerialServoStruct = Calleno.OpenCNC.SerialServoStruct;
 
 namespace Calleno.KrnlAPI
 {

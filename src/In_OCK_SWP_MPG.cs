@@ -1,0 +1,7 @@
+namespace Calleno.OpenCNC
+{
+	internal struct In_OCK_SWP_MPG
+	{
+		public bool bOn;
+	}
+}

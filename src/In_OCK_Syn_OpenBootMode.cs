@@ -1,0 +1,7 @@
+namespace Calleno.OpenCNC
+{
+	internal struct In_OCK_Syn_OpenBootMode
+	{
+		public int nStationID;
+	}
+}
