@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 namespace Calleno.OpenCNC
 {
     #region Serial device data acquisition
@@ -148,7 +146,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Data acquisition
@@ -201,7 +198,6 @@ namespace Calleno.OpenCNC
         public int hr;
         public int nUserID;
     }
-
     #endregion
 
     #region Listener
@@ -226,7 +222,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Operation log
@@ -252,6 +247,5 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 }

@@ -295,7 +295,6 @@ namespace Calleno.OpenCNC
         public int hr;
         public int nStatus;
     }
-
     #endregion
 
     #region Axis tuning
@@ -421,7 +420,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Spindle tuning and adjust
@@ -605,7 +603,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Bode analysis and notch filter
@@ -744,7 +741,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Friction adjust
@@ -824,6 +820,5 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 }

@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 namespace Calleno.OpenCNC
 {
     #region Device modules
@@ -62,7 +60,6 @@ namespace Calleno.OpenCNC
     {
         public bool bReady;
     }
-
     #endregion
 
     #region Remote interface
@@ -162,6 +159,5 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 }

@@ -163,7 +163,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Laser motion
@@ -208,6 +207,5 @@ namespace Calleno.OpenCNC
         public int hr;
         public int nIsServoOn;
     }
-
     #endregion
 }

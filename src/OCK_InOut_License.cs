@@ -131,7 +131,6 @@ namespace Calleno.OpenCNC
         public int hr;
         public int nValue;
     }
-
     #endregion
 
     #region Use time
@@ -282,6 +281,5 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 }

@@ -100,7 +100,6 @@ namespace Calleno.OpenCNC
         public int hr;
         public int nValue;
     }
-
     #endregion
 
     #region NC program
@@ -225,7 +224,6 @@ namespace Calleno.OpenCNC
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 20480)] // SIZE_DEF.ParseBuffer
         public string lpBuffer;
     }
-
     #endregion
 
     #region NC alarm
@@ -260,7 +258,6 @@ namespace Calleno.OpenCNC
         public int hr;
         public int nValue;
     }
-
     #endregion
 
     #region NC workpiece, tool and position
@@ -387,7 +384,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region NC part count and work record
@@ -471,7 +467,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region NC system, files and keys
@@ -642,6 +637,5 @@ namespace Calleno.OpenCNC
         public int hr;
         public bool bSucceeded;
     }
-
     #endregion
 }

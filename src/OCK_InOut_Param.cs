@@ -60,7 +60,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Registry
@@ -116,6 +115,5 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 }

@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 namespace Calleno.OpenCNC
 {
     #region PLC bits, registers, timers and counters
@@ -170,7 +168,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region PLC force and hold
@@ -253,7 +250,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region IO map and PLC reload
@@ -289,6 +285,5 @@ namespace Calleno.OpenCNC
         public int hr;
         public int nResult;
     }
-
     #endregion
 }

@@ -216,7 +216,6 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 
     #region Rotary axis
@@ -379,6 +378,5 @@ namespace Calleno.OpenCNC
     {
         public int hr;
     }
-
     #endregion
 }

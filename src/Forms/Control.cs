@@ -64,7 +64,7 @@ namespace Calleno.OpenCNC.Forms
                 m_hWnd = WinApi.CreateWindowEx(m_BorderStyle == BorderStyle.Fixed3D ? WinApi.WS_EX_CLIENTEDGE : 0,
                     m_ClassName, Text, Style, 0, 0, Width, Height, base.Handle, 0, 0, IntPtr.Zero);
                 m_Pump = new Timer();
-                m_Pump.Interval = 50;
+                m_Pump.Interval = 10;
                 m_Pump.Tick += new EventHandler(PumpNotifications);
                 m_Pump.Enabled = true;
             }
