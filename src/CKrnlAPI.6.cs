@@ -294,8 +294,8 @@ namespace Calleno.OpenCNC
                 return false;
             }
 
-            // This fills exactly 16 entries, so State.moduleStatusArray must already be allocated
-            // with at least 16 elements by the caller's struct.
+            // Fills the 16 module status bytes into a new array.
+            State.moduleStatusArray = new byte[16];
             for (int i = 0; i < 16; i++)
                 State.moduleStatusArray[i] = Marshal.ReadByte(ptrOutParam, Marshal.SizeOf(typeof(int)) + Marshal.SizeOf(typeof(byte)) * i);
 

@@ -93,7 +93,9 @@ namespace Calleno.OpenCNC
         {
             CallenoSI.cbSize = Marshal.SizeOf(typeof(SIPINFO));
             SipGetInfo(ref CallenoSI);
-            // Only top and left change; width and height come from the rectangle just read.
+            // Moves the rectangle just read to (left, top), keeping its width and height.
+            CallenoSI.rcSipRect.bottom += top - CallenoSI.rcSipRect.top;
+            CallenoSI.rcSipRect.right += left - CallenoSI.rcSipRect.left;
             CallenoSI.rcSipRect.top = top;
             CallenoSI.rcSipRect.left = left;
             SipSetInfo(ref CallenoSI);

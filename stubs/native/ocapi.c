@@ -1,7 +1,7 @@
 /* Stand-in for OCAPI.dll, the NC kernel link: a plain device. Every kernel call answers 0 with a
  * zero-filled out buffer, except a small memory (NC parameters, registry words, PLC bits,
  * R registers, global variables) that makes writes readable, refused licence calls, file calls on
- * a folder standing for the controller's disk ($OCSTUB_CNC_DISK), and NcAdvise events. */
+ * a folder standing for the controller's disk ($OCSTUB_CNC_DISK), this machine's clock and NcAdvise events. */
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
@@ -12,6 +12,7 @@
 #include <dirent.h>
 #include <pthread.h>
 #include <sys/stat.h>
+#include <time.h>
 
 extern int PostMessageW(void *hwnd, unsigned msg, intptr_t wParam, intptr_t lParam);
 
@@ -64,6 +65,7 @@ typedef uint16_t wchar;
 #define CncRegistryPutValue 1079
 #define CncRegistryGetValue 1080
 #define NcReset 1092
+#define NcGetSystemDateTime 1205
 #define ParamImport 1094
 #define ParamExport 1095
 #define RegistryImport 1096
@@ -86,8 +88,6 @@ typedef uint16_t wchar;
 #define UT_RequestUTChannel 1243
 #define UT_OpenUTChannel 1245
 #define UT_SetCncUsetime 1246
-#define LASER_ReloadDistortionTable 14337
-#define LASER_DoInverseTransform 14351
 #define SWPReset 17415
 /* OCA codes of #90 (1024 | fn), from src/BridgeAPI/Calleno.OpenCNC.NameSpaceOCA.cs */
 #define OCA_TCPGetAllFileList 1030
@@ -303,8 +303,6 @@ static int kernel(int code, void *in, int cbIn, void *out, int cbOut)
 	static unsigned char none[8];
 	unsigned char *o = out ? out : none;
 	int hr = 0, ev = 0, i, n, a0 = rd(in, cbIn, 0), a1 = rd(in, cbIn, 4);
-	/* these two are imported with 3 and 4 arguments: leave the buffers alone */
-	if (code == LASER_ReloadDistortionTable || code == LASER_DoInverseTransform) return 0;
 	if (!out || cbOut < 0) cbOut = 0;
 	if (cbOut) memset(o, 0, cbOut);
 	pthread_mutex_lock(&mu);
@@ -399,6 +397,14 @@ static int kernel(int code, void *in, int cbIn, void *out, int cbOut)
 	case RegistryExport: hr = port(reg, NREG, in, cbIn, 0); break;
 	case NcReset:
 	case SWPReset: ev = EV_RESET; break;
+	case NcGetSystemDateTime: { /* hr, year, month, day, hour, minute, second of this machine's clock */
+		time_t now = time(0);
+		struct tm t;
+		localtime_r(&now, &t);
+		int v[6] = { t.tm_year + 1900, t.tm_mon + 1, t.tm_mday, t.tm_hour, t.tm_min, t.tm_sec };
+		for (int k = 0; k < 6; k++) wr(o, cbOut, 4 + 4 * k, v[k]);
+		break;
+	}
 	/* licence and use time: pass keys, unlocks and use-time settings are refused */
 	case SWOP_putPassKey: case UT_putPassKey: case UT_putInnerKey: case UT_putUserID:
 	case UT_putFactoryID: case UT_SetCncUsetime: case UT_OpenUTChannel: case UT_RequestUTChannel:

@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Calleno.KrnlAPI;
+using Calleno.OpenCNC.CallenoRemoteInterfaceStruct;
+using Calleno.OpenCNC.SerialServoEnum;
+using Calleno.OpenCNC.SerialServoStruct;
+using Calleno.OpenCNC.Threading;
+using Xunit;
+
+namespace Calleno.OpenCNC.Tests
+{
+    // Jobs 18-30 and 32. The kernel stand-in answers these modules' codes with hr 0 and zero-filled
+    // buffers, so each test checks what the module decodes from such a device.
+    public class ModuleJobsTests
+    {
+        [Fact]
+        public void Laser_DecodesAnEmptyDevice()
+        {
+            Assert.Equal(0, LaserAPI.ParamGetCapacity());
+            Assert.Empty(new LaserAPI().GetSchema(10));
+            Assert.Empty(new LaserAPI().GetGaxisSchema(1, 10));
+            Assert.True(LaserAPI.ParamPutValue(3, 5));
+            Assert.True(LaserAPI.LASER_PutPrintData(new byte[] { 1, 2, 3 }, 3));
+            LaserAPI.SetFocalLength(163.5);
+            LaserAPI.SetActualCentralLength(2, new[] { 0.125, 1 }, new[] { 2.5, 3 });
+            LaserAPI.SetZAxisInfo(2, -1, 1, new[] { 0.5, 1.5 });
+            LaserAPI.SetScaleAndOffset(1, new[] { 1.0 }, new[] { 1.0 }, new[] { -0.5 }, new[] { 0.5 });
+            Assert.Equal(0, LaserAPI.GetFocalLength());
+            Assert.Equal(new double[3], LaserAPI.DoInverseTransform(1, 2, 3));
+            double a = 9, x = 9, y = 9;
+            Assert.True(LaserAPI.GetRotationInfo(ref a, ref x, ref y));
+            Assert.Equal(new double[3], new[] { a, x, y });
+            Assert.Equal(LaserAPI.CorrectionTableType.None, LaserAPI.GetTableMode());
+            int n = 7;
+            double[] cx = null, cy = null, z = { 5 };
+            Assert.False(LaserAPI.GetActualCentralLength(ref n, ref cx, ref cy));
+            Assert.Equal(0, n + cx.Length + cy.Length);
+            double zmin = 1, zmax = 2;
+            Assert.False(LaserAPI.GetZAxisInfo(ref n, ref zmin, ref zmax, ref z));
+            Assert.Equal(new[] { 1.0, 2, 5 }, new[] { zmin, zmax, z[0] });
+            int over = 4, settle = 6;
+            Assert.False(LaserAPI.StepResponseAnalyze(1, 2, ref over, ref settle));
+            Assert.Equal(new[] { 4, 6 }, new[] { over, settle });
+            Assert.False(LaserAPI.GalvoParamPutValue(1, 2, 3));
+            Assert.False(LaserAPI.GetServoOnState());
+            Assert.Equal(0, LaserAPI.isBufferFull());
+        }
+
+        [Fact]
+        public void Grinder_ResultReplacesCallerValues()
+        {
+            Assert.True(GrinderAPI.DoTune(1, 1, GrinderAPI.EEncoderType.AxisSecondEncoder, 2, 3000));
+            int ready = -1, speed = -1;
+            double m = -1, t = -1, al = -1, be = -1, ga = -1;
+            Assert.True(GrinderAPI.GetTunningResult(ref ready, ref speed, ref m, ref t, ref al, ref be, ref ga));
+            Assert.Equal(new double[7], new[] { ready, speed, m, t, al, be, ga });
+        }
+
+        [Fact]
+        public void SerialServo_NormalAxisStatusesDecoded()
+        {
+            Assert.False(SerialServo.isAxesParamReady);
+            Assert.Equal(0, SerialServo.AxisParamGetCapacity(0));
+            int v = 5, hex = 1;
+            Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamGetValue(0, 3, ref v));
+            Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamPutValue(0, 3, 9));
+            Assert.Equal(16, SerialServo.AxisParamGetTypeOfChArray().Length);
+            List<TSerialParamSpec> specs = new List<TSerialParamSpec>();
+            Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamDump(0, 2, ref specs, ref hex));
+            Assert.Equal(0, hex);
+        }
+
+        [Fact]
+        public void Rot_EmptyDeviceDecoded()
+        {
+            Rot r = Rot.API;
+            Assert.Equal(0, r.NumOfRotAxis);
+            Assert.Empty(r.Param.GetSchema());
+            Assert.Equal(0, r.GetMonitorData(0).CurPos);
+            Assert.Equal(3, r.GetTypeOfChArray().Length);
+            int mode = 9, type = 9, res = 9;
+            Assert.True(r.TuningGetDefault(0, ref mode, ref type));
+            Assert.Equal(ETuningStatus.BUSY, r.TuningGetStatus(0, ref res));
+            Assert.Equal(new[] { 0, 0, 0 }, new[] { mode, type, res });
+            Assert.Equal(EParamResetStatus.FAIL, r.SerialParamGetResetStatus(0));
+        }
+
+        [Fact]
+        public void SerialPLCAxis_EmptyDeviceDecoded()
+        {
+            SerialPLCAxis s = SerialPLCAxis.API;
+            Assert.Equal(0, s.NumOfAxis);
+            Assert.Empty(s.Param.GetSchema(1));
+            Assert.Equal(32, s.GetTypeOfChArray().Length);
+            double min = 9, max = 9;
+            Assert.Equal(ELimitCheck.NOT_ENOUGH, s.TuningLimitCheck(0, ref min, ref max));
+            Assert.Equal(new[] { 0.0, 0 }, new[] { min, max });
+            Assert.False(s.TuningStartCheck(0));
+            Assert.True(s.TuningStart(0));
+        }
+
+        [Fact]
+        public void NotchFilter_NoSupportedAxisAndEmptyIdentification()
+        {
+            NotchFilter nf = new NotchFilter(AxisType.NormalAxis);
+            nf.SaveData(1, 0, true, 500, 10, 3);
+            Assert.Equal(default(TNotchFilterData), nf.GetData(1, 0));
+            Assert.True(nf.StartIdentify(1));
+            Assert.False(nf.IsIdentifyFinished(1));
+            Assert.False(nf.IsIdentifySuccess(1));
+            Assert.Equal(0, nf.GetResonanceFrequency(1) + nf.GetFftDataLength(1));
+            Assert.Equal(new int[4], nf.GetGainData(1, 0, 4));
+            DateTime until = DateTime.Now.AddSeconds(1.3);
+            while (DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.Empty(nf.SupportAxisIdList);
+        }
+
+        [Fact]
+        public void FrictionAdjust_EmptyDataDecoded()
+        {
+            FrictionAdjust f = FrictionAdjust.API;
+            TMotorParam p = new TMotorParam { nPositionLoopGain = 30 };
+            Assert.True(f.SetCtrlParam(1, p));
+            Assert.True(f.GetCtrlParam(1, ref p));
+            Assert.Equal(0, p.nPositionLoopGain);
+            Assert.True(f.SetArcCuttingInfo(1, 2, 10, 1000));
+            int n = 9, s = 9, e = 9;
+            double[] d;
+            Assert.True(f.GetDisplayData(100, 0, ref n, out d));
+            Assert.Equal(0, n + d.Length);
+            Assert.True(f.GetRawDataIndex(ref s, ref e));
+            Assert.Equal(0, s + e);
+        }
+
+        [Fact]
+        public void XMLDB_KeysAndEmptyAnswers()
+        {
+            XMLDB.DatabaseLocation = "\\DiskC\\Cycle";
+            Assert.Equal(0, XMLDB.AddDataBaseLocation("\\DiskC\\Cycle2"));
+            Assert.Equal(-1, XMLDB.AddDataBaseLocation(new string('a', 257)));
+            Assert.Equal("", XMLDB.putCycleData("<Cycle Name=\"Drill\" />"));
+            Assert.Equal("", XMLDB.getCycleData("Drill"));
+            XMLDB.XLDevice[3] = "<XL />";
+            Assert.Equal("", XMLDB.XLDevice[3]);
+        }
+
+        [Fact]
+        public void Acquisition_SoftwareTimerAndNoSamples()
+        {
+            OCAcquisition dq = new OCAcquisition();
+            Assert.Equal(0, dq.Timebase);
+            dq.SampleTime = 14999;
+            Assert.Equal(14999, dq.SampleTime);
+            dq.Init(new[] { (int)OCAcquisition.DQID.MachinePosition, (int)OCAcquisition.DQID.RRegister }, new[] { 0, 5 }, 100);
+            dq.Start();
+            Assert.False(dq.Busy);
+            Assert.Equal(0, dq.Percentage);
+            Assert.Null(dq.GetData());
+            Assert.Null(dq.GetDataDouble());
+            dq.Abort();
+        }
+
+        [Fact]
+        public void RemoteInterface_StationRecordsDecoded()
+        {
+            Assert.Equal(0, CallenoRemoteInterfaceAPI.ReadSupportComPortNum());
+            TStationInfo set = new TStationInfo(), inst = new TStationInfo();
+            Assert.True(CallenoRemoteInterfaceAPI.ReadStationInfo(1, 1, ref set, ref inst));
+            Assert.Equal(16, set.moduleInfoArray.Length);
+            Assert.Equal("", inst.moduleInfoArray[15].szDeviceType);
+            TStationState st = new TStationState();
+            Assert.True(CallenoRemoteInterfaceAPI.ReadStationState(1, 1, ref st));
+            Assert.Equal(new byte[16], st.moduleStatusArray);
+            set.nModuleCount = 1;
+            set.moduleInfoArray[0].szFirmwareVer = "1.0";
+            Assert.True(CallenoRemoteInterfaceAPI.WriteStationInfo(1, 1, set));
+            Assert.True(CallenoRemoteInterfaceAPI.UpdateFirmware(1, 1, new bool[16], "\\DiskC\\fw.bin"));
+            int pct = 5, state = 5;
+            Assert.True(CallenoRemoteInterfaceAPI.GetUpdateProgress(ref pct, ref state));
+            Assert.Equal(0, pct + state);
+        }
+
+        [DllImport("coredll.dll")] static extern int SipGetInfo([In, Out] int[] info);
+        [DllImport("coredll.dll")] static extern int SipSetInfo(int[] info);
+
+        [Fact]
+        public void SIP_SwitchTogglesAndSetIMPosKeepsSize()
+        {
+            int[] si = { 48, 0, 0, 0, 0, 0, 0, 200, 240, 280, 0, 0 };
+            SipSetInfo(si);
+            CallenoSIP.ShowIM(true);
+            CallenoSIP.SwitchIM();
+            SipGetInfo(si);
+            Assert.Equal(0, si[1] & 1);
+            CallenoSIP.SwitchIM();
+            CallenoSIP.SetIMPos(10, 20);
+            SipGetInfo(si);
+            Assert.Equal(new[] { 1, 10, 20, 250, 100 }, new[] { si[1] & 1, si[6], si[7], si[8], si[9] });
+        }
+
+        [Fact]
+        public void MMIThread_RunsDelegateAfterCoreBinding()
+        {
+            int ran = 0, tid = 0;
+            MMI_Thread t = new MMI_Thread(() => { ran++; tid = Thread.CurrentThread.ManagedThreadId; });
+            t.Priority = MMI_ThreadPriority.BelowNormal;
+            t.IsBackground = true;
+            Assert.Equal(MMI_ThreadPriority.BelowNormal, t.Priority);
+            t.Start();
+            t.Join(5000);
+            Assert.Equal(1, ran);
+            Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, tid);
+            Assert.True(Core.CoreAPI.SetMMICore());
+        }
+
+        [Fact]
+        public void Cycle_LineBuiltAndReadBackAsXml()
+        {
+            Cycle c = new Cycle { szCycleName = "Drill" };
+            Field depth = new Field("Depth", "1");
+            depth.szFieldValue = "";
+            c.FieldList.Add(new Field("Feed", "F200"));
+            c.FieldList.Add(depth);
+            MethodInfo lineXml = typeof(Cycle).GetMethod("GetLineXml", BindingFlags.Instance | BindingFlags.NonPublic);
+            string xml = (string)lineXml.Invoke(c, null);
+            Assert.StartsWith("<Cycle Name=\"Drill\"><Field Name=\"Feed\" Value=\"F200\" />", xml);
+            Cycle back = new Cycle(xml);
+            Assert.Equal("drill", back.szCycleName);
+            Assert.Equal(new[] { "feed", "f200", "depth", "\n" }, back.FieldList.SelectMany(f => new[] { f.szFieldName, f.szFieldValue }));
+            Assert.Equal("", lineXml.Invoke(new Cycle(), null));
+        }
+
+        struct MSG { public IntPtr hwnd; public uint message; public IntPtr wParam, lParam; public uint time; public int x, y; }
+        [DllImport("coredll.dll")]
+        static extern IntPtr CreateWindowExW(uint ex, string cls, string name, uint style, int x, int y, int w, int h, IntPtr parent, int menu, int inst, IntPtr param);
+        [DllImport("coredll.dll")] static extern int PostMessageW(IntPtr hwnd, uint msg, IntPtr w, IntPtr l);
+        [DllImport("coredll.dll")] static extern bool PeekMessageW(out MSG msg, IntPtr hwnd, uint min, uint max, uint remove);
+
+        [Fact]
+        public void MessageProc_ClearsKeyDownUpOnly()
+        {
+            IntPtr h = CreateWindowExW(0, "ModuleJobsTests", "", 0, 0, 0, 0, 0, IntPtr.Zero, 0, 0, IntPtr.Zero);
+            foreach (uint m in new uint[] { 0x100, 0x200, 0x101, 0x405, 0x100 })
+                Assert.Equal(1, PostMessageW(h, m, IntPtr.Zero, IntPtr.Zero));
+            MessageProc.ClearKeyDnUpEvent();
+            List<uint> left = new List<uint>();
+            MSG msg;
+            while (PeekMessageW(out msg, h, 0, 0, 1)) left.Add(msg.message);
+            Assert.Equal(new uint[] { 0x200, 0x405 }, left);
+        }
+    }
+}
