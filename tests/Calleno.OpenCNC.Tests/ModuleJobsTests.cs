@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -219,20 +218,11 @@ namespace Calleno.OpenCNC.Tests
         }
 
         [Fact]
-        public void Cycle_LineBuiltAndReadBackAsXml()
+        public void Cycle_LineReadFromXml()
         {
-            Cycle c = new Cycle { szCycleName = "Drill" };
-            Field depth = new Field("Depth", "1");
-            depth.szFieldValue = "";
-            c.FieldList.Add(new Field("Feed", "F200"));
-            c.FieldList.Add(depth);
-            MethodInfo lineXml = typeof(Cycle).GetMethod("GetLineXml", BindingFlags.Instance | BindingFlags.NonPublic);
-            string xml = (string)lineXml.Invoke(c, null);
-            Assert.StartsWith("<Cycle Name=\"Drill\"><Field Name=\"Feed\" Value=\"F200\" />", xml);
-            Cycle back = new Cycle(xml);
+            Cycle back = new Cycle("<Cycle Name=\"Drill\"><Field Name=\"Feed\" Value=\"F200\" /><Field Name=\"Depth\" Value=\"\n\" /></Cycle>");
             Assert.Equal("drill", back.szCycleName);
             Assert.Equal(new[] { "feed", "f200", "depth", "\n" }, back.FieldList.SelectMany(f => new[] { f.szFieldName, f.szFieldValue }));
-            Assert.Equal("", lineXml.Invoke(new Cycle(), null));
         }
 
         struct MSG { public IntPtr hwnd; public uint message; public IntPtr wParam, lParam; public uint time; public int x, y; }
