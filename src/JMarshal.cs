@@ -1091,8 +1091,8 @@ namespace Calleno.OpenCNC
             {
 
                 lpRet[i].dwFileAttributes = (uint)Marshal.ReadInt32(source, sizeOfInt * 2 + SizeOfMyFileInfo * i); //start is fill in dwFileAttribute
-                lpRet[i].ftLastWriteTime.dwHighDateTime = Marshal.ReadInt32(source, sizeOfUint + sizeOfInt * 2 + SizeOfMyFileInfo * i); //start is fill in ftLastWriteTime lowpart;
-                lpRet[i].ftLastWriteTime.dwLowDateTime = Marshal.ReadInt32(source, sizeOfUint + sizeOfInt * 3 + SizeOfMyFileInfo * i); //start is fill in ftLastWriteTime hightpart;
+                lpRet[i].ftLastWriteTime.dwLowDateTime = Marshal.ReadInt32(source, sizeOfUint + sizeOfInt * 2 + SizeOfMyFileInfo * i); //start is fill in ftLastWriteTime lowpart;
+                lpRet[i].ftLastWriteTime.dwHighDateTime = Marshal.ReadInt32(source, sizeOfUint + sizeOfInt * 3 + SizeOfMyFileInfo * i); //start is fill in ftLastWriteTime hightpart;
                 lpRet[i].nFileSizeHigh = (uint)Marshal.ReadInt32(source, sizeOfUint + sizeOfInt * 4 + SizeOfMyFileInfo * i); //Read the returned File Size lowpart , currently the UNIt is in bytes
                 lpRet[i].nFileSizeLow = (uint)Marshal.ReadInt32(source, sizeOfUint * 2 + sizeOfInt * 4 + SizeOfMyFileInfo * i); //Read the returned File Size highpart , currently the UNIt is in bytes
                 // The name and the description are each read up to their first NUL. The

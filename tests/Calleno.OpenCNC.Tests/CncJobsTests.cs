@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Calleno.OpenCNC.EventTriggerStruct;
+using Xunit;
+
+namespace Calleno.OpenCNC.Tests
+{
+    public class CncJobsTests
+    {
+        static bool Await(Func<bool> done)
+        {
+            DateTime until = DateTime.Now.AddSeconds(5);
+            while (!done() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void StartUp_InitialisesTheKernelLink()
+        {
+            Assert.True(Cnc.State.Length > 0);
+            Assert.Equal(OcApiTCP.TInitialErrorCode.OK, OcApiTCP.InitOcFormLibrary());
+        }
+
+        [Fact]
+        public void State_ReadsSlotsProgramsAndVersion()
+        {
+            Assert.Equal(0, Cnc.State[3]);
+            Assert.Equal(16, Cnc.State.Dump(0, 16).Length);
+            Assert.Equal(Cnc.ECncStatus.CNCSTATUS_NOT_READY, Cnc.State.CncStatus);
+            Assert.Equal(0, Cnc.State.CurrentLineno);
+            Cnc.AssignMainProgram(2, "O1234.nc", 0, 1);
+            Assert.Equal("O1234.nc", Cnc.State.MainProgram(2));
+            new Cnc().MainProgram = "\\DiskC\\NCFiles\\O5678.nc";
+            Assert.Equal("O5678.nc", new Cnc().MainProgram);
+            Assert.Equal("", Cnc.State.CurrentExeProgram(1));
+            Assert.Equal("", Cnc.State.SysMainProgram(1));
+            Assert.Equal(1, Cnc.Version[0].nFileMajorPart);
+            Assert.Equal("", Cnc.GetCncCurBlock());
+        }
+
+        [Fact]
+        public void Actions_RunAndResetRaisesOnResetHappen()
+        {
+            int raised = 0;
+            EventHandler h = (s, e) => raised++;
+            Cnc.OnResetHappen += h;
+            try
+            {
+                Cnc.ResetCNC();
+                Assert.True(Await(() => raised > 0));
+            }
+            finally { Cnc.OnResetHappen -= h; }
+            Cnc.ExecuteBlocks("G91 G01 X1.0 F100");
+            Assert.Equal("", Cnc.ParseMacro("#1=2", 0));
+            Cnc.ClearHint();
+            Cnc.ClearHistory();
+            Assert.True(Cnc.Restart());
+            Cnc.NcStartControlSystem();
+            Cnc.SWP.CycleStart();
+            Cnc.SWP.FeedHold();
+            Cnc.SWP.Jog(1, true, true);
+            Cnc.SWP.MPG(true);
+            Cnc.SWP.Mode = 4;
+            Cnc.SWP.Mode = 9;
+            Assert.Equal(Cnc.ECncMode.CNCMODE_JOG, Cnc.State.CncMode);
+            Cnc.SWP.SetJogOverride(50);
+            Cnc.SWP.SetSpindleOverride(80);
+            Cnc.SWP.SetRapidTravelOverride(25);
+            Assert.Equal(new[] { 25, 0, 80 }, new[] { Cnc.GetRapidTravelOverride(), Cnc.GetFeedrateOverride(), Cnc.GetSpindleOverride(1) });
+            Assert.True(Cnc.DNC.PutBlocks("G01 X1\n"));
+            Assert.False(Cnc.DNC.PutBlocks(new string('X', Cnc.DNC.MaxCmdSizeInChar() + 1)));
+            Cnc.DNC.Reset();
+        }
+
+        [Fact]
+        public void Param_SchemaExportImportAndPrecision()
+        {
+            TParamSpec[] schema = Cnc.Param.GetSchema();
+            Assert.True(schema.Length > 130);
+            Assert.Equal(new[] { 130, int.MaxValue, int.MinValue }, new[] { schema[130].No, schema[130].UBound, schema[130].LBound });
+            string file = "\\DiskC\\CncJobsTests\\param.txt";
+            Cnc.Param[130] = 777;
+            Cnc.ExportParamToFile(file);
+            Cnc.Param[130] = 1;
+            Cnc.ImportParamFromFile(file);
+            Assert.Equal(777, Cnc.Param[130]);
+            Cnc.RegistryVar[130] = 55;
+            Cnc.ExportRegistryToFile(file);
+            Cnc.RegistryVar[130] = 1;
+            Cnc.ImportRegistryFromFile(file);
+            Assert.Equal(55, Cnc.RegistryVar[130]);
+            TPrecisionRecord rec = Cnc.PrecisionRecord[1];
+            Assert.Equal(0, rec.PostTA);
+            Cnc.PrecisionRecord[1] = rec;
+            Cnc.RestorePrecisionParamDefault();
+        }
+
+        [Fact]
+        public void Registry_NumbersStringsAndVariables()
+        {
+            Cnc.RegistryVar[140] = -5;
+            Assert.Equal(-5, Cnc.RegistryVar[140]);
+            Cnc.RegistryVar.PutString(150, "Ünïcode ok");
+            Assert.Equal("Ünïcode ok", Cnc.RegistryVar.GetString(150));
+            Assert.Equal("Ünïcode ok", Cnc.RegistryVar.PollingString(150));
+            Cnc.EditProgramName = "O0001.nc";
+            Assert.Equal("O0001.nc", Cnc.EditProgramName);
+            Cnc.GlobalVar[160] = 12;
+            Assert.Equal(12, Convert.ToInt32(Cnc.GlobalVar[160]));
+            Cnc.GlobalVar[161] = 2.5;
+            Assert.Equal(2.5, Convert.ToDouble(Cnc.GlobalVar[161]));
+            Assert.Equal(2.5, Convert.ToDouble(Cnc.GlobalVar.Dump(160, 2)[1]));
+            Cnc.GlobalVar.PutString(170, "glob");
+            Assert.Equal("glob", Cnc.GlobalVar.GetString(170));
+            Assert.Equal(12, Convert.ToInt32(Cnc.GlobalVar.Polling(160)));
+            Cnc.SystemVar[1, 100] = 3.5;
+            Assert.IsType<Vacant>(Cnc.SystemVar[1, 100]);
+            Assert.IsType<Vacant>(Cnc.CoordStateVar[1, 100]);
+            Assert.IsType<Vacant>(Cnc.AxisVar[1, 1]);
+            Assert.Equal(Cnc.DebugVar.Length, Cnc.DebugVar.Dump(0, Cnc.DebugVar.Length).Length);
+        }
+
+        [Fact]
+        public void Plc_BitsRegistersTimersCountersAndForce()
+        {
+            Cnc.PLC.IBit[210] = 1;
+            Cnc.PLC.CBit[210] = 1;
+            Cnc.PLC.SBit[210] = 1;
+            Assert.Equal(1, Cnc.PLC.IBit[210]);
+            Assert.Equal(1, Cnc.PLC.CBit[210]);
+            Assert.Equal(1, Cnc.PLC.SBit[210]);
+            Assert.Equal(new byte[] { 0, 1, 0 }, Cnc.PLC.CBit.Dump(209, 3));
+            Cnc.PLC.IBit.Put(220, 3, new byte[] { 1, 0, 1 });
+            Assert.Equal(new byte[] { 1, 0, 1 }, Cnc.PLC.IBit.Dump(220, 3));
+            Assert.Equal(0, Cnc.PLC.ABit[210]);
+            Assert.True(Cnc.PLC.OBit.Force(230, 1, true));
+            Assert.Equal(1, Cnc.PLC.OBit[230]);
+            Assert.Equal(1, Cnc.PLC.OBit.GetHoldArray(231)[230]);
+            Assert.True(Cnc.PLC.OBit.ReleaseHold(230));
+            Assert.Equal(0, Cnc.PLC.OBit.GetHoldArray(231)[230]);
+            Assert.True(Cnc.PLC.IBit.ForceArray(240, 2, new byte[] { 1, 1 }, true));
+            Assert.Equal(1, Cnc.PLC.IBit.GetHoldArray(242)[241]);
+            Assert.True(Cnc.PLC.ReleaseHoldBits());
+            Assert.Equal(0, Cnc.PLC.IBit.GetHoldArray(242)[241]);
+            Cnc.PLC.RRegister[250] = 4242;
+            Assert.Equal(4242, Cnc.PLC.RRegister[250]);
+            Assert.Equal(4242, Cnc.PLC.RRegister.Dump(250, 1)[0]);
+            Cnc.PLC.RRegister.PutString(260, "R-string 字");
+            Assert.Equal("R-string 字", Cnc.PLC.RRegister.GetString(260));
+            Assert.Equal("R-string 字", Cnc.PLC.RRegister.PollingString(260));
+            Assert.Equal(0, Cnc.PLC.Timer[3].Setting);
+            Assert.Equal(4, Cnc.PLC.Timer.Dump(0, 4).Length);
+            Assert.Equal(0, Cnc.PLC.Counter[3].Count);
+            Assert.Equal(4, Cnc.PLC.Counter.Dump(0, 4).Length);
+            Assert.True(Cnc.PLC.Timer.Length > 0);
+            Cnc.PLC.bForceIOEnable = true;
+            Assert.True(Cnc.PLC.bForceIOEnable);
+            TReloadStatus rs = Cnc.PLC.Reload();
+            Assert.True(rs.isVersionSupport && !rs.bCncStateErr);
+            Cnc.SetCheckRegister(new[] { 5, -1, 40000, 7 });
+            Assert.Equal(new[] { 5, 7 }, Cnc.CheckedRegister);
+        }
+
+        [Fact]
+        public void Polling_ReadsWhatWasWritten()
+        {
+            Cnc.GlobalVar[161] = 2.5;
+            Cnc.Param[300] = 9;
+            Cnc.PLC.RRegister[300] = 8;
+            Cnc.RegistryVar[300] = 7;
+            Cnc.PLC.CBit[300] = 1;
+            Assert.Equal(9, Cnc.Param.Polling(300));
+            Assert.Equal(8, Cnc.PLC.RRegister.Polling(300));
+            Assert.Equal(7, Cnc.RegistryVar.Polling(300));
+            Assert.Equal(1, Cnc.PLC.CBit.Polling(300));
+            Assert.Equal(0, Cnc.State.Polling(4));
+            Assert.Equal(0, Cnc.PLC.Timer.Polling(3).Elapse);
+            Assert.Equal(0, Cnc.PLC.Counter.Polling(3).Count);
+            Assert.IsType<Vacant>(Cnc.CoordStateVar.Polling(1, 3));
+            Assert.Equal(2.5, Cnc.GlobalVar.Polling(161));
+            var devs = new List<CncDeviceObject> { new CncDeviceObject(EDevice_Type.PARAM, 300) };
+            Cnc.RegisterDeviceBuffer((IntPtr)77, devs);
+            Cnc.UnRegisterDeviceBuffer((IntPtr)77);
+        }
+
+        [Fact]
+        public void Alarm_NoneArePending()
+        {
+            Assert.Equal(0, Cnc.Alarm.PendingCount);
+            Assert.Null(Cnc.Alarm.GetPending());
+            Assert.Null(Cnc.Alarm.GetHistory());
+            Assert.Null(Cnc.Alarm.GetHistoryDuration());
+        }
+
+        [Fact]
+        public void ToolsFramesAndMCodeGroups()
+        {
+            var mill = new Cnc.TMillTool { RadiusGeometry = 5, LengthWear = 0.25 };
+            Cnc.ToolTable.Mill.PutMillTool(mill, 3, Cnc.ToolCompenstation.MillRadiusGeometry);
+            Assert.Equal(5, Cnc.ToolTable.Mill[3].RadiusGeometry);
+            Assert.Equal(0.25, Cnc.ToolTable.Mill[3].LengthWear);
+            Cnc.TLatheTool lathe = Cnc.ToolTable.Lathe[4];
+            lathe.ToolNose = 3;
+            lathe.LengthGeometry[11] = -1.5;
+            Cnc.ToolTable.Lathe[4] = lathe;
+            Assert.Equal(3, Cnc.ToolTable.Lathe[4].ToolNose);
+            Assert.Equal(-1.5, Cnc.ToolTable.Lathe[4].LengthGeometry[11]);
+            Assert.True(Cnc.ToolTable.Mill.Length > 4);
+
+            TWorkpieceFrame f = Cnc.WorkpieceFrame[2];
+            f.Origin[0] = 10;
+            f.bMirror[1] = true;
+            f.Angle[15] = 90;
+            Cnc.WorkpieceFrame[2] = f;
+            TWorkpieceFrame g = Cnc.WorkpieceFrame[2];
+            Assert.Equal(new object[] { 10.0, true, 90.0 }, new object[] { g.Origin[0], g.bMirror[1], g.Angle[15] });
+            f.Exchange = 7;
+            Cnc.WorkpieceFrame[0] = f;
+            Assert.Equal(7, Cnc.WorkpieceFrame[0].Exchange);
+
+            var mz = new Cnc.TMCodeGroupTableZone();
+            TMCodeGroupTable t = mz.GetMCodeGroupTable();
+            t.nNum = 1;
+            t.Table.MCodeGroup[9].nNum = 2;
+            t.Table.MCodeGroup[9].nMCode[4] = 30;
+            Assert.True(mz.SetMCodeGroupTable(t));
+            t = mz.GetMCodeGroupTable();
+            Assert.Equal(new[] { 1, 2, 30 }, new[] { t.nNum, t.Table.MCodeGroup[9].nNum, t.Table.MCodeGroup[9].nMCode[4] });
+        }
+
+        [Fact]
+        public void OptionsAndUseTime_StayLocked()
+        {
+            Assert.Equal(Cnc.EOptionStatus.Disabled, Cnc.OptionProtect.isOptionEnabled(1));
+            Assert.Equal(0, Cnc.OptionProtect.putPassKey("0123456789"));
+            Assert.Equal(0, Cnc.UseTime.putPassKey("0123456789"));
+            Assert.Equal(-1, Cnc.UseTime.AcceptRemoteUnlock());
+            Assert.False(Cnc.UseTime.isRequestAccpetRemoteUnlock);
+            Assert.Equal("", Cnc.OptionProtect.SerialNo);
+            Assert.Equal(0, Cnc.UseTime.Status);
+        }
+
+        [Fact]
+        public void Hardware_DecodesZeroAnswers()
+        {
+            Assert.Equal("", Cnc.Hardware.MainBoardPlatformName);
+            Assert.Equal(0, Cnc.Hardware.CPUTemperature);
+            Assert.Equal(0, Cnc.Firmware.IOENCSupportFuncNum);
+            int major, minor; string os;
+            Cnc.GetOSInformation(out major, out minor, out os);
+            Assert.Equal("", os);
+            Assert.True(Cnc.PutPartCountNumber(5));
+            Assert.Equal(0, Cnc.GetPartCountNumber());
+            Assert.Equal(0, Cnc.GetAxisLoad(1));
+            Assert.Equal(0, Cnc.GetSpdPosingHomeOffset(1));
+            int li = -1, lo = -1; bool good = true;
+            Assert.True(Cnc.IOMap_GetTableLength(ref li, ref lo, ref good));
+            Assert.Equal(new object[] { 0, 0, false }, new object[] { li, lo, good });
+            var cfg = new TMakerConfigInfo();
+            Assert.True(Cnc.GetMakerConfigInfo(ref cfg));
+            Assert.Equal("", cfg.Model);
+            Assert.False(Cnc.DriverDevice.isReady);
+            Assert.Equal(0, Cnc.DriverDevice.SynDevNum);
+            bool alarm = true;
+            Assert.False(Cnc.DriverDevice.OpenBootMode(1, ref alarm));
+            Assert.Equal(0, Cnc.ServoNet.GetProtocotlType());
+            var err = new TECAMProfileErrorInfo();
+            double[] outData = new double[4];
+            Assert.False(Cnc.ECam.GetECamProfileParams(1, 1, 100, new double[4], ref err, ref outData));
+        }
+
+        [Fact]
+        public void OpLog_PostFlushReadAndListener()
+        {
+            Assert.True(Cnc.OPLogPost(new Cnc.TOPLog(0xA832, 0x105)));
+            Assert.True(Cnc.OPLogFlush());
+            var reader = new Cnc.OPLogReader();
+            Assert.True(reader.EstimateTotalCount > 0);
+            var logs = new List<Cnc.TOPLog>();
+            for (Cnc.TOPLog[] batch; (batch = reader.ReadNext(2)).Length > 0; ) logs.AddRange(batch);
+            Cnc.TOPLog last = logs.Last();
+            Assert.Equal(new object[] { (ushort)0xA832, (ushort)0x105, (byte)10, true }, new object[] { last.ID, last.Data, last.Source, last.Warning });
+            Assert.Equal(logs.Count, reader.ReadCount);
+            int user = Cnc.Listener_Init(1024);
+            Cnc.Listener_Register(user, new Cnc.CEvt(), 1, 0);
+            var recs = new List<DataRecord>();
+            Assert.Equal(0, Cnc.Listener_DumpRecords(user, ref recs));
+            Assert.Empty(recs);
+            Cnc.Listener_Unregister(user, new Cnc.CEvt(), 1, 0);
+            Cnc.Listener_Deinit(user);
+        }
+
+        [Fact]
+        public void Dirs_DeviceStringsAndResources()
+        {
+            string mmi = Environment.GetEnvironmentVariable("OCSTUB_MMI_DIR") ?? "/tmp/ocstub-mmi";
+            string cnc = Environment.GetEnvironmentVariable("OCSTUB_CNC_DISK") ?? "/tmp/ocstub-cnc-disk";
+            Directory.CreateDirectory(Path.Combine(mmi, "JobsMMI"));
+            Assert.Equal(Path.Combine(mmi, "JobsMMI"), Cnc.LookupMMIDirs("JobsMMI"));
+            Assert.Equal("", Cnc.LookupMMIDirs("NoSuchDir"));
+            Assert.Equal(Path.Combine(mmi, "JobsMMI"), Cnc.LookupDirs("JobsMMI"));
+            Assert.Null(Cnc.LookupDirs("NoSuchDir"));
+            string dir = Path.Combine(cnc, "JobsDir");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "a.nc"), "G00");
+            File.WriteAllText(Path.Combine(dir, "b.nc"), "G01 X1");
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            Assert.Equal("\\JobsDir", Cnc.LookupCncDirs("JobsDir"));
+            Assert.Equal("", Cnc.LookupCncDirs("NoSuchDir"));
+            Assert.Equal("a.nc;b.nc;", Cnc.GetCncDirFiles("\\JobsDir"));
+            TMyFileInfo b = Cnc.GetCncDirFilesInfo("\\JobsDir").Single(i => i.cFileName == "b.nc");
+            Assert.Equal(6u, b.nFileSizeLow);
+            long ft = ((long)b.ftLastWriteTime.dwHighDateTime << 32) | (uint)b.ftLastWriteTime.dwLowDateTime;
+            Assert.Equal(File.GetLastWriteTimeUtc(Path.Combine(dir, "b.nc")).Ticks / 10000000, DateTime.FromFileTimeUtc(ft).Ticks / 10000000);
+            Assert.True(Cnc.GetCncFreeSpace() > 0);
+            Assert.Equal(Cnc.GetCncFreeSpace() / 1000000, Cnc.GetDiskFreeSpace("\\JobsDir") / 1000000);
+            Cnc.PutDeviceValueString("R100", "%d", "42");
+            Assert.Equal("42", Cnc.GetDeviceValueString("R100", "%d"));
+            ResMap.FilenameFilter = "*.nc";
+            Assert.Equal("*.nc", ResMap.FilenameFilter);
+            Assert.Equal("Key.A", ResMap.Lookup("Key.A"));
+            ResMap.Locale = 3;
+            Assert.Equal(3, ResMap.Locale);
+            Assert.EndsWith("Common", ResMap.CommonDirectory);
+        }
+    }
+}
