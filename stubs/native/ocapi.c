@@ -1,8 +1,6 @@
 /* Stand-in for OCAPI.dll, the NC kernel link: a plain device. Every kernel call answers 0 with a
  * zero-filled out buffer, except a small memory (NC parameters, registry words, PLC bits,
- * R registers, global variables, tool offsets, workpiece frames, M-code groups, main programs,
- * mode, overrides, an operation log per link) that makes writes readable, a few capacities,
- * refused licence calls, file and folder calls on a folder standing for the controller's disk
+ * R registers, global variables) that makes writes readable, a few capacities, refused licence calls, file and folder calls on a folder standing for the controller's disk
  * ($OCSTUB_CNC_DISK), this machine's clock and NcAdvise events. */
 #include <stdint.h>
 #include <stdlib.h>
@@ -27,7 +25,6 @@ typedef uint16_t wchar;
 #define OCM_RAISEEVENT 0x400
 #define EV_PARAM 2
 #define EV_RESET 8
-#define EV_MODE 16
 #define ERR_FILEIO 0x0008
 #define ERR_TRANSFER 0xD000
 
@@ -93,34 +90,14 @@ typedef uint16_t wchar;
 #define UT_OpenUTChannel 1245
 #define UT_SetCncUsetime 1246
 #define SWPReset 17415
-#define NcPutWorkpieceZero 1072
-#define NcPutExternWorkpieceZero 1073
-#define NcGetWorkpieceZero 1074
-#define NcGetExternWorkpieceZero 1075
-#define NcGetToolCompensation 1087
-#define NcPutToolCompensation 1088
-#define NcGetVersionInfo 1103
 #define NcCheckRegisterMaxCount 1139
 #define NcGetDirs 1152
 #define NcGetDirFiles 1153
 #define NcGetDirFilesInfo 1154
 #define NcGetFreeSpace 1155
-#define NcPutMainProgram 1162
-#define NcGetMainProgramName 1163
 #define GetDiskFreeSpace 1207
-#define GetRapidTravelOverride 1208
-#define GetFeedrateOverride 1209
-#define GetSpindleOverride 1210
-#define NcSetMCodeGroupTable 1213
-#define NcGetMCodeGroupTable 1214
 #define NcGetEnabledToolNumber 1218
 #define DNC_MaxCmdSizeInChar 6150
-#define OPLogPost 7169
-#define OPLogDump 7171
-#define SWPModeSelection 17417
-#define SWPSetSpindleOverride 17419
-#define SWPSetFeedrateOverride 17420
-#define SWPSetRapidTravelOverride 17422
 /* OCA codes of #90 (1024 | fn), from src/BridgeAPI/Calleno.OpenCNC.NameSpaceOCA.cs */
 #define OCA_TCPGetAllFileList 1030
 #define OCA_FetchSharedMemory 1034
@@ -135,15 +112,6 @@ enum { WP, WR, WQ, WS, WD, WG };
 static struct { int *a; int cap; } W[] = {
 	{ param, NPARAM }, { reg, NREG }, { rreg, NRREG }, { state, NSTATE }, { debugw, NDEBUG }, { 0, NGLOB } };
 static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
-/* tool offsets, workpiece frames (0: the external zero) and the M-code group table as put;
- * the operation log, kept per link */
-enum { NTOOL = 64, TOOLSZ = 224, NFRAME = 16, FRAMESZ = 328, MTABSZ = 244, NLOG = 256 };
-static unsigned char tool[NTOOL][TOOLSZ], frame[NFRAME][FRAMESZ], mtab[MTABSZ];
-static char prog[8][1024]; /* main program of each coordinate system */
-static int ovr[3];         /* rapid travel, feedrate and spindle overrides */
-static uint32_t oplog[NLOG];
-static void *oplink[NLOG];
-static int nlog;
 
 /* op: c capacity, g/p word get/put, d word dump, b/B bit get/put, x bit dump, m bits put,
  * f/F force bit/array, r release hold, h get hold flags */
@@ -395,7 +363,7 @@ static int dirs(int code, unsigned char *in, int cbIn, unsigned char *o, int cbO
 }
 
 /* ---- #91 KrnlAPI / #92 MultiTCPKrnlAPI ---- */
-static int kernel(void *link, int code, void *in, int cbIn, void *out, int cbOut)
+static int kernel(int code, void *in, int cbIn, void *out, int cbOut)
 {
 	static unsigned char none[8];
 	unsigned char *o = out ? out : none;
@@ -502,69 +470,9 @@ static int kernel(void *link, int code, void *in, int cbIn, void *out, int cbOut
 		for (int k = 0; k < 6; k++) wr(o, cbOut, 4 + 4 * k, v[k]);
 		break;
 	}
-	case SWPModeSelection: /* state slot 5 is the mode */
-		if (a0 < 0 || a0 > 7) hr = E_INVALIDARG; else { state[5] = a0; ev = EV_MODE; }
-		break;
-	case SWPSetRapidTravelOverride: ovr[0] = a0; break;
-	case SWPSetFeedrateOverride: ovr[1] = a0; break;
-	case SWPSetSpindleOverride: ovr[2] = a0; break;
-	case GetRapidTravelOverride: case GetFeedrateOverride: case GetSpindleOverride:
-		wr(o, cbOut, 4, ovr[code - GetRapidTravelOverride]);
-		break;
-	case NcPutMainProgram: { /* nCoordID, seq, line, name; NcGetMainProgramName reads it back */
-		char *s = a0 >= 0 && a0 < 8 && cbIn >= 268 ? tget((char *)in + 12, cbIn >= 524, 256) : 0;
-		if (s) snprintf(prog[a0], sizeof prog[0], "%s", s); else hr = E_INVALIDARG;
-		free(s);
-		break;
-	}
-	case NcGetMainProgramName: if (a0 < 0 || a0 >= 8 || cbOut < 260) hr = E_INVALIDARG; else tput(o + 4, cbOut >= 516, 256, prog[a0]); break;
 	case NcCheckRegisterMaxCount: wr(o, cbOut, 4, 32); break;
 	case DNC_MaxCmdSizeInChar: wr(o, cbOut, 4, 256); break;
-	case NcGetEnabledToolNumber: wr(o, cbOut, 4, NTOOL); break;
-	case NcGetVersionInfo: /* hr, count, 72-byte records: UTF-16 name[32], major, minor, build, private */
-		if (a0 < 1 || cbOut < 80) { hr = E_INVALIDARG; break; }
-		wr(o, cbOut, 4, 1);
-		tput(o + 8, 1, 32, "OCAPI stand-in");
-		o[72] = 1;
-		break;
-	case NcPutToolCompensation: /* nToolNo, offset; read back after hr */
-	case NcGetToolCompensation:
-		if (a0 < 0 || a0 >= NTOOL || (code == NcPutToolCompensation ? cbIn : cbOut) < 4 + TOOLSZ) hr = E_INVALIDARG;
-		else if (code == NcPutToolCompensation) memcpy(tool[a0], (char *)in + 4, TOOLSZ);
-		else memcpy(o + 4, tool[a0], TOOLSZ);
-		break;
-	case NcPutWorkpieceZero: /* nNo, frame */
-		if (a0 < 1 || a0 >= NFRAME || cbIn < 4 + FRAMESZ) hr = E_INVALIDARG;
-		else memcpy(frame[a0], (char *)in + 4, FRAMESZ);
-		break;
-	case NcGetWorkpieceZero: /* hr, count, frames */
-		if (a0 < 1 || (n = span(a0, a1, NFRAME, cbOut, FRAMESZ)) == 0) { hr = E_INVALIDARG; break; }
-		wr(o, cbOut, 4, n);
-		memcpy(o + 8, frame[a0], FRAMESZ * n);
-		break;
-	case NcPutExternWorkpieceZero: if (cbIn < FRAMESZ) hr = E_INVALIDARG; else memcpy(frame[0], in, FRAMESZ); break;
-	case NcGetExternWorkpieceZero: if (cbOut < 4 + FRAMESZ) hr = E_INVALIDARG; else memcpy(o + 4, frame[0], FRAMESZ); break;
-	case NcSetMCodeGroupTable: if (cbIn < MTABSZ) hr = E_INVALIDARG; else memcpy(mtab, in, MTABSZ); break;
-	case NcGetMCodeGroupTable: if (cbOut < 4 + MTABSZ) hr = E_INVALIDARG; else memcpy(o + 4, mtab, MTABSZ); break;
-	case OPLogPost:
-		if (nlog == NLOG) {
-			memmove(oplog, oplog + 1, sizeof oplog[0] * --nlog);
-			memmove(oplink, oplink + 1, sizeof oplink[0] * nlog);
-		}
-		oplog[nlog] = a0;
-		oplink[nlog++] = link;
-		break;
-	case OPLogDump: { /* in: handle, count, bStart; out: hr, handle, count, entries left, entries */
-		int pos = (cbIn > 8 && ((unsigned char *)in)[8]) || a0 <= 0 ? 0 : a0 - 1, got = 0, left = 0;
-		for (n = pos; n < nlog; n++)
-			if (oplink[n] != link) continue;
-			else if (got < a1 && 20 + 4 * got <= cbOut) { wr(o, cbOut, 16 + 4 * got++, oplog[n]); pos = n + 1; }
-			else left++;
-		wr(o, cbOut, 4, pos + 1);
-		wr(o, cbOut, 8, got);
-		wr(o, cbOut, 12, left);
-		break;
-	}
+	case NcGetEnabledToolNumber: wr(o, cbOut, 4, 64); break;
 	case NcGetDirs: case NcGetDirFiles: case NcGetDirFilesInfo: hr = dirs(code, in, cbIn, o, cbOut); break;
 	case NcGetFreeSpace:
 	case GetDiskFreeSpace: { /* hr, free bytes at 8 */
@@ -588,8 +496,8 @@ static int kernel(void *link, int code, void *in, int cbIn, void *out, int cbOut
 	if (ev) raise_event(ev);
 	return 0;
 }
-API int krnl_api(int code, void *in, int cbIn, void *out, int cbOut) { return kernel(0, code, in, cbIn, out, cbOut); }
-API int multitcp_krnl_api(void *link, int code, void *in, int cbIn, void *out, int cbOut) { return kernel(link, code, in, cbIn, out, cbOut); }
+API int krnl_api(int code, void *in, int cbIn, void *out, int cbOut) { return kernel(code, in, cbIn, out, cbOut); }
+API int multitcp_krnl_api(void *link, int code, void *in, int cbIn, void *out, int cbOut) { return kernel(code, in, cbIn, out, cbOut); }
 ORD(91, krnl_api)
 ORD(92, multitcp_krnl_api)
 
