@@ -60,7 +60,7 @@ namespace Calleno.OpenCNC
             // One extra character is reserved for the terminator. The zero-filled allocation
             // already supplies it, so only the text characters are copied. A null or empty string
             // gives a block holding just the terminator.
-            IntPtr pBuf = AllocHGlobal((nBufLength + 1) * Marshal.SystemDefaultCharSize);
+            IntPtr pBuf = AllocHGlobal((nBufLength + 1) * sizeof(char));
             if (pBuf.Equals(IntPtr.Zero))
                 throw new OutOfMemoryException();
             if (nBufLength > 0)
@@ -150,7 +150,7 @@ namespace Calleno.OpenCNC
             // Matches the LOGFONT layout: five ints (height, width, escapement, orientation,
             // weight), eight flag bytes, then a 32-character face name. With 2-byte characters
             // that is 20 + 8 + 64 = 92 bytes.
-            get { return 5 * sizeof(int) + 8 * sizeof(byte) + 32 * Marshal.SystemDefaultCharSize; }
+            get { return 5 * sizeof(int) + 8 * sizeof(byte) + 32 * sizeof(char); }
             // sizeof(OCMarshaling.pas::TOcFont)
         }
 
@@ -584,7 +584,7 @@ namespace Calleno.OpenCNC
                 Marshal.Copy(units[i].lpszFullFilename.ToCharArray(), 0, new IntPtr(destination.ToInt32() + nOffset), units[i].lpszFullFilename.Length);
                 // The full 256-character field is skipped whatever the name's length, so every
                 // record keeps the same stride.
-                nOffset += Marshal.SystemDefaultCharSize * 256;
+                nOffset += sizeof(char) * 256;
             }
         }
 
@@ -668,7 +668,7 @@ namespace Calleno.OpenCNC
         public static int SizeOfOCK_CharArray(int nLength) // For TOcCommonIntVarType.OCK_TYPE_CHARARRAY
         {
             // Layout is hr, character count, then the characters.
-            return Marshal.SizeOf(typeof(int)) * 2 + Marshal.SystemDefaultCharSize * nLength;
+            return Marshal.SizeOf(typeof(int)) * 2 + sizeof(char) * nLength;
         }
 
         public static int PtrToOCK_CharArray(IntPtr source, ref string destination, int nLength)
@@ -807,7 +807,7 @@ namespace Calleno.OpenCNC
             // ints plus a 128-character title, 268 bytes with 2-byte characters.
             return sizeof(int) + nCapacity *
                                  (
-                                     sizeof(int) * 3 + Marshal.SystemDefaultCharSize * 128
+                                     sizeof(int) * 3 + sizeof(char) * 128
                                  );
         }
 
@@ -827,7 +827,7 @@ namespace Calleno.OpenCNC
             get
             {
                 return sizeof(int) * 3 //No, UBound, LBound
-                       + Marshal.SystemDefaultCharSize * 128;
+                       + sizeof(char) * 128;
             }
         }
 
@@ -840,7 +840,7 @@ namespace Calleno.OpenCNC
             // Offsets are computed as No at 0, Title at 4, UBound right after the 128-character
             // title, and LBound 4 bytes further on.
             int iOffSet_No = SIZEOF_INT;
-            int iOffSet_Title = iOffSet_No + Marshal.SystemDefaultCharSize * 128;
+            int iOffSet_Title = iOffSet_No + sizeof(char) * 128;
             int iOffSet_UBound = iOffSet_Title + SIZEOF_INT;
 
             for (int i = 0; i < length; i++)
@@ -1052,7 +1052,7 @@ namespace Calleno.OpenCNC
                 * 3
                 + sizeOfInt
                 * 2
-                + Marshal.SystemDefaultCharSize
+                + sizeof(char)
                 * (nLenLimitFileName
                 + nLengthMyExtraInfo);
 
@@ -1067,15 +1067,15 @@ namespace Calleno.OpenCNC
             int sizeOfInt = Marshal.SizeOf(typeof(int));
             int sizeOfUint = Marshal.SizeOf(typeof(uint));
             int nLenLimitFileName = 260; //SizeOfWIN32_FILE_ATTRIBUTE_DATA cFileName[260]
-            int nCharLengthSizeOfTheDescription = Marshal.SystemDefaultCharSize;
+            int nCharLengthSizeOfTheDescription = sizeof(char);
             int nLengthMyExtraInfo = 256;
             int SizeOfMyFileInfo = sizeOfUint
                 * 3
                 + sizeOfInt
                 * 2
-                + Marshal.SystemDefaultCharSize
+                + sizeof(char)
                 * nLenLimitFileName
-                + Marshal.SystemDefaultCharSize
+                + sizeof(char)
                 * nLengthMyExtraInfo;
 
             int hr = Marshal.ReadInt32(source);
@@ -1315,7 +1315,7 @@ namespace Calleno.OpenCNC
                 // 2-byte characters. The records are packed with no alignment padding.
                 return sizeof(Int16) * 3 + // ClassID + ObjectID + AlarmID
                     Marshal.SizeOf(typeof(SYSTEMTIME)) + // Time
-                    Marshal.SystemDefaultCharSize * 80; // HintText
+                    sizeof(char) * 80; // HintText
             }
         }
 
@@ -1609,7 +1609,7 @@ namespace Calleno.OpenCNC
                 // One module slot is 4 id bytes, a serial int, two 9-character strings and four
                 // shorts, 52 bytes with 2-byte characters.
                 return sizeof(byte) * 4
-                            + sizeof(int) + Marshal.SystemDefaultCharSize * 9 * 2 + sizeof(short) * 4;
+                            + sizeof(int) + sizeof(char) * 9 * 2 + sizeof(short) * 4;
             }
         }
 
@@ -1618,7 +1618,7 @@ namespace Calleno.OpenCNC
             const int SIZEOF_CHAR = sizeof(byte);
             const int SIZEOF_SHORT = sizeof(short);
             const int SIZEOF_DWORD = sizeof(int);
-            int szSIZE = Marshal.SystemDefaultCharSize * 9;
+            int szSIZE = sizeof(char) * 9;
 
             lpOutput = new CallenoRemoteInterfaceStruct.TStationInfo();
             lpOutput.moduleInfoArray = new CallenoRemoteInterfaceStruct.TModuleInfo[16];
@@ -1656,7 +1656,7 @@ namespace Calleno.OpenCNC
             const int SIZEOF_CHAR = sizeof(byte);
             const int SIZEOF_SHORT = sizeof(short);
             const int SIZEOF_DWORD = sizeof(int);
-            int szSIZE = Marshal.SystemDefaultCharSize * 9;
+            int szSIZE = sizeof(char) * 9;
 
             Marshal.WriteByte(destination, lpInput.nID);
             Marshal.WriteByte(destination, SIZEOF_CHAR, lpInput.nModuleCount);
@@ -1692,7 +1692,7 @@ namespace Calleno.OpenCNC
                 // 8 + 64 + 512 = 584 bytes.
                 return sizeof(int) * 2 //bFwUpdateIsSendAll, bFwUpdateIsApply
                     + sizeof(int) * 16  //bSelectedStationId
-                    + Marshal.SystemDefaultCharSize * 256; //szFirmwareFilePath
+                    + sizeof(char) * 256; //szFirmwareFilePath
             }
         }
 

@@ -84,7 +84,7 @@ namespace Calleno.OpenCNC.Forms
 						return null;
 					}
 					
-					IntPtr pBuf = JMarshal.AllocHGlobal(256*Marshal.SystemDefaultCharSize);
+					IntPtr pBuf = JMarshal.AllocHGlobal(256*sizeof(char));
 					// EM_GETLINE reads the buffer size from the first word of the buffer itself,
 					// so this must be written before the call.
 					Marshal.WriteInt16(pBuf, (Int16)256);
@@ -405,7 +405,7 @@ namespace Calleno.OpenCNC.Forms
 
 				// One extra character is reserved for the terminating null written by the control.
 				int Length = this.SelectionLength+1;
-				IntPtr pBuf = JMarshal.AllocHGlobal(Length*Marshal.SystemDefaultCharSize);
+				IntPtr pBuf = JMarshal.AllocHGlobal(Length*sizeof(char));
 
 				// This message copies the current selection text into the buffer.
 				WinApi.SendMessage(Handle, 0x43E, IntPtr.Zero, pBuf);

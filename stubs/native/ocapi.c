@@ -324,11 +324,11 @@ static void tput(void *p, int wide, int n, const char *s)
 	free(w);
 }
 /* NcGetDirs: "\key" if that folder exists; NcGetDirFiles: "name;" a file; NcGetDirFilesInfo: hr, count,
- * records {attributes, FILETIME, size high, size low, UTF-16 name, description} sized from cbOut */
+ * 1052-byte records {attributes, FILETIME, size high, size low, UTF-16 name[260], description[256]} */
 static int dirs(int code, unsigned char *in, int cbIn, unsigned char *o, int cbOut)
 {
 	int wide = cbIn >= 2048, n = 0, max = rd(in, cbIn, 0), k;
-	int rec = code == NcGetDirFilesInfo && max > 0 ? (cbOut - 8) / max : 0;
+	enum { rec = 1052 };
 	char *ctl = tget(in + (code == NcGetDirFiles ? 0 : 4), wide, 1024), *host = disk(ctl), list[1024] = "", path[4096];
 	struct dirent **e;
 	struct stat st;
@@ -340,7 +340,7 @@ static int dirs(int code, unsigned char *in, int cbIn, unsigned char *o, int cbO
 		if (*name != '.' && !stat(path, &st)) {
 			if (code == NcGetDirFiles && S_ISREG(st.st_mode) && strlen(list) + strlen(name) + 2 < sizeof list)
 				strcat(strcat(list, name), ";");
-			if (code == NcGetDirFilesInfo && n < max && rec >= 536) {
+			if (code == NcGetDirFilesInfo && n < max && 8 + rec * (n + 1) <= cbOut) {
 				unsigned char *r = o + 8 + rec * n++;
 				uint64_t ft = ((uint64_t)st.st_mtime + 11644473600ULL) * 10000000ULL;
 				wchar *w = to16(name);
@@ -349,7 +349,7 @@ static int dirs(int code, unsigned char *in, int cbIn, unsigned char *o, int cbO
 				wr(r, rec, 8, ft >> 32);
 				wr(r, rec, 12, (uint64_t)st.st_size >> 32);
 				wr(r, rec, 16, (uint32_t)st.st_size);
-				copy16((wchar *)(r + 20), (rec - 20) * 260 / 516 / 2, w);
+				copy16((wchar *)(r + 20), 260, w);
 				free(w);
 			}
 		}

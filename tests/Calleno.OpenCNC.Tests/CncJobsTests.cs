@@ -290,6 +290,10 @@ namespace Calleno.OpenCNC.Tests
             Assert.Equal("a.nc;b.nc;", Cnc.GetCncDirFiles("\\JobsDir"));
             TMyFileInfo b = Cnc.GetCncDirFilesInfo("\\JobsDir").Single(i => i.cFileName == "b.nc");
             Assert.Equal(6u, b.nFileSizeLow);
+            string longName = new string('n', 197) + ".nc";
+            Directory.CreateDirectory(Path.Combine(cnc, "JobsLong"));
+            File.WriteAllText(Path.Combine(cnc, "JobsLong", longName), "");
+            Assert.Equal(longName, Cnc.GetCncDirFilesInfo("\\JobsLong").Single().cFileName);
             long ft = ((long)b.ftLastWriteTime.dwHighDateTime << 32) | (uint)b.ftLastWriteTime.dwLowDateTime;
             Assert.Equal(File.GetLastWriteTimeUtc(Path.Combine(dir, "b.nc")).Ticks / 10000000, DateTime.FromFileTimeUtc(ft).Ticks / 10000000);
             Assert.True(Cnc.GetCncFreeSpace() > 0);

@@ -108,6 +108,9 @@ namespace Calleno.OpenCNC.Tests
             {
                 Assert.NotEqual(IntPtr.Zero, label.Handle);
                 Assert.Equal("Spindle", NativeText(label.Handle));
+                string caption = new string('W', 3000);
+                label.Text = caption;
+                Assert.Equal(caption, label.Text);
             }
             Assert.Equal(IntPtr.Zero, label.Handle);
         }
