@@ -94,8 +94,10 @@ namespace Calleno.OpenCNC
 
                 XmlDocument xmlDoc = new XmlDocument();
                 // Load is not guarded. A file that exists but holds malformed XML throws here,
-                // inside the static constructor of OcApi.
-                xmlDoc.Load(szXmlPath);
+                // inside the static constructor of OcApi. The checked file is read through a stream,
+                // since Load(string) takes the path as a URI and may read another file.
+                using (FileStream xmlStream = new FileStream(szXmlPath, FileMode.Open, FileAccess.Read))
+                    xmlDoc.Load(xmlStream);
 
                 XmlNode xmlMode = xmlDoc.SelectSingleNode("DipoleInfo/TransferMode");
                 if (xmlMode == null)

@@ -254,9 +254,9 @@ namespace Calleno.OpenCNC.Forms
             {
                 int TempScale = m_ResolutionTable[i];
 
-                // This picks the finest resolution whose largest deviation spans at most 5 rings'
-                // worth of the scale. If none fits, the previous scale stays.
-                if (m_MaxDeltaR / TempScale <= m_DeltaRadius * 5)
+                // This picks the finest resolution whose largest deviation spans at most the 5 rings
+                // on each side of the big circle. If none fits, the previous scale stays.
+                if (m_MaxDeltaR / TempScale <= ONE_DIRECTION_GRID_NUM)
                 {
                     m_ScaleFactor = m_DeltaRadius / TempScale;
                     m_nResolution = i;

@@ -60,6 +60,8 @@ namespace Calleno.OpenCNC.Forms
             if (m_CurveTable.Count == 0)
             {
                 DrawDefaultGridLine();
+                m_Picture.Image = m_Bitmap;
+                m_Picture.BringToFront();
                 return;
             }
 

@@ -161,6 +161,11 @@ namespace Calleno.OpenCNC.Tests
             graph.Size = new Size(300, 200);
             using (Form f = Host(graph))
             {
+                graph.Draw();
+                Bitmap grid = (Bitmap)((PictureBox)graph.Controls[0]).Image;
+                // With no curve the default grid shows: lines at x = 40 + 55i and y = 160 - 30i.
+                Assert.True(HasColorNear(grid, 95, 115, Color.Black));
+                Assert.False(HasColorNear(grid, 120, 115, Color.Black));
                 OCCurve curve = new OCCurve();
                 curve.DataPoints.AddRange(new[] { new Point(0, 0), new Point(10, 10), new Point(20, 5) });
                 curve.Color = Color.Red;
@@ -198,6 +203,19 @@ namespace Calleno.OpenCNC.Tests
                 Assert.True(HasColorNear(bmp, 145, 261, Color.Blue));
                 Assert.True(HasColorNear(bmp, 245, 145, Color.Blue));
                 Assert.True(HasColorNear(bmp, 145, 61, Color.Blue));
+
+                // A deviation of 12 takes 5 units per ring (1.6 px per unit), inside the outer ring.
+                curve.DataPoints.Clear();
+                curve.DataPoints.AddRange(new[] { new Point(1012, 0), new Point(0, 1000), new Point(-988, 0), new Point(0, -1000) });
+                ballBar.Clear();
+                ballBar.AddCurve(curve);
+                ballBar.Draw();
+                Assert.Equal(5, ballBar.Resolution);
+                bmp = (Bitmap)((PictureBox)ballBar.Controls[0]).Image;
+                Assert.True(HasColorNear(bmp, 26, 145, Color.Blue));
+                Assert.True(HasColorNear(bmp, 145, 245, Color.Blue));
+                Assert.True(HasColorNear(bmp, 226, 145, Color.Blue));
+                Assert.True(HasColorNear(bmp, 145, 45, Color.Blue));
             }
         }
     
