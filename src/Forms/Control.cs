@@ -42,7 +42,17 @@ namespace Calleno.OpenCNC.Forms
         public virtual BorderStyle BorderStyle
         {
             get { return m_BorderStyle; }
-            set { m_BorderStyle = value; }
+            set
+            {
+                m_BorderStyle = value;
+                if (m_hWnd == IntPtr.Zero)
+                    return;
+                int Style = WinApi.GetWindowLong(m_hWnd, WinApi.GWL_STYLE) & ~(int)WinApi.WS_BORDER;
+                int ExStyle = WinApi.GetWindowLong(m_hWnd, WinApi.GWL_EXSTYLE) & ~(int)WinApi.WS_EX_CLIENTEDGE;
+                WinApi.SetWindowLong(m_hWnd, WinApi.GWL_STYLE, value == BorderStyle.FixedSingle ? Style | (int)WinApi.WS_BORDER : Style);
+                WinApi.SetWindowLong(m_hWnd, WinApi.GWL_EXSTYLE, value == BorderStyle.Fixed3D ? ExStyle | (int)WinApi.WS_EX_CLIENTEDGE : ExStyle);
+                WinApi.SetWindowPos(m_hWnd, IntPtr.Zero, 0, 0, Width, Height, WinApi.SWP_NOMOVE | WinApi.SWP_NOZORDER | WinApi.SWP_FRAMECHANGED);
+            }
         }
 
         /// <summary>
@@ -69,6 +79,16 @@ namespace Calleno.OpenCNC.Forms
                 m_Pump.Enabled = true;
             }
             base.OnHandleCreated(e);
+        }
+
+        /// <summary>
+        /// Size changes (set, Dock or Anchor layout) go to the native window.
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            if (m_hWnd != IntPtr.Zero)
+                WinApi.SetWindowPos(m_hWnd, IntPtr.Zero, 0, 0, Width, Height, WinApi.SWP_NOMOVE | WinApi.SWP_NOZORDER);
+            base.OnSizeChanged(e);
         }
 
         protected override void OnHandleDestroyed(EventArgs e)

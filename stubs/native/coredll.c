@@ -1,8 +1,11 @@
-/* Stand-in for Windows CE's coredll.dll: LocalAlloc memory below 2 GiB, SystemTimeToFileTime, recorded windows that
-   answer WM_SETTEXT/WM_GETTEXT/WM_GETTEXTLENGTH, a posted-message queue, plain GDI and SIP answers.
+/* Stand-in for Windows CE's coredll.dll: LocalAlloc memory below 2 GiB (LocalFree/LocalReAlloc hand other blocks, such
+   as Marshal.AllocHGlobal's malloc ones, to free()), SystemTimeToFileTime, recorded windows that answer
+   WM_SETTEXT/WM_GETTEXT/WM_GETTEXTLENGTH/EM_GETLINE and keep their size (SetWindowPos, read by GetClientRect) and style
+   words (Get/SetWindowLongW), a posted-message queue, plain GDI and SIP answers.
    OCSTUB_TRACE set: SendMessageW prints each message to stderr. */
 #define _GNU_SOURCE
 #include <iconv.h>
+#include <malloc.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -14,7 +17,8 @@
 #ifndef MAP_32BIT
 #define MAP_32BIT 0
 #endif
-#define HDR 16 /* block header: the mapping's length */
+#define HDR 16 /* block header: the mapping's length, then OWN */
+#define OWN 0x4c6f63616c416c6cull /* marks LocalAlloc's own blocks */
 
 void *LocalAlloc(uint32_t flags, int32_t bytes)
 {
@@ -28,13 +32,16 @@ void *LocalAlloc(uint32_t flags, int32_t bytes)
 		return NULL;
 	}
 	*(size_t *)p = len;
+	((size_t *)p)[1] = OWN;
 	return p + HDR;
 }
 
 void *LocalFree(void *mem)
 {
-	if (mem)
+	if (mem && ((size_t *)mem)[-1] == OWN)
 		munmap((char *)mem - HDR, *(size_t *)((char *)mem - HDR));
+	else
+		free(mem);
 	return NULL;
 }
 
@@ -44,7 +51,7 @@ void *LocalReAlloc(void *mem, int32_t bytes, uint32_t flags)
 	size_t old;
 	if (!mem || !(n = LocalAlloc(flags, bytes)))
 		return NULL;
-	old = *(size_t *)((char *)mem - HDR) - HDR;
+	old = ((size_t *)mem)[-1] == OWN ? *(size_t *)((char *)mem - HDR) - HDR : malloc_usable_size(mem);
 	memcpy(n, mem, old < (size_t)bytes ? old : (size_t)bytes);
 	LocalFree(mem);
 	return n;
@@ -70,7 +77,7 @@ int SystemTimeToFileTime(const SYSTEMTIME *st, int64_t *ft)
 
 /* Windows and messages */
 typedef struct { void *hwnd; uint32_t message; intptr_t wParam, lParam; uint32_t time; int32_t x, y; } MSG;
-struct win { char *cls; void *parent; uint32_t style; uint16_t *text; size_t len; };
+struct win { char *cls; void *parent; uint32_t style, exstyle; int cx, cy; uint16_t *text; size_t len; };
 struct qmsg { MSG m; struct qmsg *next; };
 
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
@@ -111,6 +118,9 @@ void *CreateWindowExW(uint32_t exStyle, const char *cls, const char *name, uint3
 	n->cls = strdup(cls ? cls : "");
 	n->parent = parent;
 	n->style = style;
+	n->exstyle = exStyle;
+	n->cx = w;
+	n->cy = h;
 	settext(n, u, (uint16_t *)out - u);
 	hwnd = (void *)(uintptr_t)nwins;
 	pthread_mutex_unlock(&lock);
@@ -140,8 +150,74 @@ intptr_t SendMessageW(void *hwnd, int32_t msg, intptr_t wParam, intptr_t lParam)
 		((uint16_t *)lParam)[r] = 0;
 	} else if (w && msg == 0x000E) /* WM_GETTEXTLENGTH */
 		r = w->len;
+	else if (w && msg == 0x00C4) { /* EM_GETLINE: wParam the line, lParam a buffer whose first word is its size */
+		uint16_t *b = (uint16_t *)lParam, cch = b[0];
+		size_t i = 0, n = 0;
+		while (wParam > 0 && i < w->len)
+			if (w->text[i++] == '\n')
+				wParam--;
+		while (wParam == 0 && i + n < w->len && w->text[i + n] != '\r' && w->text[i + n] != '\n' && n + 1 < cch)
+			n++;
+		if (wParam == 0 && cch > 0) {
+			memcpy(b, w->text + i, n * 2);
+			b[n] = 0;
+			r = n;
+		}
+	}
 	pthread_mutex_unlock(&lock);
 	return r;
+}
+
+int GetWindowLongW(void *hwnd, int index)
+{
+	struct win *w;
+	int r = 0;
+	pthread_mutex_lock(&lock);
+	if ((w = find(hwnd)))
+		r = index == -16 ? (int)w->style : index == -20 ? (int)w->exstyle : 0; /* GWL_STYLE, GWL_EXSTYLE */
+	pthread_mutex_unlock(&lock);
+	return r;
+}
+
+int SetWindowLongW(void *hwnd, int index, int value)
+{
+	struct win *w;
+	int r = 0;
+	pthread_mutex_lock(&lock);
+	if ((w = find(hwnd)) && (index == -16 || index == -20)) {
+		uint32_t *word = index == -16 ? &w->style : &w->exstyle;
+		r = (int)*word;
+		*word = (uint32_t)value;
+	}
+	pthread_mutex_unlock(&lock);
+	return r;
+}
+
+/* Keeps the size (unless SWP_NOSIZE); the position is not kept */
+int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, uint32_t flags)
+{
+	struct win *w;
+	pthread_mutex_lock(&lock);
+	if ((w = find(hwnd)) && !(flags & 1)) {
+		w->cx = cx;
+		w->cy = cy;
+	}
+	pthread_mutex_unlock(&lock);
+	return w != NULL;
+}
+
+/* The window has no frame here: the client rectangle is its whole size */
+int GetClientRect(void *hwnd, int32_t *rc)
+{
+	struct win *w;
+	pthread_mutex_lock(&lock);
+	if ((w = find(hwnd))) {
+		rc[0] = rc[1] = 0;
+		rc[2] = w->cx;
+		rc[3] = w->cy;
+	}
+	pthread_mutex_unlock(&lock);
+	return w != NULL;
 }
 
 int PostMessageW(void *hwnd, uint32_t msg, intptr_t wParam, intptr_t lParam)

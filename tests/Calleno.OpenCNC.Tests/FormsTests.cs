@@ -22,6 +22,10 @@ namespace Calleno.OpenCNC.Tests
         static extern int PostMessageW(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
         [DllImport("coredll.dll", CharSet = CharSet.Unicode)]
         static extern IntPtr SendMessageW(IntPtr hWnd, int msg, IntPtr wParam, StringBuilder lParam);
+        [DllImport("coredll.dll")]
+        static extern int GetWindowLongW(IntPtr hWnd, int index);
+        [DllImport("coredll.dll")]
+        static extern int GetClientRect(IntPtr hWnd, int[] rect);
 
         [DllImport("libc")]
         static extern int dup(int fd);
@@ -131,6 +135,43 @@ namespace Calleno.OpenCNC.Tests
                 Notify(text, 4294964995u, new IntPtr(1230450));   // OCTXNM_MOUSEMOVE
                 Assert.True(PumpUntil(() => selChanged && moved != Point.Empty));
                 Assert.Equal(new Point(123, 45), moved);
+            }
+        }
+
+        [Fact]
+        public void Control_ResizedAfterShow_ResizesItsNativeWindow()
+        {
+            OCLabel label = new OCLabel();
+            using (Form f = Host(label))
+            {
+                label.Size = new Size(120, 30);
+                int[] rect = new int[4];
+                GetClientRect(label.Handle, rect);
+                Assert.Equal(new[] { 0, 0, 120, 30 }, rect);
+            }
+        }
+
+        [Fact]
+        public void Control_BorderStyleSetAfterCreation_ChangesTheStyleWords()
+        {
+            OCText text = new OCText();   // created Fixed3D
+            using (Form f = Host(text))
+            {
+                text.BorderStyle = BorderStyle.FixedSingle;
+                Assert.Equal(0x00800000, GetWindowLongW(text.Handle, -16) & 0x00800000);   // GWL_STYLE: WS_BORDER
+                Assert.Equal(0, GetWindowLongW(text.Handle, -20) & 0x200);                 // GWL_EXSTYLE: no WS_EX_CLIENTEDGE
+            }
+        }
+
+        [Fact]
+        public void OCText_LineTextReadsEachLine()
+        {
+            OCText text = new OCText();
+            using (Form f = Host(text))
+            {
+                text.Text = "G01 X10.\r\nG00 Z5.";
+                Assert.Equal("G01 X10.", text.LineText[0]);
+                Assert.Equal("G00 Z5.", text.LineText[1]);
             }
         }
 
