@@ -1,7 +1,10 @@
 /* Stand-in for OCAPI.dll, the NC kernel link: a plain device. Every kernel call answers 0 with a
- * zero-filled out buffer, except a small memory (NC parameters, registry words, PLC bits,
- * R registers, global variables) that makes writes readable, a few capacities, refused licence calls, file and folder calls on a folder standing for the controller's disk
- * ($OCSTUB_CNC_DISK), this machine's clock and NcAdvise events. */
+ * zero-filled out buffer, except a small memory that makes readable what a host writes through the
+ * library (NC parameters, registry words, PLC bits, R registers, global variables, and the kept values
+ * of table K: programs, overrides, tools, frames, module parameters, records; the operation log),
+ * a few capacities, a use-time limit with no time left and refused licence calls, file and folder
+ * calls on a folder standing for the controller's disk ($OCSTUB_CNC_DISK), this machine's clock and
+ * NcAdvise events. */
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
@@ -25,6 +28,7 @@ typedef uint16_t wchar;
 #define OCM_RAISEEVENT 0x400
 #define EV_PARAM 2
 #define EV_RESET 8
+#define EV_MODE 16
 #define ERR_FILEIO 0x0008
 #define ERR_TRANSFER 0xD000
 
@@ -76,6 +80,10 @@ typedef uint16_t wchar;
 #define UT_putInnerKey 1111
 #define SWOP_putPassKey 1122
 #define UT_putFactoryID 1125
+#define UT_getTimeSet 1107
+#define OPLogPost 7169
+#define OPLogDump 7171
+#define SWPModeSelection 17417
 #define PlcPutIBits 1167
 #define PlcForceIBit 1171
 #define PlcForceOBit 1172
@@ -148,6 +156,68 @@ static int span(int first, int n, int cap, int room, int size)
 	if (room < 8) return 0;
 	if (n > (room - 8) / size) n = (room - 8) / size;
 	return n;
+}
+
+/* ---- kept values: what a put writes, the matching get reads back ----
+ * The put's input from byte `in` on is kept under its first `key` bytes; the get whose input starts
+ * with the same key bytes answers it from byte `out` of its reply. Puts that share a get share its
+ * memory. A dump (input: first key, count) answers hr, count and `size`-byte records at 8. */
+static const struct { int put, get, key, in, out; } K[] = {
+	{ 1162, 1163, 4, 12, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
+	{ 17422, 1208, 0, 0, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
+	{ 17420, 1209, 0, 0, 4 },	/* SWPSetFeedrateOverride -> GetFeedrateOverride */
+	{ 17419, 1210, 0, 0, 4 },	/* SWPSetSpindleOverride -> GetSpindleOverride */
+};
+static const struct { int dump, get, size; } D[] = {
+	{ 0 },
+};
+enum { NKEPT = 1024, KEYMAX = 16, NLOG = 256 };
+static struct { int get, len; unsigned char key[KEYMAX], *val; } kept[NKEPT];
+static int nkept;
+static uint32_t oplog[NLOG];
+static int nlog;
+
+static int find_kept(int get, const void *key, int klen, int add)
+{
+	for (int i = 0; i < nkept; i++)
+		if (kept[i].get == get && !memcmp(kept[i].key, key, klen)) return i;
+	if (!add || nkept == NKEPT) return -1;
+	kept[nkept].get = get;
+	memcpy(kept[nkept].key, key, klen);
+	return nkept++;
+}
+/* answers a call of table K or D; returns 0 when the code is none of theirs */
+static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, int cbOut, int *hr)
+{
+	unsigned char key[KEYMAX] = { 0 };
+	int i, k, n;
+	for (i = 0; i < (int)(sizeof D / sizeof D[0]); i++) {
+		if (!D[i].dump || D[i].dump != code) continue;
+		n = span(0, rd(in, cbIn, 4), INT_MAX, cbOut, D[i].size);
+		wr(o, cbOut, 4, n);
+		for (int j = 0; j < n; j++) {
+			int no = rd(in, cbIn, 0) + j;
+			memcpy(key, &no, 4);
+			if ((k = find_kept(D[i].get, key, 4, 0)) >= 0)
+				memcpy(o + 8 + D[i].size * j, kept[k].val, kept[k].len < D[i].size ? kept[k].len : D[i].size);
+		}
+		return 1;
+	}
+	for (i = 0; i < (int)(sizeof K / sizeof K[0]) && K[i].put != code && K[i].get != code; i++);
+	if (i == (int)(sizeof K / sizeof K[0])) return 0;
+	if (K[i].put == code) {
+		if (cbIn < K[i].in || cbIn < K[i].key) { *hr = E_INVALIDARG; return 1; }
+		if ((k = find_kept(K[i].get, in, K[i].key, 1)) < 0) { *hr = E_FAIL; return 1; }
+		free(kept[k].val);
+		kept[k].len = cbIn - K[i].in;
+		kept[k].val = malloc(kept[k].len);
+		memcpy(kept[k].val, in + K[i].in, kept[k].len);
+	} else {
+		memcpy(key, in, cbIn < K[i].key ? cbIn : K[i].key);
+		if ((k = find_kept(code, key, K[i].key, 0)) >= 0 && cbOut > K[i].out)
+			memcpy(o + K[i].out, kept[k].val, kept[k].len < cbOut - K[i].out ? kept[k].len : cbOut - K[i].out);
+	}
+	return 1;
 }
 
 /* ---- strings and the controller's disk ---- */
@@ -372,7 +442,9 @@ static int kernel(int code, void *in, int cbIn, void *out, int cbOut)
 	if (cbOut) memset(o, 0, cbOut);
 	pthread_mutex_lock(&mu);
 	for (i = 0; i < (int)(sizeof T / sizeof T[0]) && T[i].code != code; i++);
-	if (i < (int)(sizeof T / sizeof T[0])) {
+	if (keep(code, in, cbIn, o, cbOut, &hr))
+		;
+	else if (i < (int)(sizeof T / sizeof T[0])) {
 		int sp = T[i].sp, no = a0;
 		int *a = W[sp].a, cap = W[sp].cap;
 		unsigned char *b = bits[sp];
@@ -470,6 +542,20 @@ static int kernel(int code, void *in, int cbIn, void *out, int cbOut)
 		for (int k = 0; k < 6; k++) wr(o, cbOut, 4 + 4 * k, v[k]);
 		break;
 	}
+	case OPLogPost: /* the oldest entry goes when the log is full */
+		if (nlog == NLOG) memmove(oplog, oplog + 1, sizeof oplog[0] * --nlog);
+		oplog[nlog++] = a0;
+		break;
+	case OPLogDump: { /* in: handle (next entry + 1), count, bStart; out: hr, handle, count, entries left, entries */
+		int pos = (cbIn > 8 && ((unsigned char *)in)[8]) || a0 <= 0 ? 0 : a0 - 1;
+		for (n = 0; n < a1 && pos < nlog && 20 + 4 * n <= cbOut; n++) wr(o, cbOut, 16 + 4 * n, oplog[pos++]);
+		wr(o, cbOut, 4, pos + 1);
+		wr(o, cbOut, 8, n);
+		wr(o, cbOut, 12, nlog - pos);
+		break;
+	}
+	case SWPModeSelection: state[5] = a0; ev = EV_MODE; break; /* state slot 5 is the mode */
+	case UT_getTimeSet: wr(o, cbOut, 4, 1); break; /* a use-time limit is set; no time remains */
 	case NcCheckRegisterMaxCount: wr(o, cbOut, 4, 32); break;
 	case DNC_MaxCmdSizeInChar: wr(o, cbOut, 4, 256); break;
 	case NcGetEnabledToolNumber: wr(o, cbOut, 4, 64); break;

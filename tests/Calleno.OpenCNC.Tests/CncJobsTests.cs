@@ -36,7 +36,8 @@ namespace Calleno.OpenCNC.Tests
             Assert.Equal(Cnc.ECncStatus.CNCSTATUS_NOT_READY, Cnc.State.CncStatus);
             Assert.Equal(0, Cnc.State.CurrentLineno);
             Cnc.AssignMainProgram(2, "O1234.nc", 0, 1);
-            Assert.Equal("", Cnc.State.MainProgram(2));
+            Cnc.AssignMainProgram(3, "O5678.nc", 0, 1);
+            Assert.Equal(new[] { "O1234.nc", "O5678.nc" }, new[] { Cnc.State.MainProgram(2), Cnc.State.MainProgram(3) });
             Assert.Equal("", Cnc.State.CurrentExeProgram(1));
             Assert.Equal("", Cnc.State.SysMainProgram(1));
             Assert.Null(Cnc.Version);
@@ -46,15 +47,20 @@ namespace Calleno.OpenCNC.Tests
         [Fact]
         public void Actions_RunAndResetRaisesOnResetHappen()
         {
-            int raised = 0;
-            EventHandler h = (s, e) => raised++;
+            int raised = 0, modes = 0;
+            EventHandler h = (s, e) => raised++, m = (s, e) => modes++;
             Cnc.OnResetHappen += h;
+            Cnc.OnCncModeChanged += m;
             try
             {
                 Cnc.ResetCNC();
-                Assert.True(Await(() => raised > 0));
+                Cnc.SWP.Mode = 4;
+                Assert.True(Await(() => raised > 0 && modes > 0));
+                Assert.Equal((Cnc.ECncMode)4, Cnc.State.CncMode);
+                Cnc.SWP.Mode = 2;
+                Assert.Equal((Cnc.ECncMode)2, Cnc.State.CncMode);
             }
-            finally { Cnc.OnResetHappen -= h; }
+            finally { Cnc.OnResetHappen -= h; Cnc.OnCncModeChanged -= m; }
             Cnc.ExecuteBlocks("G91 G01 X1.0 F100");
             Assert.Equal("", Cnc.ParseMacro("#1=2", 0));
             Cnc.ClearHint();
@@ -65,11 +71,10 @@ namespace Calleno.OpenCNC.Tests
             Cnc.SWP.FeedHold();
             Cnc.SWP.Jog(1, true, true);
             Cnc.SWP.MPG(true);
-            Cnc.SWP.Mode = 4;
             Cnc.SWP.SetJogOverride(50);
             Cnc.SWP.SetSpindleOverride(80);
             Cnc.SWP.SetRapidTravelOverride(25);
-            Assert.Equal(new[] { 0, 0, 0 }, new[] { Cnc.GetRapidTravelOverride(), Cnc.GetFeedrateOverride(), Cnc.GetSpindleOverride(1) });
+            Assert.Equal(new[] { 25, 80 }, new[] { Cnc.GetRapidTravelOverride(), Cnc.GetSpindleOverride(1) });
             Assert.True(Cnc.DNC.PutBlocks("G01 X1\n"));
             Assert.False(Cnc.DNC.PutBlocks(new string('X', Cnc.DNC.MaxCmdSizeInChar() + 1)));
             Cnc.DNC.Reset();
@@ -222,6 +227,8 @@ namespace Calleno.OpenCNC.Tests
             Assert.False(Cnc.UseTime.isRequestAccpetRemoteUnlock);
             Assert.Equal("", Cnc.OptionProtect.SerialNo);
             Assert.Equal(0, Cnc.UseTime.Status);
+            Assert.False(Cnc.UseTime.NoLimit);
+            Assert.Equal(0, Cnc.UseTime.TimeRemain);
         }
 
         [Fact]
@@ -257,10 +264,13 @@ namespace Calleno.OpenCNC.Tests
         public void OpLog_PostFlushReadAndListener()
         {
             Assert.True(Cnc.OPLogPost(new Cnc.TOPLog(0xA832, 0x105)));
+            Assert.True(Cnc.OPLogPost(new Cnc.TOPLog(0xA833, 0x7)));
             Assert.True(Cnc.OPLogFlush());
             var reader = new Cnc.OPLogReader();
+            Cnc.TOPLog[] log = reader.ReadNext(256);
+            Assert.Equal(log.Length, reader.ReadCount);
+            Assert.Equal(new[] { 0xA832, 0x105, 0xA833, 0x7 }, log.Skip(log.Length - 2).SelectMany(l => new int[] { l.ID, l.Data }));
             Assert.Empty(reader.ReadNext(2));
-            Assert.Equal(0, reader.ReadCount);
             int user = Cnc.Listener_Init(1024);
             Cnc.Listener_Register(user, new Cnc.CEvt(), 1, 0);
             var recs = new List<DataRecord>();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -81,7 +82,8 @@ namespace Calleno.OpenCNC.Tests
                 Assert.Equal("PARAM_TITLE", RemoteCnc.RemoteLookup(link, "PARAM_TITLE"));
                 Assert.True(RemoteCnc.RemoteProgExecute(link, "/NCFiles/O1234"));
                 Assert.Equal(0.0, RemoteCnc.ToolTable.Mill.GetMillTool(link, 1).RadiusGeometry);
-                Assert.Empty(new RemoteCnc.OPLogReader(link).ReadNext(4));
+                Assert.True(RemoteCnc.OPLogPost(link, 0x51, 0x9));
+                Assert.Equal(0x51, new RemoteCnc.OPLogReader(link).ReadNext(256).Last().ID);
             }
             finally { RemoteOcApi.MULTITCPRemoveLink(link); }
         }
