@@ -159,14 +159,23 @@ static int span(int first, int n, int cap, int room, int size)
 }
 
 /* ---- kept values: what a put writes, the matching get reads back ----
- * The put's input from byte `in` on is kept under its first `key` bytes; the get whose input starts
- * with the same key bytes answers it from byte `out` of its reply. Puts that share a get share its
- * memory. A dump (input: first key, count) answers hr, count and `size`-byte records at 8. */
-static const struct { int put, get, key, in, out; } K[] = {
-	{ 1162, 1163, 4, 12, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
-	{ 17422, 1208, 0, 0, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
-	{ 17420, 1209, 0, 0, 4 },	/* SWPSetFeedrateOverride -> GetFeedrateOverride */
-	{ 17419, 1210, 0, 0, 4 },	/* SWPSetSpindleOverride -> GetSpindleOverride */
+ * A put keeps `len` bytes of its input from byte `in` on (0: all the rest) under the `key` bytes at `pk`;
+ * the get whose input holds the same key bytes at `gk` answers them from byte `out` of its reply.
+ * Puts that share a get share its memory. A dump (input: first key, count) answers hr, count and
+ * `size`-byte records at 8 from the memory of `get`. */
+static const struct { int put, get, key, pk, gk, in, len, out; } K[] = {
+	/* jobs 2-12: Cnc */
+	{ 1162, 1163, 4, 0, 0, 12, 0, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
+	{ 17422, 1208, 0, 0, 0, 0, 4, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
+	{ 17420, 1209, 0, 0, 0, 0, 4, 4 },	/* SWPSetFeedrateOverride -> GetFeedrateOverride */
+	{ 17419, 1210, 0, 0, 0, 0, 4, 4 },	/* SWPSetSpindleOverride -> GetSpindleOverride */
+
+	/* job 16: RemoteCnc */
+
+	/* jobs 18-22: laser, serial servo, rotary axis, serial PLC axis */
+
+	/* jobs 23-27: notch filter, friction adjust, XMLDB, remote interface */
+
 };
 static const struct { int dump, get, size; } D[] = {
 	{ 0 },
@@ -206,14 +215,14 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 	for (i = 0; i < (int)(sizeof K / sizeof K[0]) && K[i].put != code && K[i].get != code; i++);
 	if (i == (int)(sizeof K / sizeof K[0])) return 0;
 	if (K[i].put == code) {
-		if (cbIn < K[i].in || cbIn < K[i].key) { *hr = E_INVALIDARG; return 1; }
-		if ((k = find_kept(K[i].get, in, K[i].key, 1)) < 0) { *hr = E_FAIL; return 1; }
+		n = K[i].len ? K[i].len : cbIn - K[i].in;
+		if (n < 0 || cbIn < K[i].in + n || cbIn < K[i].pk + K[i].key) { *hr = E_INVALIDARG; return 1; }
+		if ((k = find_kept(K[i].get, in + K[i].pk, K[i].key, 1)) < 0) { *hr = E_FAIL; return 1; }
 		free(kept[k].val);
-		kept[k].len = cbIn - K[i].in;
-		kept[k].val = malloc(kept[k].len);
-		memcpy(kept[k].val, in + K[i].in, kept[k].len);
+		kept[k].val = malloc(kept[k].len = n);
+		memcpy(kept[k].val, in + K[i].in, n);
 	} else {
-		memcpy(key, in, cbIn < K[i].key ? cbIn : K[i].key);
+		if (cbIn >= K[i].gk + K[i].key) memcpy(key, in + K[i].gk, K[i].key);
 		if ((k = find_kept(code, key, K[i].key, 0)) >= 0 && cbOut > K[i].out)
 			memcpy(o + K[i].out, kept[k].val, kept[k].len < cbOut - K[i].out ? kept[k].len : cbOut - K[i].out);
 	}
