@@ -161,9 +161,12 @@ static int span(int first, int n, int cap, int room, int size)
 /* ---- kept values: what a put writes, the matching get reads back ----
  * A put keeps `len` bytes of its input from byte `in` on (0: all the rest) under the `key` bytes at `pk`;
  * the get whose input holds the same key bytes at `gk` answers them from byte `out` of its reply.
- * Puts that share a get share its memory. A dump (input: first key, count) answers hr, count and
- * `size`-byte records at 8 from the memory of `get`. */
-static const struct { int put, get, key, pk, gk, in, len, out; } K[] = {
+ * Puts that share a get share its memory; the get reads its key as its first row says. Keys are
+ * compared zero-padded, so a put with no key (key 0) keeps under key 0. An add (ans > 0) keeps
+ * under the first int key from 1 on that holds nothing yet and answers it at byte `ans` of its reply.
+ * A dump (input: first key, count) answers hr, count and `size`-byte records at 8 from the memory
+ * of `get`. */
+static const struct { int put, get, key, pk, gk, in, len, out, ans; } K[] = {
 	/* jobs 2-12: Cnc */
 	{ 1162, 1163, 4, 0, 0, 12, 0, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
 	{ 17422, 1208, 0, 0, 0, 0, 4, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
@@ -175,6 +178,13 @@ static const struct { int put, get, key, pk, gk, in, len, out; } K[] = {
 	/* jobs 18-22: laser, serial servo, rotary axis, serial PLC axis */
 
 	/* jobs 23-27: notch filter, friction adjust, XMLDB, remote interface */
+	{ 20483, 20482, 12, 0, 0, 12, 16, 4 },	/* BODE_SetNotchFilterData -> BODE_GetNotchFilterData */
+	{ 25602, 25601, 4, 0, 0, 4, 20, 4 },	/* FrictionAdjust_SetCtrlParam -> FrictionAdjust_GetCtrlParam */
+	{ 4108, 4110, 4, 0, 0, 0, 0, 4, 4 },	/* XMLDB_AddDatabaseLocation -> XMLDB_GetDataBaseLocation */
+	{ 4097, 4110, 0, 0, 0, 0, 0, 4 },	/* XMLDB_SetDatabaseLocation (key 0) -> XMLDB_GetDataBaseLocation */
+	{ 4105, 4104, 8, 0, 4, 8, 0, 4 },	/* XMLDB_PutXLDevice -> XMLDB_GetXLDevice */
+	{ 10242, 10241, 4, 0, 0, 4, 24, 4 },	/* SRI_WriteCommConfig -> SRI_ReadCommConfig */
+	{ 10244, 10243, 8, 0, 0, 8, 0, 4 },	/* SRI_WriteStationInfo -> SRI_ReadStationInfo (setting record) */
 
 };
 static const struct { int dump, get, size; } D[] = {
@@ -186,13 +196,13 @@ static int nkept;
 static uint32_t oplog[NLOG];
 static int nlog;
 
-static int find_kept(int get, const void *key, int klen, int add)
+static int find_kept(int get, const void *key, int add)
 {
 	for (int i = 0; i < nkept; i++)
-		if (kept[i].get == get && !memcmp(kept[i].key, key, klen)) return i;
+		if (kept[i].get == get && !memcmp(kept[i].key, key, KEYMAX)) return i;
 	if (!add || nkept == NKEPT) return -1;
 	kept[nkept].get = get;
-	memcpy(kept[nkept].key, key, klen);
+	memcpy(kept[nkept].key, key, KEYMAX);
 	return nkept++;
 }
 /* answers a call of table K or D; returns 0 when the code is none of theirs */
@@ -207,7 +217,7 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 		for (int j = 0; j < n; j++) {
 			int no = rd(in, cbIn, 0) + j;
 			memcpy(key, &no, 4);
-			if ((k = find_kept(D[i].get, key, 4, 0)) >= 0)
+			if ((k = find_kept(D[i].get, key, 0)) >= 0)
 				memcpy(o + 8 + D[i].size * j, kept[k].val, kept[k].len < D[i].size ? kept[k].len : D[i].size);
 		}
 		return 1;
@@ -217,13 +227,16 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 	if (K[i].put == code) {
 		n = K[i].len ? K[i].len : cbIn - K[i].in;
 		if (n < 0 || cbIn < K[i].in + n || cbIn < K[i].pk + K[i].key) { *hr = E_INVALIDARG; return 1; }
-		if ((k = find_kept(K[i].get, in + K[i].pk, K[i].key, 1)) < 0) { *hr = E_FAIL; return 1; }
+		memcpy(key, in + K[i].pk, K[i].key);
+		for (int no = 1; K[i].ans && (memcpy(key, &no, 4), find_kept(K[i].get, key, 0) >= 0); no++);
+		if ((k = find_kept(K[i].get, key, 1)) < 0) { *hr = E_FAIL; return 1; }
 		free(kept[k].val);
 		kept[k].val = malloc(kept[k].len = n);
 		memcpy(kept[k].val, in + K[i].in, n);
+		if (K[i].ans) wr(o, cbOut, K[i].ans, rd(key, KEYMAX, 0));
 	} else {
 		if (cbIn >= K[i].gk + K[i].key) memcpy(key, in + K[i].gk, K[i].key);
-		if ((k = find_kept(code, key, K[i].key, 0)) >= 0 && cbOut > K[i].out)
+		if ((k = find_kept(code, key, 0)) >= 0 && cbOut > K[i].out)
 			memcpy(o + K[i].out, kept[k].val, kept[k].len < cbOut - K[i].out ? kept[k].len : cbOut - K[i].out);
 	}
 	return 1;

@@ -108,7 +108,10 @@ namespace Calleno.OpenCNC.Tests
         {
             NotchFilter nf = new NotchFilter(AxisType.NormalAxis);
             nf.SaveData(1, 0, true, 500, 10, 3);
-            Assert.Equal(default(TNotchFilterData), nf.GetData(1, 0));
+            nf.SaveData(2, 1, false, 800, 20, -6);
+            Assert.Equal(new TNotchFilterData { bEnable = true, nFrequency = 500, nQValue = 10, nDepth = 3 }, nf.GetData(1, 0));
+            Assert.Equal(new TNotchFilterData { nFrequency = 800, nQValue = 20, nDepth = -6 }, nf.GetData(2, 1));
+            Assert.Equal(default(TNotchFilterData), nf.GetData(1, 1));
             Assert.True(nf.StartIdentify(1));
             Assert.False(nf.IsIdentifyFinished(1));
             Assert.False(nf.IsIdentifySuccess(1));
@@ -123,10 +126,13 @@ namespace Calleno.OpenCNC.Tests
         public void FrictionAdjust_EmptyDataDecoded()
         {
             FrictionAdjust f = FrictionAdjust.API;
-            TMotorParam p = new TMotorParam { nPositionLoopGain = 30 };
+            TMotorParam p = new TMotorParam { nPositionLoopGain = 30, nTorqueFilterTime = 4 }, q = p;
+            q.nPositionLoopGain = -12;
             Assert.True(f.SetCtrlParam(1, p));
-            Assert.True(f.GetCtrlParam(1, ref p));
-            Assert.Equal(0, p.nPositionLoopGain);
+            Assert.True(f.SetCtrlParam(2, q));
+            TMotorParam r1 = new TMotorParam(), r2 = new TMotorParam();
+            Assert.True(f.GetCtrlParam(1, ref r1) && f.GetCtrlParam(2, ref r2));
+            Assert.Equal(new[] { p, q }, new[] { r1, r2 });
             Assert.True(f.SetArcCuttingInfo(1, 2, 10, 1000));
             int n = 9, s = 9, e = 9;
             double[] d;
@@ -140,12 +146,18 @@ namespace Calleno.OpenCNC.Tests
         public void XMLDB_KeysAndEmptyAnswers()
         {
             XMLDB.DatabaseLocation = "\\DiskC\\Cycle";
-            Assert.Equal(0, XMLDB.AddDataBaseLocation("\\DiskC\\Cycle2"));
+            int k1 = XMLDB.AddDataBaseLocation("\\DiskC\\Cycle2"), k2 = XMLDB.AddDataBaseLocation("\\DiskD\\Cycle3");
             Assert.Equal(-1, XMLDB.AddDataBaseLocation(new string('a', 257)));
+            Assert.NotEqual(k1, k2);
+            Assert.Equal(new[] { "\\DiskC\\Cycle", "\\DiskC\\Cycle2", "\\DiskD\\Cycle3" },
+                new[] { XMLDB.GetDataBaseLocation(0), XMLDB.GetDataBaseLocation(k1), XMLDB.GetDataBaseLocation(k2) });
             Assert.Equal("", XMLDB.putCycleData("<Cycle Name=\"Drill\" />"));
             Assert.Equal("", XMLDB.getCycleData("Drill"));
             XMLDB.XLDevice[3] = "<XL />";
-            Assert.Equal("", XMLDB.XLDevice[3]);
+            XMLDB.XLDevice.PutXLDevice(7, k1, "<XL No=\"7\" />");
+            Assert.Equal("<XL />", XMLDB.XLDevice[3]);
+            Assert.Equal("<XL No=\"7\" />", XMLDB.XLDevice.GetXLDevice(7, k1));
+            Assert.Equal("", XMLDB.XLDevice[7]);
         }
 
         [Fact]
@@ -175,9 +187,28 @@ namespace Calleno.OpenCNC.Tests
             TStationState st = new TStationState();
             Assert.True(CallenoRemoteInterfaceAPI.ReadStationState(1, 1, ref st));
             Assert.Equal(new byte[16], st.moduleStatusArray);
+            TStationInfo two = new TStationInfo { nModuleCount = 2, moduleInfoArray = new TModuleInfo[16] };
             set.nModuleCount = 1;
             set.moduleInfoArray[0].szFirmwareVer = "1.0";
+            set.moduleInfoArray[0].szDeviceType = "DIO16";
+            two.moduleInfoArray[1].szFirmwareVer = "2.10b";
+            two.moduleInfoArray[1].szDeviceType = "AD-8ch";
+            two.moduleInfoArray[1].nRValue_WriteSize = -7;
             Assert.True(CallenoRemoteInterfaceAPI.WriteStationInfo(1, 1, set));
+            Assert.True(CallenoRemoteInterfaceAPI.WriteStationInfo(1, 2, two));
+            TStationInfo r1 = new TStationInfo(), r2 = new TStationInfo();
+            Assert.True(CallenoRemoteInterfaceAPI.ReadStationInfo(1, 1, ref r1, ref inst));
+            Assert.True(CallenoRemoteInterfaceAPI.ReadStationInfo(1, 2, ref r2, ref inst));
+            TModuleInfo m1 = r1.moduleInfoArray[0], m2 = r2.moduleInfoArray[1];
+            Assert.Equal(new[] { "1.0", "DIO16", "2.10b", "AD-8ch", "" },
+                new[] { m1.szFirmwareVer, m1.szDeviceType, m2.szFirmwareVer, m2.szDeviceType, r2.moduleInfoArray[0].szFirmwareVer });
+            Assert.Equal(new[] { 1, 2, -7 }, new int[] { r1.nModuleCount, r2.nModuleCount, m2.nRValue_WriteSize });
+            TComPortConfig c1 = new TComPortConfig { bEnabled = true, BaudrateType = CallenoRemoteInterfaceEnum.EBaudrateType._9600bps, nScanTime = 20 };
+            TComPortConfig c2 = new TComPortConfig { ControlMode = CallenoRemoteInterfaceEnum.EControlMode.Hybrid, nTimeout = 80 };
+            Assert.True(CallenoRemoteInterfaceAPI.WriteComPortConfig(1, c1) && CallenoRemoteInterfaceAPI.WriteComPortConfig(2, c2));
+            TComPortConfig g1 = new TComPortConfig(), g2 = new TComPortConfig();
+            Assert.True(CallenoRemoteInterfaceAPI.ReadComPortConfig(1, ref g1) && CallenoRemoteInterfaceAPI.ReadComPortConfig(2, ref g2));
+            Assert.Equal(new[] { c1, c2 }, new[] { g1, g2 });
             Assert.True(CallenoRemoteInterfaceAPI.UpdateFirmware(1, 1, new bool[16], "\\DiskC\\fw.bin"));
             int pct = 5, state = 5;
             Assert.True(CallenoRemoteInterfaceAPI.GetUpdateProgress(ref pct, ref state));
