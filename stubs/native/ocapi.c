@@ -164,14 +164,28 @@ static int span(int first, int n, int cap, int room, int size)
  * Puts that share a get share its memory; the get reads its key as its first row says. Keys are
  * compared zero-padded, so a put with no key (key 0) keeps under key 0. An add (ans > 0) keeps
  * under the first int key from 1 on that holds nothing yet and answers it at byte `ans` of its reply.
- * A dump (input: first key, count) answers hr, count and `size`-byte records at 8 from the memory
- * of `get`. */
-static const struct { int put, get, key, pk, gk, in, len, out, ans; } K[] = {
+ * With `rec` set, the get lays the kept bytes out in `rec`-byte pieces `step` bytes apart.
+ * A dump (input: `pre` key bytes, first, count) answers hr, count and `size`-byte records at 8 from
+ * the memory of `get` (keys: the `pre` bytes, then the int first+i). */
+static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step; } K[] = {
 	/* jobs 2-12: Cnc */
 	{ 1162, 1163, 4, 0, 0, 12, 0, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
 	{ 17422, 1208, 0, 0, 0, 0, 4, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
 	{ 17420, 1209, 0, 0, 0, 0, 4, 4 },	/* SWPSetFeedrateOverride -> GetFeedrateOverride */
 	{ 17419, 1210, 0, 0, 0, 0, 4, 4 },	/* SWPSetSpindleOverride -> GetSpindleOverride */
+	{ 1070, 1071, 4, 0, 0, 4, 0, 4 },	/* NcPutPrecisionParameter -> NcGetPrecisionParameter */
+	{ 1078, 1077, 8, 0, 0, 8, 0, 4 },	/* NcCoordVarPutValue -> NcCoordVarGetValue (and NcCoordVarDump, D) */
+	{ 1088, 1087, 4, 0, 0, 4, 0, 4 },	/* NcPutToolCompensation -> NcGetToolCompensation */
+	{ 1072, 1074, 4, 0, 0, 4, 0, 0 },	/* NcPutWorkpieceZero -> NcGetWorkpieceZero (a dump, D) */
+	{ 1073, 1075, 0, 0, 0, 0, 0, 4 },	/* NcPutExternWorkpieceZero -> NcGetExternWorkpieceZero */
+	{ 1213, 1214, 0, 0, 0, 0, 0, 4 },	/* NcSetMCodeGroupTable -> NcGetMCodeGroupTable */
+	{ 1219, 1222, 0, 0, 0, 0, 4, 4 },	/* NcPutPartCountNumber -> NcGetPartCountNumber */
+	{ 1220, 1223, 0, 0, 0, 0, 4, 4 },	/* NcPutRequiredPartCountNumber -> NcGetRequiredPartCountNumber */
+	{ 1221, 1224, 0, 0, 0, 0, 4, 4 },	/* NcPutTotalPartCountNumber -> NcGetTotalPartCountNumber */
+	{ 1230, 1231, 0, 0, 0, 0, 0, 4 },	/* NcPutMakerConfigInfo -> NcGetMakerConfigInfo */
+	{ 2050, 2049, 12, 0, 0, 12, 4, 4 },	/* ServoWriteData -> ServoReadData */
+	{ 18433, 18434, 4, 0, 0, 4, 4, 4 },	/* Adjust_SetSpdPosingHomeOffset -> Adjust_GetSpdPosingHomeOffset */
+	{ 23557, 23555, 0, 0, 0, 8, 0, 60, 0, 8, 64 },	/* IOMap_SaveTable -> IOMap_LoadTable (start bit, bit type of 64-byte entries) */
 
 	/* job 16: RemoteCnc */
 
@@ -187,7 +201,9 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans; } K[] = {
 	{ 10244, 10243, 8, 0, 0, 8, 0, 4 },	/* SRI_WriteStationInfo -> SRI_ReadStationInfo (setting record) */
 
 };
-static const struct { int dump, get, size; } D[] = {
+static const struct { int dump, get, size, pre; } D[] = {
+	{ 1068, 1077, 16, 4 },	/* NcCoordVarDump: coordinate id, first, count */
+	{ 1074, 1074, 328, 0 },	/* NcGetWorkpieceZero: first, count */
 	{ 0 },
 };
 enum { NKEPT = 1024, KEYMAX = 16, NLOG = 256 };
@@ -212,11 +228,13 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 	int i, k, n;
 	for (i = 0; i < (int)(sizeof D / sizeof D[0]); i++) {
 		if (!D[i].dump || D[i].dump != code) continue;
-		n = span(0, rd(in, cbIn, 4), INT_MAX, cbOut, D[i].size);
+		int pre = D[i].pre;
+		n = span(0, rd(in, cbIn, pre + 4), INT_MAX, cbOut, D[i].size);
 		wr(o, cbOut, 4, n);
+		if (cbIn >= pre) memcpy(key, in, pre);
 		for (int j = 0; j < n; j++) {
-			int no = rd(in, cbIn, 0) + j;
-			memcpy(key, &no, 4);
+			int no = rd(in, cbIn, pre) + j;
+			memcpy(key + pre, &no, 4);
 			if ((k = find_kept(D[i].get, key, 0)) >= 0)
 				memcpy(o + 8 + D[i].size * j, kept[k].val, kept[k].len < D[i].size ? kept[k].len : D[i].size);
 		}
@@ -236,8 +254,12 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 		if (K[i].ans) wr(o, cbOut, K[i].ans, rd(key, KEYMAX, 0));
 	} else {
 		if (cbIn >= K[i].gk + K[i].key) memcpy(key, in + K[i].gk, K[i].key);
-		if ((k = find_kept(code, key, 0)) >= 0 && cbOut > K[i].out)
-			memcpy(o + K[i].out, kept[k].val, kept[k].len < cbOut - K[i].out ? kept[k].len : cbOut - K[i].out);
+		int rec = K[i].rec ? K[i].rec : INT_MAX, step = K[i].rec ? K[i].step : 0;
+		if ((k = find_kept(code, key, 0)) >= 0)
+			for (int j = 0, at = K[i].out; j < kept[k].len && cbOut > at; j += rec, at += step) {
+				n = kept[k].len - j < rec ? kept[k].len - j : rec;
+				memcpy(o + at, kept[k].val + j, n < cbOut - at ? n : cbOut - at);
+			}
 	}
 	return 1;
 }
