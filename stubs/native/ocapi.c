@@ -161,12 +161,13 @@ static int span(int first, int n, int cap, int room, int size)
 /* ---- kept values: what a put writes, the matching get reads back ----
  * A put keeps `len` bytes of its input from byte `in` on (0: all the rest) under the `key` bytes at `pk`;
  * the get whose input holds the same key bytes at `gk` answers them from byte `out` of its reply.
- * Puts that share a get share its memory; the get reads its key as its first row says. Keys are
- * compared zero-padded, so a put with no key (key 0) keeps under key 0. An add (ans > 0) keeps
- * under the first int key from 1 on that holds nothing yet and answers it at byte `ans` of its reply.
- * With `rec` set, the get lays the kept bytes out in `rec`-byte pieces `step` bytes apart.
- * A dump (input: `pre` key bytes, first, count) answers hr, count and `size`-byte records at 8 from
- * the memory of `get` (keys: the `pre` bytes, then the int first+i). */
+ * Puts that share a get share its memory, and a put of several rows (a count and a table) keeps for
+ * each; a get reads its key as its first row says. Keys are compared zero-padded, so a put with no
+ * key (key 0) keeps under key 0. An add (ans > 0) keeps under the first int key from 1 on that holds
+ * nothing yet and answers it at byte `ans` of its reply. With `rec` set, the get lays the kept bytes
+ * out in `rec`-byte pieces `step` bytes apart. A dump (input: `pre` key bytes, first, count) answers
+ * hr, count and `size`-byte records at 8 from the memory of `get` (keys: the `pre` bytes, then the
+ * int first+i). */
 static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step; } K[] = {
 	/* jobs 2-12: Cnc */
 	{ 1162, 1163, 4, 0, 0, 12, 0, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
@@ -190,6 +191,28 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step; }
 	/* job 16: RemoteCnc */
 
 	/* jobs 18-22: laser, serial servo, rotary axis, serial PLC axis */
+	{ 14363, 14364, 4, 0, 0, 4, 4, 4 },	/* LASER_ParamPutValue -> LASER_ParamGetValue */
+	{ 14357, 14358, 8, 0, 0, 8, 4, 4 },	/* LASER_GAxisParamPutValue -> LASER_GAxisParamGetValue */
+	{ 14402, 14401, 8, 0, 0, 8, 4, 4 },	/* LASER_GalvoParamPutValue -> LASER_GalvoParamGetValue */
+	{ 14417, 14418, 0, 0, 0, 0, 4, 4 },	/* LASER_SetCreateTableMode -> LASER_GetCreateTableMode */
+	{ 14419, 14420, 0, 0, 0, 0, 4, 4 },	/* LASER_SetFocalLength -> LASER_GetFocalLength */
+	{ 14421, 14422, 0, 0, 0, 0, 4, 4 },	/* LASER_SetDesiredCentralLength -> LASER_GetDesiredCentralLength */
+	{ 14423, 14424, 0, 0, 0, 0, 4, 4 },	/* LASER_SetGridCount -> LASER_GetGridCount */
+	{ 14425, 14426, 0, 0, 0, 0, 4, 4 },	/* LASER_SetActualCentralLength -> LASER_GetActualCentralCount */
+	{ 14425, 14427, 0, 0, 0, 4, 0, 4 },	/* LASER_SetActualCentralLength -> LASER_GetActualCentralLength */
+	{ 14428, 14429, 0, 0, 0, 0, 32, 8 },	/* LASER_SetBarrelFactor -> LASER_GetBarrelFactor */
+	{ 14430, 14431, 0, 0, 0, 0, 12, 4 },	/* LASER_SetRotationInfo -> LASER_GetRotationInfo */
+	{ 14432, 14433, 4, 0, 0, 4, 8, 4 },	/* LASER_SetGeomAdjustParam -> LASER_GetGeomAdjustParam */
+	{ 14435, 14436, 0, 0, 0, 0, 4, 4 },	/* LASER_SetZAxisInfo -> LASER_GetZAxisCount (also the layer count of scale and offset) */
+	{ 14435, 14437, 0, 0, 0, 4, 0, 4 },	/* LASER_SetZAxisInfo -> LASER_GetZAxisInfo */
+	{ 14438, 14436, 0, 0, 0, 0, 4, 4 },	/* LASER_SetScaleAndOffset -> LASER_GetZAxisCount */
+	{ 14438, 14439, 0, 0, 0, 4, 0, 4 },	/* LASER_SetScaleAndOffset -> LASER_GetScaleAndOffset */
+	{ 14440, 14441, 0, 0, 0, 0, 4, 4 },	/* LASER_PutDCTParam -> LASER_GetDCTParamCount */
+	{ 14440, 14442, 0, 0, 0, 4, 0, 4 },	/* LASER_PutDCTParam -> LASER_GetDCTParam */
+	{ 14445, 14446, 4, 0, 0, 4, 8, 4 },	/* LASER_SetDCTUserStrokeLimit -> LASER_GetDCTUserStrokeLimit */
+	{ 19459, 19460, 12, 0, 0, 12, 4, 4 },	/* SerialParamPutValue -> SerialParamGetValue (type, device, number) */
+	{ 12291, 12292, 4, 0, 0, 4, 4, 4 },	/* Rot_ParamPutValue -> Rot_ParamGetValue */
+	{ 9219, 9220, 8, 0, 0, 8, 4, 4 },	/* SPLCA_ParamPutValue -> SPLCA_ParamGetValue */
 
 	/* jobs 23-27: notch filter, friction adjust, XMLDB, remote interface */
 	{ 20483, 20482, 12, 0, 0, 12, 16, 4 },	/* BODE_SetNotchFilterData -> BODE_GetNotchFilterData */
@@ -240,9 +263,21 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 		}
 		return 1;
 	}
-	for (i = 0; i < (int)(sizeof K / sizeof K[0]) && K[i].put != code && K[i].get != code; i++);
-	if (i == (int)(sizeof K / sizeof K[0])) return 0;
-	if (K[i].put == code) {
+	int found = 0;
+	for (i = 0; i < (int)(sizeof K / sizeof K[0]); i++) {
+		memset(key, 0, KEYMAX);
+		if (K[i].get == code) {
+			int rec = K[i].rec ? K[i].rec : INT_MAX, step = K[i].rec ? K[i].step : 0;
+			if (cbIn >= K[i].gk + K[i].key) memcpy(key, in + K[i].gk, K[i].key);
+			if ((k = find_kept(code, key, 0)) >= 0)
+				for (int j = 0, at = K[i].out; j < kept[k].len && cbOut > at; j += rec, at += step) {
+					n = kept[k].len - j < rec ? kept[k].len - j : rec;
+					memcpy(o + at, kept[k].val + j, n < cbOut - at ? n : cbOut - at);
+				}
+			return 1;
+		}
+		if (K[i].put != code) continue;
+		found = 1;
 		n = K[i].len ? K[i].len : cbIn - K[i].in;
 		if (n < 0 || cbIn < K[i].in + n || cbIn < K[i].pk + K[i].key) { *hr = E_INVALIDARG; return 1; }
 		memcpy(key, in + K[i].pk, K[i].key);
@@ -252,16 +287,8 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 		kept[k].val = malloc(kept[k].len = n);
 		memcpy(kept[k].val, in + K[i].in, n);
 		if (K[i].ans) wr(o, cbOut, K[i].ans, rd(key, KEYMAX, 0));
-	} else {
-		if (cbIn >= K[i].gk + K[i].key) memcpy(key, in + K[i].gk, K[i].key);
-		int rec = K[i].rec ? K[i].rec : INT_MAX, step = K[i].rec ? K[i].step : 0;
-		if ((k = find_kept(code, key, 0)) >= 0)
-			for (int j = 0, at = K[i].out; j < kept[k].len && cbOut > at; j += rec, at += step) {
-				n = kept[k].len - j < rec ? kept[k].len - j : rec;
-				memcpy(o + at, kept[k].val + j, n < cbOut - at ? n : cbOut - at);
-			}
 	}
-	return 1;
+	return found;
 }
 
 /* ---- strings and the controller's disk ---- */

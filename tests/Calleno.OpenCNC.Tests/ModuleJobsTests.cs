@@ -18,34 +18,71 @@ namespace Calleno.OpenCNC.Tests
     public class ModuleJobsTests
     {
         [Fact]
-        public void Laser_DecodesAnEmptyDevice()
+        public void Laser_ReadsBackWhatWasSet()
         {
             Assert.Equal(0, LaserAPI.ParamGetCapacity());
             Assert.Empty(new LaserAPI().GetSchema(10));
             Assert.Empty(new LaserAPI().GetGaxisSchema(1, 10));
-            Assert.True(LaserAPI.ParamPutValue(3, 5));
+            Assert.True(LaserAPI.ParamPutValue(3, 5) && LaserAPI.ParamPutValue(7, -12));
+            Assert.Equal(new long[] { 5, -12 }, new[] { LaserAPI.ParamGetValue(3), LaserAPI.ParamGetValue(7) });
+            Assert.True(LaserAPI.GAxisParamPutValue(1, 3, 5) && LaserAPI.GAxisParamPutValue(2, 3, -12));
+            Assert.Equal(new long[] { 5, -12 }, new[] { LaserAPI.GAxisParamGetValue(1, 3), LaserAPI.GAxisParamGetValue(2, 3) });
+            // The galvo's status word stays 0, so its calls report false; the value still reads back.
+            Assert.False(LaserAPI.GalvoParamPutValue(1, 2, 3));
+            LaserAPI.GalvoParamPutValue(0, 2, -4);
+            int g1 = 0, g2 = 0;
+            Assert.False(LaserAPI.GalvoParamGetValue(1, 2, ref g1));
+            LaserAPI.GalvoParamGetValue(0, 2, ref g2);
+            Assert.Equal(new[] { 3, -4 }, new[] { g1, g2 });
+            foreach (int k in new[] { 3, 2 })
+            {
+                LaserAPI.SetCreateTableMode((LaserAPI.CorrectionTableType)k);
+                LaserAPI.SetFocalLength(k * 54.5);
+                LaserAPI.SetDesiredCentralLength(-k * 6.75);
+                LaserAPI.SetGridCount(k * 11);
+                Assert.Equal((LaserAPI.CorrectionTableType)k, LaserAPI.GetTableMode());
+                Assert.Equal(new[] { k * 54.5, -k * 6.75, k * 11 }, new[] { LaserAPI.GetFocalLength(), LaserAPI.GetDesiredCentralLength(), LaserAPI.GetGridCount() });
+            }
             Assert.True(LaserAPI.LASER_PutPrintData(new byte[] { 1, 2, 3 }, 3));
-            LaserAPI.SetFocalLength(163.5);
             LaserAPI.SetActualCentralLength(2, new[] { 0.125, 1 }, new[] { 2.5, 3 });
-            LaserAPI.SetZAxisInfo(2, -1, 1, new[] { 0.5, 1.5 });
-            LaserAPI.SetScaleAndOffset(1, new[] { 1.0 }, new[] { 1.0 }, new[] { -0.5 }, new[] { 0.5 });
-            Assert.Equal(0, LaserAPI.GetFocalLength());
-            Assert.Equal(new double[3], LaserAPI.DoInverseTransform(1, 2, 3));
-            double a = 9, x = 9, y = 9;
-            Assert.True(LaserAPI.GetRotationInfo(ref a, ref x, ref y));
-            Assert.Equal(new double[3], new[] { a, x, y });
-            Assert.Equal(LaserAPI.CorrectionTableType.None, LaserAPI.GetTableMode());
             int n = 7;
             double[] cx = null, cy = null, z = { 5 };
-            Assert.False(LaserAPI.GetActualCentralLength(ref n, ref cx, ref cy));
-            Assert.Equal(0, n + cx.Length + cy.Length);
-            double zmin = 1, zmax = 2;
-            Assert.False(LaserAPI.GetZAxisInfo(ref n, ref zmin, ref zmax, ref z));
-            Assert.Equal(new[] { 1.0, 2, 5 }, new[] { zmin, zmax, z[0] });
+            Assert.True(LaserAPI.GetActualCentralLength(ref n, ref cx, ref cy));
+            Assert.Equal(new[] { 0.125, 1, 2.5, 3 }, cx.Concat(cy));
+            LaserAPI.SetBarrelFactor(0.25, -0.5, 1.5, 2);
+            double xn = 0, yn = 0, xp = 0, yp = 0;
+            Assert.True(LaserAPI.GetBarrelFactor(ref xn, ref yn, ref xp, ref yp));
+            Assert.Equal(new[] { 0.25, -0.5, 1.5, 2 }, new[] { xn, yn, xp, yp });
+            LaserAPI.SetRotationInfo(1.5, 12.3, -4);
+            double a = 9, x = 9, y = 9;
+            Assert.True(LaserAPI.GetRotationInfo(ref a, ref x, ref y));
+            Assert.Equal(new[] { 1.5, 12.3, -4 }, new[] { a, x, y });
+            LaserAPI.SetGeomAdjustParam(0, 1.002, 0.998);
+            LaserAPI.SetGeomAdjustParam(1, 0.5, -2);
+            double f0 = 0, f1 = 0, f2 = 0, f3 = 0;
+            Assert.True(LaserAPI.GetGeomAdjustParam(0, ref f0, ref f1) && LaserAPI.GetGeomAdjustParam(1, ref f2, ref f3));
+            Assert.Equal(new[] { 1.002, 0.998, 0.5, -2 }, new[] { f0, f1, f2, f3 });
+            LaserAPI.SetDCTUserStrokeLimit(0, -2.5, 2.5);
+            LaserAPI.SetDCTUserStrokeLimit(1, -1, 3.25);
+            Assert.True(LaserAPI.GetDCTUserStrokeLimit(0, ref f0, ref f1) && LaserAPI.GetDCTUserStrokeLimit(1, ref f2, ref f3));
+            Assert.Equal(new[] { -2.5, 2.5, -1, 3.25 }, new[] { f0, f1, f2, f3 });
+            // Z layers and scale/offset layers share one count (the library reads both with GetZAxisCount).
+            LaserAPI.SetZAxisInfo(2, -1, 1, new[] { 0.5, 1.5 });
+            LaserAPI.SetScaleAndOffset(2, new[] { 1.0, 2 }, new[] { 1.5, 0.5 }, new[] { -0.5, 0.25 }, new[] { 0.5, -1 });
+            double zmin = 0, zmax = 0;
+            Assert.True(LaserAPI.GetZAxisInfo(ref n, ref zmin, ref zmax, ref z));
+            Assert.Equal(new[] { 2, -1, 1, 0.5, 1.5 }, new[] { n, zmin, zmax }.Concat(z));
+            double[] sx = null, sy = null, ox = null, oy = null;
+            Assert.True(LaserAPI.GetScaleAndOffset(ref n, ref sx, ref sy, ref ox, ref oy));
+            Assert.Equal(new[] { 1.0, 2, 1.5, 0.5, -0.5, 0.25, 0.5, -1 }, sx.Concat(sy).Concat(ox).Concat(oy));
+            LaserAPI.PutDCTParam(3, new byte[] { 7, 0, 9 });
+            byte[] dct = null;
+            Assert.True(LaserAPI.GetDCTParam(ref n, ref dct));
+            Assert.Equal(new byte[] { 7, 0, 9 }, dct);
+            Assert.Equal(new double[3], LaserAPI.DoInverseTransform(1, 2, 3));
             int over = 4, settle = 6;
             Assert.False(LaserAPI.StepResponseAnalyze(1, 2, ref over, ref settle));
             Assert.Equal(new[] { 4, 6 }, new[] { over, settle });
-            Assert.False(LaserAPI.GalvoParamPutValue(1, 2, 3));
             Assert.False(LaserAPI.GetServoOnState());
             Assert.Equal(0, LaserAPI.isBufferFull());
         }
@@ -61,13 +98,17 @@ namespace Calleno.OpenCNC.Tests
         }
 
         [Fact]
-        public void SerialServo_NormalAxisStatusesDecoded()
+        public void SerialServo_AxisParamsReadBack()
         {
             Assert.False(SerialServo.isAxesParamReady);
             Assert.Equal(0, SerialServo.AxisParamGetCapacity(0));
-            int v = 5, hex = 1;
-            Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamGetValue(0, 3, ref v));
+            // The status word of the reply stays 0 (FAIL); the values read back.
             Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamPutValue(0, 3, 9));
+            SerialServo.AxisParamPutValue(1, 3, -12);
+            int v = 5, w = 5, hex = 1;
+            Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamGetValue(0, 3, ref v));
+            SerialServo.AxisParamGetValue(1, 3, ref w);
+            Assert.Equal(new[] { 9, -12 }, new[] { v, w });
             Assert.Equal(16, SerialServo.AxisParamGetTypeOfChArray().Length);
             List<TSerialParamSpec> specs = new List<TSerialParamSpec>();
             Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamDump(0, 2, ref specs, ref hex));
@@ -75,11 +116,20 @@ namespace Calleno.OpenCNC.Tests
         }
 
         [Fact]
-        public void Rot_EmptyDeviceDecoded()
+        public void Rot_ParamsReadBack()
         {
             Rot r = Rot.API;
             Assert.Equal(0, r.NumOfRotAxis);
             Assert.Empty(r.Param.GetSchema());
+            r.Param[3] = 5;
+            r.Param[7] = -12;
+            Assert.Equal(new[] { 5, -12 }, new[] { r.Param[3], r.Param[7] });
+            r.SerialParamPutValue(0, 4, 6);
+            r.SerialParamPutValue(1, 4, -13);
+            int v = 0, w = 0;
+            r.SerialParamGetValue(0, 4, ref v);
+            r.SerialParamGetValue(1, 4, ref w);
+            Assert.Equal(new[] { 6, -13 }, new[] { v, w });
             Assert.Equal(0, r.GetMonitorData(0).CurPos);
             Assert.Equal(3, r.GetTypeOfChArray().Length);
             int mode = 9, type = 9, res = 9;
@@ -90,11 +140,20 @@ namespace Calleno.OpenCNC.Tests
         }
 
         [Fact]
-        public void SerialPLCAxis_EmptyDeviceDecoded()
+        public void SerialPLCAxis_ParamsReadBack()
         {
             SerialPLCAxis s = SerialPLCAxis.API;
             Assert.Equal(0, s.NumOfAxis);
             Assert.Empty(s.Param.GetSchema(1));
+            s.Param[0, 3] = 5;
+            s.Param[1, 7] = -12;
+            Assert.Equal(new[] { 5, -12 }, new[] { s.Param[0, 3], s.Param[1, 7] });
+            s.SerialParamPutValue(0, 4, 6);
+            s.SerialParamPutValue(1, 4, -13);
+            int v = 0, w = 0;
+            s.SerialParamGetValue(0, 4, ref v);
+            s.SerialParamGetValue(1, 4, ref w);
+            Assert.Equal(new[] { 6, -13 }, new[] { v, w });
             Assert.Equal(32, s.GetTypeOfChArray().Length);
             double min = 9, max = 9;
             Assert.Equal(ELimitCheck.NOT_ENOUGH, s.TuningLimitCheck(0, ref min, ref max));
