@@ -167,8 +167,9 @@ static int span(int first, int n, int cap, int room, int size)
  * nothing yet and answers it at byte `ans` of its reply. With `rec` set, the get lays the kept bytes
  * out in `rec`-byte pieces `step` bytes apart. A dump (input: `pre` key bytes, first, count) answers
  * hr, count and `size`-byte records at 8 from the memory of `get` (keys: the `pre` bytes, then the
- * int first+i). */
-static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step; } K[] = {
+ * int first+i). A row with `st` answers the drive's status word 1 (done) at byte 4 of the put's reply
+ * and at byte `st` of the get's. */
+static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step, st; } K[] = {
 	/* jobs 2-12: Cnc */
 	{ 1162, 1163, 4, 0, 0, 12, 0, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
 	{ 17422, 1208, 0, 0, 0, 0, 4, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
@@ -193,7 +194,7 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step; }
 	/* jobs 18-22: laser, serial servo, rotary axis, serial PLC axis */
 	{ 14363, 14364, 4, 0, 0, 4, 4, 4 },	/* LASER_ParamPutValue -> LASER_ParamGetValue */
 	{ 14357, 14358, 8, 0, 0, 8, 4, 4 },	/* LASER_GAxisParamPutValue -> LASER_GAxisParamGetValue */
-	{ 14402, 14401, 8, 0, 0, 8, 4, 4 },	/* LASER_GalvoParamPutValue -> LASER_GalvoParamGetValue */
+	{ 14402, 14401, 8, 0, 0, 8, 4, 4, 0, 0, 0, 8 },	/* LASER_GalvoParamPutValue -> LASER_GalvoParamGetValue */
 	{ 14417, 14418, 0, 0, 0, 0, 4, 4 },	/* LASER_SetCreateTableMode -> LASER_GetCreateTableMode */
 	{ 14419, 14420, 0, 0, 0, 0, 4, 4 },	/* LASER_SetFocalLength -> LASER_GetFocalLength */
 	{ 14421, 14422, 0, 0, 0, 0, 4, 4 },	/* LASER_SetDesiredCentralLength -> LASER_GetDesiredCentralLength */
@@ -210,7 +211,7 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step; }
 	{ 14440, 14441, 0, 0, 0, 0, 4, 4 },	/* LASER_PutDCTParam -> LASER_GetDCTParamCount */
 	{ 14440, 14442, 0, 0, 0, 4, 0, 4 },	/* LASER_PutDCTParam -> LASER_GetDCTParam */
 	{ 14445, 14446, 4, 0, 0, 4, 8, 4 },	/* LASER_SetDCTUserStrokeLimit -> LASER_GetDCTUserStrokeLimit */
-	{ 19459, 19460, 12, 0, 0, 12, 4, 4 },	/* SerialParamPutValue -> SerialParamGetValue (type, device, number) */
+	{ 19459, 19460, 12, 0, 0, 12, 4, 4, 0, 0, 0, 8 },	/* SerialParamPutValue -> SerialParamGetValue (type, device, number) */
 	{ 12291, 12292, 4, 0, 0, 4, 4, 4 },	/* Rot_ParamPutValue -> Rot_ParamGetValue */
 	{ 9219, 9220, 8, 0, 0, 8, 4, 4 },	/* SPLCA_ParamPutValue -> SPLCA_ParamGetValue */
 
@@ -274,6 +275,7 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 					n = kept[k].len - j < rec ? kept[k].len - j : rec;
 					memcpy(o + at, kept[k].val + j, n < cbOut - at ? n : cbOut - at);
 				}
+			if (K[i].st) wr(o, cbOut, K[i].st, 1);
 			return 1;
 		}
 		if (K[i].put != code) continue;
@@ -287,6 +289,7 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 		kept[k].val = malloc(kept[k].len = n);
 		memcpy(kept[k].val, in + K[i].in, n);
 		if (K[i].ans) wr(o, cbOut, K[i].ans, rd(key, KEYMAX, 0));
+		if (K[i].st) wr(o, cbOut, 4, 1);
 	}
 	return found;
 }

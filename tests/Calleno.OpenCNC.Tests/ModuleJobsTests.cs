@@ -13,8 +13,9 @@ using Xunit;
 
 namespace Calleno.OpenCNC.Tests
 {
-    // Jobs 18-30 and 32. The kernel stand-in answers these modules' codes with hr 0 and zero-filled
-    // buffers, so each test checks what the module decodes from such a device.
+    // Jobs 18-30 and 32. The kernel stand-in keeps what these modules write and answers the rest with
+    // hr 0 and zero-filled buffers, so each test reads back what it wrote or checks what the module
+    // decodes from such a device.
     public class ModuleJobsTests
     {
         [Fact]
@@ -27,12 +28,9 @@ namespace Calleno.OpenCNC.Tests
             Assert.Equal(new long[] { 5, -12 }, new[] { LaserAPI.ParamGetValue(3), LaserAPI.ParamGetValue(7) });
             Assert.True(LaserAPI.GAxisParamPutValue(1, 3, 5) && LaserAPI.GAxisParamPutValue(2, 3, -12));
             Assert.Equal(new long[] { 5, -12 }, new[] { LaserAPI.GAxisParamGetValue(1, 3), LaserAPI.GAxisParamGetValue(2, 3) });
-            // The galvo's status word stays 0, so its calls report false; the value still reads back.
-            Assert.False(LaserAPI.GalvoParamPutValue(1, 2, 3));
-            LaserAPI.GalvoParamPutValue(0, 2, -4);
+            Assert.True(LaserAPI.GalvoParamPutValue(1, 2, 3) && LaserAPI.GalvoParamPutValue(0, 2, -4));
             int g1 = 0, g2 = 0;
-            Assert.False(LaserAPI.GalvoParamGetValue(1, 2, ref g1));
-            LaserAPI.GalvoParamGetValue(0, 2, ref g2);
+            Assert.True(LaserAPI.GalvoParamGetValue(1, 2, ref g1) && LaserAPI.GalvoParamGetValue(0, 2, ref g2));
             Assert.Equal(new[] { 3, -4 }, new[] { g1, g2 });
             foreach (int k in new[] { 3, 2 })
             {
@@ -102,11 +100,10 @@ namespace Calleno.OpenCNC.Tests
         {
             Assert.False(SerialServo.isAxesParamReady);
             Assert.Equal(0, SerialServo.AxisParamGetCapacity(0));
-            // The status word of the reply stays 0 (FAIL); the values read back.
-            Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamPutValue(0, 3, 9));
+            Assert.Equal(EParamStatus.SUCCESS, SerialServo.AxisParamPutValue(0, 3, 9));
             SerialServo.AxisParamPutValue(1, 3, -12);
             int v = 5, w = 5, hex = 1;
-            Assert.Equal(EParamStatus.FAIL, SerialServo.AxisParamGetValue(0, 3, ref v));
+            Assert.Equal(EParamStatus.SUCCESS, SerialServo.AxisParamGetValue(0, 3, ref v));
             SerialServo.AxisParamGetValue(1, 3, ref w);
             Assert.Equal(new[] { 9, -12 }, new[] { v, w });
             Assert.Equal(16, SerialServo.AxisParamGetTypeOfChArray().Length);
