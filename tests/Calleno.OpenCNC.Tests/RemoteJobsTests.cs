@@ -81,9 +81,22 @@ namespace Calleno.OpenCNC.Tests
                 Assert.True(Math.Abs((new DateTime(t.nYear, t.nMonth, t.nDay, t.nHour, t.nMinute, t.nSecond) - DateTime.Now).TotalMinutes) < 1);
                 Assert.Equal("PARAM_TITLE", RemoteCnc.RemoteLookup(link, "PARAM_TITLE"));
                 Assert.True(RemoteCnc.RemoteProgExecute(link, "/NCFiles/O1234"));
-                Assert.Equal(0.0, RemoteCnc.ToolTable.Mill.GetMillTool(link, 1).RadiusGeometry);
-                Assert.True(RemoteCnc.OPLogPost(link, 0x51, 0x9));
-                Assert.Equal(0x51, new RemoteCnc.OPLogReader(link).ReadNext(256).Last().ID);
+                RemoteCnc.ToolTable.Mill.PutMillTool(link, new Cnc.TMillTool { RadiusGeometry = 4 }, 11, Cnc.ToolCompenstation.MillRadiusGeometry);
+                RemoteCnc.ToolTable.Mill.PutMillTool(link, new Cnc.TMillTool { RadiusGeometry = -2.5 }, 12, Cnc.ToolCompenstation.MillRadiusGeometry);
+                Assert.Equal(new[] { 4, -2.5 }, new[] { RemoteCnc.ToolTable.Mill.GetMillTool(link, 11).RadiusGeometry, RemoteCnc.ToolTable.Mill.GetMillTool(link, 12).RadiusGeometry });
+                Cnc.TOPLog last = new RemoteCnc.OPLogReader(link).ReadNext(256).Last();
+                Assert.Equal(new[] { 50, 12 << 8 | (int)Cnc.ToolCompenstation.MillRadiusGeometry }, new int[] { last.ID, last.Data });
+                RemoteCnc.WorkpieceFrame.PutWorkpieceFrame(link, 0, new TWorkpieceFrame { Exchange = 3 });
+                RemoteCnc.WorkpieceFrame.PutWorkpieceFrame(link, 5, new TWorkpieceFrame { Exchange = 9 });
+                Assert.Equal(new[] { 3, 9 }, new[] { RemoteCnc.WorkpieceFrame.GetWorkpieceFrame(link, 0).Exchange, RemoteCnc.WorkpieceFrame.GetWorkpieceFrame(link, 5).Exchange });
+                RemoteCnc.SystemVar.PutValue(link, 1, 300, 1.25);
+                RemoteCnc.SystemVar.PutValue(link, 1, 301, -6.0);
+                Assert.Equal(new object[] { 1.25, -6.0 }, RemoteCnc.SystemVar.Dump(link, 1, 300, 2));
+                int v = 0, st = 0;
+                RemoteCnc.PutSerialParamValue(link, SerialServoEnum.AxisType.Spindle, 2, 30, 77, ref st);
+                RemoteCnc.PutSerialParamValue(link, SerialServoEnum.AxisType.Spindle, 3, 30, -77, ref st);
+                RemoteCnc.GetSerialParamValue(link, SerialServoEnum.AxisType.Spindle, 3, 30, ref v, ref st);
+                Assert.Equal(-77, v);
             }
             finally { RemoteOcApi.MULTITCPRemoveLink(link); }
         }
