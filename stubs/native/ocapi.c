@@ -1,7 +1,8 @@
 /* Stand-in for OCAPI.dll, the NC kernel link: a plain device. Every kernel call answers 0 with a
  * zero-filled out buffer, except a small memory that makes readable what a host writes through the
  * library (NC parameters, registry words, PLC bits, R registers, global variables, and the kept values
- * of table K: programs, overrides, tools, frames, module parameters, records; the operation log),
+ * of table K: programs, overrides, system variables, tools, frames, counts, settings, module parameters,
+ * records; the operation log),
  * a few capacities, a use-time limit with no time left and refused licence calls, file and folder
  * calls on a folder standing for the controller's disk ($OCSTUB_CNC_DISK), this machine's clock and
  * NcAdvise events. */
