@@ -207,8 +207,8 @@ namespace Calleno.OpenCNC.Tests
             Assert.NotEqual(k1, k2);
             Assert.Equal(new[] { "\\DiskC\\Cycle", "\\DiskC\\Cycle2", "\\DiskD\\Cycle3" },
                 new[] { XMLDB.GetDataBaseLocation(0), XMLDB.GetDataBaseLocation(k1), XMLDB.GetDataBaseLocation(k2) });
-            Assert.Equal("", XMLDB.putCycleData("<Cycle Name=\"Drill\" />"));
             Assert.Equal("", XMLDB.getCycleData("Drill"));
+            Assert.Equal("", XMLDB.putCycleData("<Cycle Name=\"Drill\" />"));
             XMLDB.XLDevice[3] = "<XL />";
             XMLDB.XLDevice.PutXLDevice(7, k1, "<XL No=\"7\" />");
             Assert.Equal("<XL />", XMLDB.XLDevice[3]);
