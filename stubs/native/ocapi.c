@@ -171,7 +171,7 @@ static int span(int first, int n, int cap, int room, int size)
  * int first+i). A row with `st` answers the drive's status word 1 (done) at byte 4 of the put's reply
  * and at byte `st` of the get's. */
 static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step, st; } K[] = {
-	/* jobs 2-12: Cnc */
+	/* jobs 2-12: Cnc (and RemoteCnc on a link, job 16) */
 	{ 1162, 1163, 4, 0, 0, 12, 0, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
 	{ 17422, 1208, 0, 0, 0, 0, 4, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
 	{ 17420, 1209, 0, 0, 0, 0, 4, 4 },	/* SWPSetFeedrateOverride -> GetFeedrateOverride */
@@ -189,8 +189,6 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step, s
 	{ 2050, 2049, 12, 0, 0, 12, 4, 4 },	/* ServoWriteData -> ServoReadData */
 	{ 18433, 18434, 4, 0, 0, 4, 4, 4 },	/* Adjust_SetSpdPosingHomeOffset -> Adjust_GetSpdPosingHomeOffset */
 	{ 23557, 23555, 0, 0, 0, 8, 0, 60, 0, 8, 64 },	/* IOMap_SaveTable -> IOMap_LoadTable (start bit, bit type of 64-byte entries) */
-
-	/* job 16: RemoteCnc */
 
 	/* jobs 18-22: laser, serial servo, rotary axis, serial PLC axis */
 	{ 14363, 14364, 4, 0, 0, 4, 4, 4 },	/* LASER_ParamPutValue -> LASER_ParamGetValue */
@@ -224,12 +222,10 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step, s
 	{ 4105, 4104, 8, 0, 4, 8, 0, 4 },	/* XMLDB_PutXLDevice -> XMLDB_GetXLDevice */
 	{ 10242, 10241, 4, 0, 0, 4, 24, 4 },	/* SRI_WriteCommConfig -> SRI_ReadCommConfig */
 	{ 10244, 10243, 8, 0, 0, 8, 0, 4 },	/* SRI_WriteStationInfo -> SRI_ReadStationInfo (setting record) */
-
 };
 static const struct { int dump, get, size, pre; } D[] = {
 	{ 1068, 1077, 16, 4 },	/* NcCoordVarDump: coordinate id, first, count */
 	{ 1074, 1074, 328, 0 },	/* NcGetWorkpieceZero: first, count */
-	{ 0 },
 };
 enum { NKEPT = 1024, KEYMAX = 16, NLOG = 256 };
 static struct { int get, len; unsigned char key[KEYMAX], *val; } kept[NKEPT];
@@ -252,7 +248,7 @@ static int keep(int code, const unsigned char *in, int cbIn, unsigned char *o, i
 	unsigned char key[KEYMAX] = { 0 };
 	int i, k, n;
 	for (i = 0; i < (int)(sizeof D / sizeof D[0]); i++) {
-		if (!D[i].dump || D[i].dump != code) continue;
+		if (D[i].dump != code) continue;
 		int pre = D[i].pre;
 		n = span(0, rd(in, cbIn, pre + 4), INT_MAX, cbOut, D[i].size);
 		wr(o, cbOut, 4, n);
