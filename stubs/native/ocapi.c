@@ -716,7 +716,13 @@ API int bridge_api(int code, void *in, int cbIn, void *out, int cbOut)
 		case 10: cap = NPARAM; if (no >= 0 && no < cap) v = param[no]; break;
 		case 12: case 13: case 14: case 15: cap = NTIMER; break;
 		case 16: case 17: case 18: case 19: cap = NCOUNTER; break;
-		case 3: case 11: case 20: cap = INT_MAX; tag = 0; break; /* coordinate and axis variables: vacant */
+		case 3: { /* system variables: what NcCoordVarPutValue kept under (group byte, nNo), else vacant */
+			int key[KEYMAX / 4] = { ((unsigned char *)in)[2], no }, k = find_kept(1077, key, 0);
+			cap = INT_MAX; tag = 0;
+			if (k >= 0) { memcpy(o + 8, kept[k].val, kept[k].len < 16 ? kept[k].len : 16); tag = -1; }
+			break;
+		}
+		case 11: case 20: cap = INT_MAX; tag = 0; break; /* coordinate-state and axis variables: vacant */
 		}
 		pthread_mutex_unlock(&mu);
 		if (no < 0 || no >= cap) hr = E_INVALIDARG;

@@ -181,6 +181,7 @@ namespace Calleno.OpenCNC.Tests
             Cnc.PLC.RRegister[300] = 8;
             Cnc.RegistryVar[300] = 7;
             Cnc.PLC.CBit[300] = 1;
+            Cnc.SystemVar[3, 120] = 4.5;
             Assert.Equal(9, Cnc.Param.Polling(300));
             Assert.Equal(8, Cnc.PLC.RRegister.Polling(300));
             Assert.Equal(7, Cnc.RegistryVar.Polling(300));
@@ -190,6 +191,8 @@ namespace Calleno.OpenCNC.Tests
             Assert.Equal(0, Cnc.PLC.Counter.Polling(3).Count);
             Assert.IsType<Vacant>(Cnc.CoordStateVar.Polling(1, 3));
             Assert.Equal(2.5, Cnc.GlobalVar.Polling(161));
+            Assert.Equal(4.5, Cnc.SystemVar.Polling(3, 120));
+            Assert.IsType<Vacant>(Cnc.SystemVar.Polling(3, 121));
             var devs = new List<CncDeviceObject> { new CncDeviceObject(EDevice_Type.PARAM, 300) };
             Cnc.RegisterDeviceBuffer((IntPtr)77, devs);
             Cnc.UnRegisterDeviceBuffer((IntPtr)77);
