@@ -108,7 +108,7 @@ namespace Calleno.OpenCNC.BridgeAPI
                 tIn_OCA_RegisterDipoleDeviceParams.pDevice = pDevice;
                 // The result of this call is ignored, so a failed registration is not reported to
                 // the caller.
-                OcApi.BridgeAPI(OCA_CODE.RegisterDipoleDevice, (byte*)&tIn_OCA_RegisterDipoleDeviceParams, pDevObjList.Count,
+                OcApi.BridgeAPI(OCA_CODE.RegisterDipoleDevice, (byte*)&tIn_OCA_RegisterDipoleDeviceParams, sizeof(BridgeAPIStruct.In_OCA_RegisterDipoleDeviceParams),
                                 (byte*)&tOut_OCA_RegisterDipoleDeviceParams, sizeof(BridgeAPIStruct.Out_OCA_RegisterDipoleDeviceParams));
             }
         }
@@ -166,11 +166,14 @@ namespace Calleno.OpenCNC.BridgeAPI
             BridgeAPIStruct.Out_OCA_InstallCommandParams tOut_OCA_InstallCommandParams = new BridgeAPIStruct.Out_OCA_InstallCommandParams();
             tIn_OCA_InstallCommandParams.uMethod = uMethod;
 
-            // Only the hr field in the output is checked. The return code of the bridge call is
-            // not checked.
-            OcApi.BridgeAPI(OCA_CODE.InstallCommand,
+            // Both the return code of the bridge call and the hr field in the output are checked.
+            Int32 nRet = OcApi.BridgeAPI(OCA_CODE.InstallCommand,
                             (byte*)&tIn_OCA_InstallCommandParams, 4,
                             (byte*)&tOut_OCA_InstallCommandParams, 4);
+            if (nRet != S_OK)
+            {
+                return false;
+            }
             if (tOut_OCA_InstallCommandParams.hr != S_OK)
             {
                 return false;
