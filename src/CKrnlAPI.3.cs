@@ -312,9 +312,9 @@ namespace Calleno.OpenCNC
 			nHexFormat = Marshal.ReadInt32(intPtr, nWriteIndex);
 			nWriteIndex += nIntSize;
 			// Records start right after the three header words. The address is built through
-			// ToInt32, so it assumes a 32-bit pointer.
+			// ToInt64, so it holds for any pointer size.
 			JMarshal.PtrToSerialParamSpec(nLength,
-				new IntPtr(intPtr.ToInt32()+nWriteIndex),
+				new IntPtr(intPtr.ToInt64()+nWriteIndex),
 				ref tSerialParamSpe);
 
 			// The buffer is freed on every exit path after allocation; any new early return must
@@ -571,7 +571,7 @@ namespace Calleno.OpenCNC
 			nHexFormat = Marshal.ReadInt32(intPtr, nWriteIndex);
 			nWriteIndex += nIntSize;
 			JMarshal.PtrToSerialStateVarSpec(nLength,
-				new IntPtr(intPtr.ToInt32()+nWriteIndex),
+				new IntPtr(intPtr.ToInt64()+nWriteIndex),
 				ref tStateVarSpecList);
 
 			JMarshal.FreeHGlobal(intPtr);
