@@ -279,7 +279,7 @@ namespace Calleno.OpenCNC
                 lpLinkHandle,
                 OCK_CODE.OCK_Listener_Alive,
                 ref paraIn,
-                0,
+                Marshal.SizeOf(paraIn),
                 ref paraOut,
                 iSizeOut);
 
@@ -473,7 +473,7 @@ namespace Calleno.OpenCNC
                         int nTemp = dataOffset + sizeof(int);
                         object[] tOcVariant = new object[1];
                         JMarshal.PtrToTOcVariant(
-                            new System.IntPtr(pRecordData.ToInt32() + nTemp), tOcVariant, 1);
+                            new System.IntPtr(pRecordData.ToInt64() + nTemp), tOcVariant, 1);
                         if (!(tOcVariant[0] is Vacant))
                         {
                             tList.Add(
@@ -489,7 +489,7 @@ namespace Calleno.OpenCNC
 
                         int nTemp = dataOffset + (sizeof(int) * 2);
                         object[] tOcVariant = new object[1];
-                        JMarshal.PtrToTOcVariant(new System.IntPtr(pRecordData.ToInt32() + nTemp), tOcVariant, 1);
+                        JMarshal.PtrToTOcVariant(new System.IntPtr(pRecordData.ToInt64() + nTemp), tOcVariant, 1);
                         if (!(tOcVariant[0] is Vacant))
                         {
                             const int kNumAxisPerIndex = 16;
