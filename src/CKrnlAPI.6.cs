@@ -329,6 +329,11 @@ namespace Calleno.OpenCNC
 
             // A null file name leaves the name area as whatever AllocHGlobal returned. Only
             // szFilename.Length chars are copied, with no terminator written by this code.
+            if (szFilename != null && szFilename.Length > (InParamLength - Offset) / sizeof(char))
+            {
+                JMarshal.FreeHGlobal(ptrInParam);
+                return false;
+            }
             if (szFilename != null)
                 Marshal.Copy(szFilename.ToCharArray(), 0, new IntPtr(ptrInParam.ToInt32() + Offset), szFilename.Length);
 
@@ -991,12 +996,12 @@ namespace Calleno.OpenCNC
                 Marshal.SizeOf(outParam));
 
             // On failure this returns the raw status code rather than a sentinel. When only the
-            // inner hr fails, it returns the outer call's retVal.
+            // inner hr fails, it returns that hr.
             if (FAILED(retVal))
                 return retVal;
 
             if (FAILED(outParam.hr))
-                return retVal;
+                return outParam.hr;
 
             return outParam.nPosition;
         }
