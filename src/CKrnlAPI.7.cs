@@ -724,8 +724,8 @@ namespace Calleno.OpenCNC
             var hr = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.CncParamPutValue,
                 ref iArgs, Marshal.SizeOf(iArgs),
                 ref oArgs, Marshal.SizeOf(oArgs));
-            if (FAILED(hr)) return 0;
-            if (FAILED(oArgs.hr)) return 0;
+            if (FAILED(hr)) return hr;
+            if (FAILED(oArgs.hr)) return oArgs.hr;
             return oArgs.hr;
         }
         // OC_ParamGetValue
