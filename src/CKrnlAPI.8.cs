@@ -597,9 +597,9 @@ namespace Calleno.OpenCNC
             InParam.nNo = nNo;
             InParam.newVal = value;
             int hRtn = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.CncRegistryPutValue, ref InParam, Marshal.SizeOf(InParam), ref OutParam, Marshal.SizeOf(OutParam));
-            // A transport failure or a failed controller result gives 0.
-            if (FAILED(hRtn)) return 0;
-            if (FAILED(OutParam.hr)) return 0;
+            // A transport failure gives the transport code, otherwise the controller's result.
+            if (FAILED(hRtn)) return hRtn;
+            if (FAILED(OutParam.hr)) return OutParam.hr;
             return OutParam.hr;
         }
 
