@@ -937,7 +937,7 @@ namespace Calleno.OpenCNC
         public static bool MultiTCP_PlcForceIBitArray(IntPtr lpLinkHandle, int nFirst, int nLengthToPut, byte[] values, bool bHold)
         {
             IntPtr lpInStruct;
-            lpInStruct = JMarshal.AllocHGlobal(JMarshal.SizeOfOCK_ByteArray(nLengthToPut));
+            lpInStruct = JMarshal.AllocHGlobal(JMarshal.SizeOfOCK_PlcForceBitArrayToPtr(nLengthToPut));
             if (lpInStruct == IntPtr.Zero) return false;
             // The packed block carries nFirst, the count, the bytes and bHold together. Its size
             // is computed separately, just below, for the call.
@@ -972,7 +972,7 @@ namespace Calleno.OpenCNC
         public static bool MultiTCP_PlcForceOBitArray(IntPtr lpLinkHandle, int nFirst, int nLengthToPut, byte[] values, bool bHold)
         {
             IntPtr lpInStruct;
-            lpInStruct = JMarshal.AllocHGlobal(JMarshal.SizeOfOCK_ByteArray(nLengthToPut));
+            lpInStruct = JMarshal.AllocHGlobal(JMarshal.SizeOfOCK_PlcForceBitArrayToPtr(nLengthToPut));
             if (lpInStruct == IntPtr.Zero) return false;
             JMarshal.OCK_PlcForceBitArrayToPtr(nFirst, nLengthToPut, values, bHold, lpInStruct);
             int inStructSize = JMarshal.SizeOfOCK_PlcForceBitArrayToPtr(nLengthToPut);
