@@ -2066,6 +2066,7 @@ namespace Calleno.OpenCNC
                     TLatheTool data = new TLatheTool();
                     TToolOffset internalData = CKrnlAPI.NcGetToolCompensation(index);
                     data.ToolNose = internalData.ToolNose;
+                    data.ToolAngle = internalData.ToolAngle;
                     data.RadiusGeometry = internalData.RadiusGeometry;
                     data.RadiusWear = internalData.RadiusWear;
                     // 12 is the fixed length of the lathe geometry and wear arrays; the value
@@ -2077,8 +2078,7 @@ namespace Calleno.OpenCNC
                     }
                     return data;
                 }
-                // ToolAngle is not copied, so a write leaves it at the TToolOffset default even
-                // though the getter and TLatheTool carry it. The getter does not read it either.
+                // ToolAngle is copied in both directions along with the other fields.
                 set
                 {
                     TToolOffset ToolData = new TToolOffset();
@@ -2090,6 +2090,7 @@ namespace Calleno.OpenCNC
                         RWData.Value[i] = value.LengthWear[i];
                     }
                     ToolData.ToolNose = value.ToolNose;
+                    ToolData.ToolAngle = value.ToolAngle;
                     ToolData.RadiusGeometry = value.RadiusGeometry;
                     ToolData.RadiusWear = value.RadiusWear;
                     ToolData.LengthGeometry = RGData;
@@ -2110,6 +2111,7 @@ namespace Calleno.OpenCNC
                     RWData.Value[i] = ToolData.LengthWear[i];
                 }
                 ToolData2.ToolNose = ToolData.ToolNose;
+                ToolData2.ToolAngle = ToolData.ToolAngle;
                 ToolData2.RadiusGeometry = ToolData.RadiusGeometry;
                 ToolData2.RadiusWear = ToolData.RadiusWear;
                 ToolData2.LengthGeometry = RGData;

@@ -1147,6 +1147,7 @@ namespace Calleno.OpenCNC
         Cnc.TLatheTool tLatheTool = new Cnc.TLatheTool();
         TToolOffset compensation = CKrnlAPI.MultiTCPNcGetToolCompensation(lpLinkHandle, index);
         tLatheTool.ToolNose = compensation.ToolNose;
+        tLatheTool.ToolAngle = compensation.ToolAngle;
         tLatheTool.RadiusGeometry = compensation.RadiusGeometry;
         tLatheTool.RadiusWear = compensation.RadiusWear;
         // Lathe tools copy all 12 length slots, while the mill table uses only slot 0. Both sides
@@ -1170,6 +1171,7 @@ namespace Calleno.OpenCNC
           tLengthWear.Value[index] = ToolData.LengthWear[index];
         }
         tToolOffset.ToolNose = ToolData.ToolNose;
+        tToolOffset.ToolAngle = ToolData.ToolAngle;
         tToolOffset.RadiusGeometry = ToolData.RadiusGeometry;
         tToolOffset.RadiusWear = ToolData.RadiusWear;
         tToolOffset.LengthGeometry = tLengthGeometry;

@@ -215,11 +215,11 @@ namespace Calleno.OpenCNC.Tests
             Cnc.ToolTable.Mill[7] = new Cnc.TMillTool { RadiusWear = -0.5, LengthGeometry = 120 };
             Cnc.TMillTool m3 = Cnc.ToolTable.Mill[3], m7 = Cnc.ToolTable.Mill[7];
             Assert.Equal(new[] { 5, 0.25, -0.5, 120 }, new[] { m3.RadiusGeometry, m3.LengthWear, m7.RadiusWear, m7.LengthGeometry });
-            var lathe = new Cnc.TLatheTool { ToolNose = 3, RadiusWear = 0.1 };
+            var lathe = new Cnc.TLatheTool { ToolNose = 3, RadiusWear = 0.1, ToolAngle = 30 };
             lathe.LengthGeometry[11] = 42;
             Cnc.ToolTable.Lathe.PutLatheTool(lathe, 4, 1, Cnc.ToolCompenstation.LatheLengthGeometry);
             Cnc.TLatheTool l4 = Cnc.ToolTable.Lathe[4];
-            Assert.Equal(new[] { 3, 0.1, 42 }, new[] { l4.ToolNose, l4.RadiusWear, l4.LengthGeometry[11] });
+            Assert.Equal(new[] { 3, 0.1, 42, 30 }, new[] { l4.ToolNose, l4.RadiusWear, l4.LengthGeometry[11], l4.ToolAngle });
             Assert.Equal(64, Cnc.ToolTable.Mill.Length);
             var f0 = new TWorkpieceFrame { Exchange = 1 };
             var f2 = new TWorkpieceFrame { Exchange = 2 };

@@ -81,6 +81,8 @@ namespace Calleno.OpenCNC.Tests
                 Assert.True(Math.Abs((new DateTime(t.nYear, t.nMonth, t.nDay, t.nHour, t.nMinute, t.nSecond) - DateTime.Now).TotalMinutes) < 1);
                 Assert.Equal("PARAM_TITLE", RemoteCnc.RemoteLookup(link, "PARAM_TITLE"));
                 Assert.True(RemoteCnc.RemoteProgExecute(link, "/NCFiles/O1234"));
+                RemoteCnc.ToolTable.Lathe.PutLatheTool(link, new Cnc.TLatheTool { ToolAngle = 15 }, 13, 1, Cnc.ToolCompenstation.LatheLengthGeometry);
+                Assert.Equal(15, RemoteCnc.ToolTable.Lathe.GetLatheTool(link, 13).ToolAngle);
                 RemoteCnc.ToolTable.Mill.PutMillTool(link, new Cnc.TMillTool { RadiusGeometry = 4 }, 11, Cnc.ToolCompenstation.MillRadiusGeometry);
                 RemoteCnc.ToolTable.Mill.PutMillTool(link, new Cnc.TMillTool { RadiusGeometry = -2.5 }, 12, Cnc.ToolCompenstation.MillRadiusGeometry);
                 Assert.Equal(new[] { 4, -2.5 }, new[] { RemoteCnc.ToolTable.Mill.GetMillTool(link, 11).RadiusGeometry, RemoteCnc.ToolTable.Mill.GetMillTool(link, 12).RadiusGeometry });
