@@ -670,8 +670,8 @@ namespace Calleno.OpenCNC.Forms
             // the load fails.
             m_szCycleName = Path.GetFileNameWithoutExtension(szFileName);
 
-            // The section argument is not forwarded: an empty section is always sent.
-            IntPtr tmpStatus = SendLoadPageRequest(szFileName, "", bShow);
+            // The section argument is forwarded as given.
+            IntPtr tmpStatus = SendLoadPageRequest(szFileName, szSection, bShow);
 
             ELoadPageStatus Status = (ELoadPageStatus)tmpStatus.ToInt32(); 
 
@@ -680,7 +680,7 @@ namespace Calleno.OpenCNC.Forms
             if (Status != ELoadPageStatus.E_LoadSuccess)
             {
                 /* load specific default page for each error type */
-                LoadPageErrRedirect(Status, szFileName, "", true);
+                LoadPageErrRedirect(Status, szFileName, szSection, true);
                 return;
             }
 
@@ -955,8 +955,7 @@ namespace Calleno.OpenCNC.Forms
                     string szFilename1 = szFileName.Substring(szFileName.LastIndexOf(@"\") + 1);
                     string szMsg1 = "";
                     // Locale 0 puts the words in "Missing section In file" order; other locales
-                    // use "file In section Missing" without spaces. The section here is always the
-                    // empty string passed by LoadPage.
+                    // use "file In section Missing" without spaces.
                     if (ResMap.Locale == 0)
                         szMsg1 = ResMap.Lookup("LoadPage::Missing") + " " + szSection + " " + ResMap.Lookup("LoadPage::In") + " " + szFilename1;
                     else
