@@ -569,6 +569,8 @@ namespace Calleno.OpenCNC.Forms
             Msg_PutBoolean(OCPSM_PUTGRIDVISIBLE, m_GridVisible);
             Msg_PutBoolean(OCPSM_PUTAUTOMARGIN, m_AutoMargin);
             Msg_PutInt32(OCPSM_PUTGRIDUNITMODE, (int)m_GridUnitMode);
+            Msg_PutInt32(OCPSM_PUTGROUPID, m_GroupID);
+            Msg_PutBoolean(OCPSM_PUTREFRESHENABLED, m_RefreshEnabled);
         }
 
         protected override void OnWindowEvent(uint Id, IntPtr Param)

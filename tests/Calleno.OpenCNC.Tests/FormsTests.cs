@@ -266,6 +266,7 @@ namespace Calleno.OpenCNC.Tests
             OCSimuView view = new OCSimuView();
             view.OpMode = OCSimuView.EOpMode.DirectDraw;
             view.Quadrant = OCSimuView.EQuadrant.Three_LeftDown;
+            view.GroupID = 2;
             Form f = null;
             string trace = TraceOf(() => f = Host(view));
             using (f)
@@ -274,6 +275,7 @@ namespace Calleno.OpenCNC.Tests
                 Assert.Contains("WC_OCPATHSIMU hwnd=0x" + view.Handle.ToString("x") + " msg=0x46d wParam=0x1 ", trace);
                 Assert.Contains("msg=0x49f wParam=0x1 ", trace);
                 Assert.Contains("msg=0x46b wParam=0x3 ", trace);
+                Assert.Contains("msg=0x4a2 wParam=0x2 ", trace);  // OCPSM_PUTGROUPID, channel 2
                 bool complete = false;
                 Point moved = Point.Empty;
                 view.OnComplete += (s, e) => complete = true;
