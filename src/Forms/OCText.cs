@@ -88,8 +88,9 @@ namespace Calleno.OpenCNC.Forms
 					// EM_GETLINE reads the buffer size from the first word of the buffer itself,
 					// so this must be written before the call.
 					Marshal.WriteInt16(pBuf, (Int16)256);
-					WinApi.SendMessage(m_Host.Handle, WinApi.EM_GETLINE, (IntPtr)LineNo, pBuf);
-					string Value = Marshal.PtrToStringUni(pBuf);
+					IntPtr Copied = WinApi.SendMessage(m_Host.Handle, WinApi.EM_GETLINE, (IntPtr)LineNo, pBuf);
+					int nCopied = Math.Max(0, Math.Min(256, Copied.ToInt32()));
+					string Value = Marshal.PtrToStringUni(pBuf, nCopied);
 					JMarshal.FreeHGlobal(pBuf);
 					return Value;
 				}
