@@ -189,10 +189,9 @@ namespace Calleno.OpenCNC
             }
 
             // The first record starts just past the leading HRESULT. The second starts one
-            // SizeOfSriStationInfo further on. Both offsets come from ToInt32, so they assume
-            // 32-bit pointers.
-            JMarshal.PtrToSriStationInfo(new IntPtr(ptrOutParam.ToInt32() + Marshal.SizeOf(typeof(int))), ref SettingStationInfo);
-            JMarshal.PtrToSriStationInfo(new IntPtr(ptrOutParam.ToInt32() + Marshal.SizeOf(typeof(int)) + JMarshal.SizeOfSriStationInfo), ref InstallStationInfo);
+            // SizeOfSriStationInfo further on.
+            JMarshal.PtrToSriStationInfo(new IntPtr(ptrOutParam.ToInt64() + Marshal.SizeOf(typeof(int))), ref SettingStationInfo);
+            JMarshal.PtrToSriStationInfo(new IntPtr(ptrOutParam.ToInt64() + Marshal.SizeOf(typeof(int)) + JMarshal.SizeOfSriStationInfo), ref InstallStationInfo);
             JMarshal.FreeHGlobal(ptrOutParam);
             return true;
         }
@@ -212,7 +211,7 @@ namespace Calleno.OpenCNC
             Marshal.WriteInt32(ptrInParam, Marshal.SizeOf(typeof(int)), nStationNo);
             // The record goes after the two leading ints. The offset has to stay in step with the
             // two WriteInt32 calls above it.
-            JMarshal.SriStationInfoToPtr(SettingStationInfo, new IntPtr(ptrInParam.ToInt32() + Marshal.SizeOf(typeof(int))*2));
+            JMarshal.SriStationInfoToPtr(SettingStationInfo, new IntPtr(ptrInParam.ToInt64() + Marshal.SizeOf(typeof(int))*2));
 
             int retVal = OcApi.KrnlAPI(
                     OCK_CODE.SRI_WriteStationInfo,
@@ -335,7 +334,7 @@ namespace Calleno.OpenCNC
                 return false;
             }
             if (szFilename != null)
-                Marshal.Copy(szFilename.ToCharArray(), 0, new IntPtr(ptrInParam.ToInt32() + Offset), szFilename.Length);
+                Marshal.Copy(szFilename.ToCharArray(), 0, new IntPtr(ptrInParam.ToInt64() + Offset), szFilename.Length);
 
             int retVal = OcApi.KrnlAPI(
                 OCK_CODE.SRI_UpdateFirmware,

@@ -90,7 +90,7 @@ namespace Calleno.OpenCNC
                     case OCVAR_DOUBLE:
                         // The double is copied through a one-element array because Marshal has no
                         // ReadDouble at an offset.
-                        Marshal.Copy(new IntPtr(source.ToInt32() + SIZEOF_TOCVARIANT * i + 2 * SIZEOF_INT), dblVariants, 0, 1);
+                        Marshal.Copy(new IntPtr(source.ToInt64() + SIZEOF_TOCVARIANT * i + 2 * SIZEOF_INT), dblVariants, 0, 1);
                         destination[i] = (double)dblVariants[0];
                         break;
                     default:
@@ -124,7 +124,7 @@ namespace Calleno.OpenCNC
                 {
                     Marshal.WriteInt16(destination, SIZEOF_TOCVARIANT * i, OCVAR_DOUBLE);
                     dblVariants[0] = (double)source[i];
-                    Marshal.Copy(dblVariants, 0, new IntPtr(destination.ToInt32() + SIZEOF_TOCVARIANT * i + 2 * SIZEOF_INT), 1);
+                    Marshal.Copy(dblVariants, 0, new IntPtr(destination.ToInt64() + SIZEOF_TOCVARIANT * i + 2 * SIZEOF_INT), 1);
                 }
                 else
                 {
@@ -198,7 +198,7 @@ namespace Calleno.OpenCNC
             Marshal.WriteByte(destination, 5 * SIZEOF_INT + 7 * SIZEOF_BYTE, (byte)0);
             // No terminator is written here. The face name must be at most 31 characters, so that
             // the zero-filled buffer from AllocHGlobal ends it.
-            Marshal.Copy(source.Name.ToCharArray(), 0, new IntPtr(destination.ToInt32() + 5 * SIZEOF_INT + 8 * SIZEOF_BYTE), source.Name.Length);
+            Marshal.Copy(source.Name.ToCharArray(), 0, new IntPtr(destination.ToInt64() + 5 * SIZEOF_INT + 8 * SIZEOF_BYTE), source.Name.Length);
         }
 
         public static int SizeOfVariant
@@ -242,7 +242,7 @@ namespace Calleno.OpenCNC
                     destination = (int)Marshal.ReadInt32(source, sizeof(int) * 2);
                     break;
                 case VARENUM.VT_R8:
-                    Marshal.Copy(new IntPtr(source.ToInt32() + sizeof(int) * 2), dblVariants, 0, 1);
+                    Marshal.Copy(new IntPtr(source.ToInt64() + sizeof(int) * 2), dblVariants, 0, 1);
                     destination = (double)dblVariants[0];
                     break;
                 case VARENUM.VT_BSTR:
@@ -273,7 +273,7 @@ namespace Calleno.OpenCNC
             {
                 Marshal.WriteInt16(destination, 0, (Int16)VARENUM.VT_R8);
                 dblVariants[0] = (double)source;
-                Marshal.Copy(dblVariants, 0, new IntPtr(destination.ToInt32() + sizeof(int) * 2), 1);
+                Marshal.Copy(dblVariants, 0, new IntPtr(destination.ToInt64() + sizeof(int) * 2), 1);
             }
             else if (source is string)
             {
@@ -326,7 +326,7 @@ namespace Calleno.OpenCNC
                 return 1;
 
             lpRet = new TWorkpieceFrame[nReturnArrayLength];
-            PtrToWorkpieceFrame(new IntPtr(source.ToInt32() + sizeOfInt * 2), lpRet, nReturnArrayLength);
+            PtrToWorkpieceFrame(new IntPtr(source.ToInt64() + sizeOfInt * 2), lpRet, nReturnArrayLength);
             return hr;
         }
 
@@ -335,7 +335,7 @@ namespace Calleno.OpenCNC
             int sizeOfInt = Marshal.SizeOf(typeof(int));
             int hr = Marshal.ReadInt32(source);
             TWorkpieceFrame[] wframe = new TWorkpieceFrame[1];
-            PtrToWorkpieceFrame(new IntPtr(source.ToInt32() + sizeOfInt), wframe, 1);
+            PtrToWorkpieceFrame(new IntPtr(source.ToInt64() + sizeOfInt), wframe, 1);
             lpRet = wframe[0];
 
             return hr;
@@ -347,7 +347,7 @@ namespace Calleno.OpenCNC
             Marshal.WriteInt32(destination, nNo);
             TWorkpieceFrame[] wframe = new TWorkpieceFrame[1];
             wframe[0] = source;
-            WorkpieceFrameToPtr(wframe, new IntPtr(destination.ToInt32() + sizeOfInt), 1);
+            WorkpieceFrameToPtr(wframe, new IntPtr(destination.ToInt64() + sizeOfInt), 1);
         }
 
         public static int SizeOfIn_OCK_NcPutRelativePosition
@@ -391,7 +391,7 @@ namespace Calleno.OpenCNC
                 return 1;
 
             lpRet = new double[nReturnArrayLength];
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt * 2), lpRet, 0, nReturnArrayLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt * 2), lpRet, 0, nReturnArrayLength);
             return hr;
         }
 
@@ -414,7 +414,7 @@ namespace Calleno.OpenCNC
             lpRet = new int[nLength];
 
             int sizeOfInt = Marshal.SizeOf(typeof(int));
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt), lpRet, 0, nLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt), lpRet, 0, nLength);
             return hr;
         }
 
@@ -428,7 +428,7 @@ namespace Calleno.OpenCNC
                 return 1;
 
             lpRet = new int[nReturnArrayLength];
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt * 2), lpRet, 0, nReturnArrayLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt * 2), lpRet, 0, nReturnArrayLength);
             return hr;
         }
 
@@ -550,7 +550,7 @@ namespace Calleno.OpenCNC
 
             lpRet = new byte[nReturnArrayLength];
             // Copies exactly the returned number of bytes.
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt * 2), lpRet, 0, nReturnArrayLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt * 2), lpRet, 0, nReturnArrayLength);
             return hr;
         }
 
@@ -581,7 +581,7 @@ namespace Calleno.OpenCNC
                 nOffset += sizeOfChar;
                 // Only the name's characters are copied. The name must be at most 255 characters
                 // so that the zero-filled block ends it.
-                Marshal.Copy(units[i].lpszFullFilename.ToCharArray(), 0, new IntPtr(destination.ToInt32() + nOffset), units[i].lpszFullFilename.Length);
+                Marshal.Copy(units[i].lpszFullFilename.ToCharArray(), 0, new IntPtr(destination.ToInt64() + nOffset), units[i].lpszFullFilename.Length);
                 // The full 256-character field is skipped whatever the name's length, so every
                 // record keeps the same stride.
                 nOffset += sizeof(char) * 256;
@@ -681,7 +681,7 @@ namespace Calleno.OpenCNC
                 return 1;
 
             char[] chr = new char[nCharArrayLength];
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt * 2), chr, 0, nCharArrayLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt * 2), chr, 0, nCharArrayLength);
             // The string takes exactly the returned count of characters, including any embedded
             // NULs.
             string sCFilenames = new string(chr);
@@ -707,7 +707,7 @@ namespace Calleno.OpenCNC
 
             lpRet = new object[nReturnArrayLength];
             // Elements start after hr and count, at offset 8.
-            PtrToTOcVariant(new IntPtr(source.ToInt32() + SIZEOF_INT * 2), lpRet, nReturnArrayLength);
+            PtrToTOcVariant(new IntPtr(source.ToInt64() + SIZEOF_INT * 2), lpRet, nReturnArrayLength);
             return hr;
         }
 
@@ -723,7 +723,7 @@ namespace Calleno.OpenCNC
             int hr = Marshal.ReadInt32(source);
             object[] TOVar = new object[1];
             // The single element starts at offset 4, right after hr.
-            PtrToTOcVariant(new IntPtr(source.ToInt32() + SIZEOF_INT), TOVar, 1);
+            PtrToTOcVariant(new IntPtr(source.ToInt64() + SIZEOF_INT), TOVar, 1);
             lpRet = TOVar[0];
             return hr;
         }
@@ -734,7 +734,7 @@ namespace Calleno.OpenCNC
             Marshal.WriteInt32(destination, nNo);
             Object[] tObj = new Object[1];
             tObj[0] = source;
-            TOcVariantToPtr(tObj, new IntPtr(destination.ToInt32() + Marshal.SizeOf(typeof(int))), 1);
+            TOcVariantToPtr(tObj, new IntPtr(destination.ToInt64() + Marshal.SizeOf(typeof(int))), 1);
         }
 
         // For TOcCommonIntVarType.OCK_TYPE_TOCVARIANTINPARAM
@@ -754,7 +754,7 @@ namespace Calleno.OpenCNC
             Marshal.WriteInt32(destination, sizeOfInt, nNo);
             Object[] OcVar = new Object[1];
             OcVar[0] = source;
-            TOcVariantToPtr(OcVar, new IntPtr(destination.ToInt32() + sizeOfInt * 2), 1);
+            TOcVariantToPtr(OcVar, new IntPtr(destination.ToInt64() + sizeOfInt * 2), 1);
         }
 
         // For TOcCommonIntVarType.OCK_TYPE_ALARMARRAY
@@ -774,7 +774,7 @@ namespace Calleno.OpenCNC
                 return 1;
 
             lpRet = new TAlarmInfo[nReturnArrayLength];
-            PtrToAlarmInfo(new IntPtr(source.ToInt32() + SIZEOF_INT * 2), lpRet, nReturnArrayLength);
+            PtrToAlarmInfo(new IntPtr(source.ToInt64() + SIZEOF_INT * 2), lpRet, nReturnArrayLength);
             return hr;
         }
 
@@ -797,7 +797,7 @@ namespace Calleno.OpenCNC
                 return 1;
 
             lpRet = new THistoryALMInfo[nReturnArrayLength];
-            PtrToHistoryALMInfo(new IntPtr(source.ToInt32() + SIZEOF_INT * 2), lpRet, nReturnArrayLength);
+            PtrToHistoryALMInfo(new IntPtr(source.ToInt64() + SIZEOF_INT * 2), lpRet, nReturnArrayLength);
             return hr;
         }
 
@@ -818,7 +818,7 @@ namespace Calleno.OpenCNC
 
             int hr = Marshal.ReadInt32(source, 0);
             // Always decodes nCapacity records, so destination must hold at least that many.
-            PtrToParamSpec(new IntPtr(source.ToInt32() + SIZEOF_INT), destination, nCapacity);
+            PtrToParamSpec(new IntPtr(source.ToInt64() + SIZEOF_INT), destination, nCapacity);
             return hr;
         }
 
@@ -849,7 +849,7 @@ namespace Calleno.OpenCNC
                 destination[i].No = Marshal.ReadInt32(source, sizeOfParamSpec * i);
                 // PtrToStringUni stops at the first NUL, so the title field must be terminated
                 // within its 128 characters.
-                destination[i].Title = Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + sizeOfParamSpec * i + iOffSet_No));
+                destination[i].Title = Marshal.PtrToStringUni(new IntPtr(source.ToInt64() + sizeOfParamSpec * i + iOffSet_No));
                 destination[i].UBound = Marshal.ReadInt32(source, sizeOfParamSpec * i + iOffSet_Title);
                 destination[i].LBound = Marshal.ReadInt32(source, sizeOfParamSpec * i + iOffSet_UBound);
 
@@ -868,7 +868,7 @@ namespace Calleno.OpenCNC
             int SIZEOF_INT = Marshal.SizeOf(typeof(int));
             int hr = Marshal.ReadInt32(source);
             // The tool offset starts at offset 4, right after hr.
-            PtrToToolOffset(new IntPtr(source.ToInt32() + SIZEOF_INT), ref lpRet);
+            PtrToToolOffset(new IntPtr(source.ToInt64() + SIZEOF_INT), ref lpRet);
             return hr;
         }
 
@@ -876,7 +876,7 @@ namespace Calleno.OpenCNC
         {
             int sizeOfInt = Marshal.SizeOf(typeof(int));
             Marshal.WriteInt32(destination, nToolNo);
-            ToolOffsetToPtr(source, new IntPtr(destination.ToInt32() + sizeOfInt));
+            ToolOffsetToPtr(source, new IntPtr(destination.ToInt64() + sizeOfInt));
         }
 
         public static int SizeOfOCK_MCodeGroupTableArray() // For TOcCommonIntVarType.OCK_TYPE_MCODEGROUPTABLEARRAY
@@ -891,14 +891,14 @@ namespace Calleno.OpenCNC
         {
             int sizeOfInt = Marshal.SizeOf(typeof(int));
             Marshal.WriteInt32(destination, source.nNum);
-            MCodeGroupTableToPtr(source, new IntPtr(destination.ToInt32() + sizeOfInt));
+            MCodeGroupTableToPtr(source, new IntPtr(destination.ToInt64() + sizeOfInt));
         }
 
         public static int PtrToOCK_MCodeGroupTableArray(IntPtr source, ref TMCodeGroupTable lpRet)
         {
             int SIZEOF_INT = Marshal.SizeOf(typeof(int));
             int hr = Marshal.ReadInt32(source);
-            PtrToMCodeGroupTable(new IntPtr(source.ToInt32() + SIZEOF_INT), ref lpRet);
+            PtrToMCodeGroupTable(new IntPtr(source.ToInt64() + SIZEOF_INT), ref lpRet);
             return hr;
         }
 
@@ -921,7 +921,7 @@ namespace Calleno.OpenCNC
             int SIZEOF_INT = Marshal.SizeOf(typeof(int));
             int hr = Marshal.ReadInt32(source);
             TPrecisionRecord[] lpRet = new TPrecisionRecord[1];
-            PtrToPrecisionRecord(new IntPtr(source.ToInt32() + SIZEOF_INT), lpRet, 1);
+            PtrToPrecisionRecord(new IntPtr(source.ToInt64() + SIZEOF_INT), lpRet, 1);
             destination = lpRet[0];
 
             return hr;
@@ -932,7 +932,7 @@ namespace Calleno.OpenCNC
             Marshal.WriteInt32(destination, nNo);
             TPrecisionRecord[] prec = new TPrecisionRecord[1];
             prec[0] = source;
-            PrecisionRecordToPtr(prec, new IntPtr(destination.ToInt32() + Marshal.SizeOf(typeof(int))), 1);
+            PrecisionRecordToPtr(prec, new IntPtr(destination.ToInt64() + Marshal.SizeOf(typeof(int))), 1);
 
         }
         #region Helper Function
@@ -1000,7 +1000,7 @@ namespace Calleno.OpenCNC
                 return 1;
 
             lpRet = new TVersionInfo[nReturnArrayLength];
-            PtrToVersionInfo(new IntPtr(source.ToInt32() + sizeOfInt * 2), lpRet, nReturnArrayLength);
+            PtrToVersionInfo(new IntPtr(source.ToInt64() + sizeOfInt * 2), lpRet, nReturnArrayLength);
             return hr;
         }
 
@@ -1029,7 +1029,7 @@ namespace Calleno.OpenCNC
                 destination[i] = new TVersionInfo();
                 // The module name is read up to its first NUL, so it must be terminated inside its
                 // 32 characters.
-                destination[i].strModuleName = Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + sizeOfVersion * i));
+                destination[i].strModuleName = Marshal.PtrToStringUni(new IntPtr(source.ToInt64() + sizeOfVersion * i));
                 // The version parts run major, minor, build, private, starting right after the
                 // name field.
                 destination[i].nFileMajorPart = Marshal.ReadInt16(source, sizeOfVersion * i + sizeOfModuleName);
@@ -1097,7 +1097,7 @@ namespace Calleno.OpenCNC
                 lpRet[i].nFileSizeLow = (uint)Marshal.ReadInt32(source, sizeOfUint * 2 + sizeOfInt * 4 + SizeOfMyFileInfo * i); //Read the returned File Size highpart , currently the UNIt is in bytes
                 // The name and the description are each read up to their first NUL. The
                 // description starts 260 characters after the name.
-                lpRet[i].cFileName = Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + sizeOfUint * 3 + sizeOfInt * 4 + SizeOfMyFileInfo * i));
+                lpRet[i].cFileName = Marshal.PtrToStringUni(new IntPtr(source.ToInt64() + sizeOfUint * 3 + sizeOfInt * 4 + SizeOfMyFileInfo * i));
                 lpRet[i].FileDescription = Marshal.PtrToStringUni(new IntPtr(source.ToInt32()
                         + sizeOfUint * 3
                         + sizeOfInt * 4
@@ -1139,11 +1139,11 @@ namespace Calleno.OpenCNC
                 destination[j] = new TWorkpieceFrame();
                 // Origin and Angle must each already have at least 16 elements. Marshal.Copy fills
                 // them in place.
-                Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfWpFrame * j), destination[j].Origin, 0, 16);
-                Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfWpFrame * j + OffSetOfWpFrame_bMirror), bMirror, 0, 16);
+                Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfWpFrame * j), destination[j].Origin, 0, 16);
+                Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfWpFrame * j + OffSetOfWpFrame_bMirror), bMirror, 0, 16);
                 for (i = 0; i < 16; i++)
                     destination[j].bMirror[i] = (bMirror[i] == 0 ? false : true);
-                Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfWpFrame * j + OffSetOfWpFrame_Angle), destination[j].Angle, 0, 16);
+                Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfWpFrame * j + OffSetOfWpFrame_Angle), destination[j].Angle, 0, 16);
                 destination[j].Exchange = Marshal.ReadInt32(source, sizeOfWpFrame * j + OffSetOfWpFrame_Exchange);
             }
         }
@@ -1163,7 +1163,7 @@ namespace Calleno.OpenCNC
             int[] bMirror = new int[16];
             for (j = 0; j < length; j++)
             {
-                Marshal.Copy(source[j].Origin, 0, new IntPtr(destination.ToInt32() + sizeOfWpFrame * j), 16);
+                Marshal.Copy(source[j].Origin, 0, new IntPtr(destination.ToInt64() + sizeOfWpFrame * j), 16);
                 for (i = 0; i < 16; i++)
                 {
                     // A true flag is always written as exactly 1.
@@ -1172,8 +1172,8 @@ namespace Calleno.OpenCNC
                     else
                         bMirror[i] = 0;
                 }
-                Marshal.Copy(bMirror, 0, new IntPtr(destination.ToInt32() + sizeOfWpFrame * j + OffSetOfWpFrame_bMirror), 16);
-                Marshal.Copy(source[j].Angle, 0, new IntPtr(destination.ToInt32() + sizeOfWpFrame * j + OffSetOfWpFrame_Angle), 16);
+                Marshal.Copy(bMirror, 0, new IntPtr(destination.ToInt64() + sizeOfWpFrame * j + OffSetOfWpFrame_bMirror), 16);
+                Marshal.Copy(source[j].Angle, 0, new IntPtr(destination.ToInt64() + sizeOfWpFrame * j + OffSetOfWpFrame_Angle), 16);
                 Marshal.WriteInt32(destination, sizeOfWpFrame * j + OffSetOfWpFrame_Exchange, source[j].Exchange);
             }
         }
@@ -1203,7 +1203,7 @@ namespace Calleno.OpenCNC
             TLengthWear LengthWear = new TLengthWear();
 
 
-            Marshal.Copy(new IntPtr(source.ToInt32() + nOffSetOfToolOffset_ToolNoseArray), tmpArray, 0, nSizeofArrayDoubletotal);
+            Marshal.Copy(new IntPtr(source.ToInt64() + nOffSetOfToolOffset_ToolNoseArray), tmpArray, 0, nSizeofArrayDoubletotal);
             for (i = 0; i < arrayLength; i++)
             {
                 // Length geometry values start at double index 2 and length wear values at 2 + 12.
@@ -1244,7 +1244,7 @@ namespace Calleno.OpenCNC
             }
             tmpArray[nSizeofArrayDoubletotal - 1] = source.ToolAngle;
 
-            Marshal.Copy(tmpArray, 0, new IntPtr(destination.ToInt32() + nOffSetOfToolOffset_ToolNoseArray), nSizeofArrayDoubletotal);
+            Marshal.Copy(tmpArray, 0, new IntPtr(destination.ToInt64() + nOffSetOfToolOffset_ToolNoseArray), nSizeofArrayDoubletotal);
         }
 
         public static void PtrToMCodeGroupTable(IntPtr source, ref TMCodeGroupTable destination)
@@ -1264,7 +1264,7 @@ namespace Calleno.OpenCNC
             }
             // The group data starts after the table's leading nNum int: 10 groups of nNum plus 5
             // codes, 60 ints.
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt), arrayMCode, 0, nArrayLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt), arrayMCode, 0, nArrayLength);
             for (i = 0; i < groCount; i++)
             {
                 table.MCodeGroup[i].nNum = arrayMCode[nOffset];
@@ -1331,11 +1331,11 @@ namespace Calleno.OpenCNC
                 long lTime = 0;
                 // The SYSTEMTIME is read as UTC. If the conversion fails, lTime stays 0, the
                 // FILETIME origin.
-                WinApi.SystemTimeToFileTime(new IntPtr(source.ToInt32() + len + sizeof(Int16) * 3), ref lTime);
+                WinApi.SystemTimeToFileTime(new IntPtr(source.ToInt64() + len + sizeof(Int16) * 3), ref lTime);
                 destination[i].Time = DateTime.FromFileTimeUtc(lTime);
                 // The hint is read up to its first NUL, so it must be terminated inside its 80
                 // characters.
-                destination[i].HintText = Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + len + sizeof(Int16) * 3 + Marshal.SizeOf(typeof(SYSTEMTIME))));
+                destination[i].HintText = Marshal.PtrToStringUni(new IntPtr(source.ToInt64() + len + sizeof(Int16) * 3 + Marshal.SizeOf(typeof(SYSTEMTIME))));
                 len += SizeOfAlarmInfo;
             }
         }
@@ -1378,7 +1378,7 @@ namespace Calleno.OpenCNC
                 // Any nonzero Clear value counts as true.
                 destination[i].Clear = Convert.ToBoolean(bCleared);
 
-                WinApi.SystemTimeToFileTime(new IntPtr(source.ToInt32() + sizeTotal * i + SIZEOF_CHAR * 4 + SIZEOF_INT + SIZEOF_INT), ref lTime);
+                WinApi.SystemTimeToFileTime(new IntPtr(source.ToInt64() + sizeTotal * i + SIZEOF_CHAR * 4 + SIZEOF_INT + SIZEOF_INT), ref lTime);
                 destination[i].Time = DateTime.FromFileTimeUtc(lTime);
             }
         }
@@ -1411,9 +1411,9 @@ namespace Calleno.OpenCNC
                 destination[i].ClassID = Marshal.ReadInt32(source, sizeOfBlockData * i + SIZEOF_INT);
                 destination[i].OpCode = Marshal.ReadInt32(source, sizeOfBlockData * i + SIZEOF_INT * 2);
                 destination[i].Position = new double[Len_Position];
-                Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfBlockData * i + SIZEOF_INT * 4), destination[i].Position, 0, Len_Position);
+                Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfBlockData * i + SIZEOF_INT * 4), destination[i].Position, 0, Len_Position);
                 destination[i].Center = new double[Len_Center];
-                Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfBlockData * i + SIZEOF_INT * 4 + sizeof(double) * Len_Position), destination[i].Center, 0, Len_Center);
+                Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfBlockData * i + SIZEOF_INT * 4 + sizeof(double) * Len_Position), destination[i].Center, 0, Len_Center);
                 destination[i].LineNo = Marshal.ReadInt32(source, sizeOfBlockData * i + SIZEOF_INT * 4 + SIZEOF_LONG * 10 + 32);
                 destination[i].SequenceNo = Marshal.ReadInt32(source, sizeOfBlockData * i + SIZEOF_INT * 4 + SIZEOF_LONG * 10 + 32 + SIZEOF_INT);
             }
@@ -1423,7 +1423,7 @@ namespace Calleno.OpenCNC
         {
             for (int i = 0; i < length; i++)
             {
-                Marshal.WriteInt32(new System.IntPtr(destination.ToInt32() + i * Marshal.SizeOf(typeof(int))), source[i]);
+                Marshal.WriteInt32(new System.IntPtr(destination.ToInt64() + i * Marshal.SizeOf(typeof(int))), source[i]);
             }
         }
 
@@ -1448,7 +1448,7 @@ namespace Calleno.OpenCNC
             for (int i = 0; i < Input.Length; i++)
             {
                 tmpElement[0] = Input[i];
-                Marshal.Copy(tmpElement, 0, new System.IntPtr(destination.ToInt32() + sizeOfInt * 3 + (i * Marshal.SizeOf(typeof(double)))), 1);
+                Marshal.Copy(tmpElement, 0, new System.IntPtr(destination.ToInt64() + sizeOfInt * 3 + (i * Marshal.SizeOf(typeof(double)))), 1);
             }
         }
 
@@ -1474,7 +1474,7 @@ namespace Calleno.OpenCNC
             Output = new double[nLength];
             // Output doubles also start at offset 12, after hr, AlarmID and one further int that
             // is not read.
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt * 3), Output, 0, nLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt * 3), Output, 0, nLength);
             return hr;
         }
 
@@ -1495,7 +1495,7 @@ namespace Calleno.OpenCNC
             float[] velocity = new float[1];
 
             // The float is copied through a one-element array because Marshal has no ReadSingle.
-            Marshal.Copy(new IntPtr(source.ToInt32() + velocityOffset), velocity, 0, 1);
+            Marshal.Copy(new IntPtr(source.ToInt64() + velocityOffset), velocity, 0, 1);
 
             axis_vel.nID = (int)Marshal.ReadInt32(source, idOffset);
             axis_vel.nVelocity = (float)velocity[0];
@@ -1516,7 +1516,7 @@ namespace Calleno.OpenCNC
             int posOffset = axisIdOffset + sizeof(int);
             float[] pos = new float[1];
 
-            Marshal.Copy(new IntPtr(source.ToInt32() + posOffset), pos, 0, 1);
+            Marshal.Copy(new IntPtr(source.ToInt64() + posOffset), pos, 0, 1);
 
             posInfo.nAxisID = (int)Marshal.ReadInt32(source, axisIdOffset);
             posInfo.Pos = (float)pos[0];
@@ -1538,7 +1538,7 @@ namespace Calleno.OpenCNC
             int CmdOffset = idOffset + sizeof(int);
             float[] cmd = new float[1];
 
-            Marshal.Copy(new IntPtr(source.ToInt32() + CmdOffset), cmd, 0, 1);
+            Marshal.Copy(new IntPtr(source.ToInt64() + CmdOffset), cmd, 0, 1);
 
             srvCmd.nID = (int)Marshal.ReadInt32(source, idOffset);
             srvCmd.nCommand = (float)cmd[0];
@@ -1642,8 +1642,8 @@ namespace Calleno.OpenCNC
                 lpOutput.moduleInfoArray[i].nSerialNo = Marshal.ReadInt32(source, offSet + SIZEOF_CHAR * 4);
                 // Each 9-character string is read up to its first NUL, so it must hold at most 8
                 // characters plus the terminator.
-                lpOutput.moduleInfoArray[i].szFirmwareVer = Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD));
-                lpOutput.moduleInfoArray[i].szDeviceType = Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE));
+                lpOutput.moduleInfoArray[i].szFirmwareVer = Marshal.PtrToStringUni(new IntPtr(source.ToInt64() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD));
+                lpOutput.moduleInfoArray[i].szDeviceType = Marshal.PtrToStringUni(new IntPtr(source.ToInt64() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE));
                 lpOutput.moduleInfoArray[i].nRValue_Read = Marshal.ReadInt16(source, offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE * 2);
                 lpOutput.moduleInfoArray[i].nRValue_Write = Marshal.ReadInt16(source, offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE * 2 + SIZEOF_SHORT);
                 lpOutput.moduleInfoArray[i].nRValue_ReadSize = Marshal.ReadInt16(source, offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE * 2 + SIZEOF_SHORT * 2);
@@ -1675,9 +1675,9 @@ namespace Calleno.OpenCNC
                 // Non-null text must be at most 8 characters so that the zero-filled buffer ends
                 // it.
                 if (lpInput.moduleInfoArray[i].szFirmwareVer != null)
-                    Marshal.Copy(lpInput.moduleInfoArray[i].szFirmwareVer.ToCharArray(), 0, new IntPtr(destination.ToInt32() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD), lpInput.moduleInfoArray[i].szFirmwareVer.Length);
+                    Marshal.Copy(lpInput.moduleInfoArray[i].szFirmwareVer.ToCharArray(), 0, new IntPtr(destination.ToInt64() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD), lpInput.moduleInfoArray[i].szFirmwareVer.Length);
                 if (lpInput.moduleInfoArray[i].szDeviceType != null)
-                    Marshal.Copy(lpInput.moduleInfoArray[i].szDeviceType.ToCharArray(), 0, new IntPtr(destination.ToInt32() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE), lpInput.moduleInfoArray[i].szDeviceType.Length);
+                    Marshal.Copy(lpInput.moduleInfoArray[i].szDeviceType.ToCharArray(), 0, new IntPtr(destination.ToInt64() + offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE), lpInput.moduleInfoArray[i].szDeviceType.Length);
                 Marshal.WriteInt16(destination, offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE * 2, lpInput.moduleInfoArray[i].nRValue_Read);
                 Marshal.WriteInt16(destination, offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE * 2 + SIZEOF_SHORT, lpInput.moduleInfoArray[i].nRValue_Write);
                 Marshal.WriteInt16(destination, offSet + SIZEOF_CHAR * 4 + SIZEOF_DWORD + szSIZE * 2 + SIZEOF_SHORT * 2, lpInput.moduleInfoArray[i].nRValue_ReadSize);
@@ -1729,8 +1729,8 @@ namespace Calleno.OpenCNC
             Marshal.WriteInt32(destination, sizeOfInt, nInLn); //Input
             // The fourth header int is not written and keeps its prior contents.
             Marshal.WriteInt32(destination, sizeOfInt * 2, nOutLength);
-            Marshal.Copy(FeedrateTmp, 0, new System.IntPtr(destination.ToInt32() + sizeOfInt * 4), 1);
-            Marshal.Copy(InputData, 0, new System.IntPtr(destination.ToInt32() + sizeOfInt * 4 + sizeOfDouble), InputData.Length);
+            Marshal.Copy(FeedrateTmp, 0, new System.IntPtr(destination.ToInt64() + sizeOfInt * 4), 1);
+            Marshal.Copy(InputData, 0, new System.IntPtr(destination.ToInt64() + sizeOfInt * 4 + sizeOfDouble), InputData.Length);
         }
 
         public static int SIZEOFECamProfilesParamsOut(int nOutLength, int nNumOfData)
@@ -1755,7 +1755,7 @@ namespace Calleno.OpenCNC
             if (OutputLen != nOutLength)
                 return -1;
             // OutData must already hold at least OutputLen * nNumOfData doubles.
-            Marshal.Copy(new IntPtr(source.ToInt32() + sizeOfInt * 4), OutData,
+            Marshal.Copy(new IntPtr(source.ToInt64() + sizeOfInt * 4), OutData,
                 0, OutputLen * nNumOfData);
 
             return hr;
@@ -2168,7 +2168,7 @@ namespace Calleno.OpenCNC
             int sizeOfInt = Marshal.SizeOf(typeof(int));
             int hr = Marshal.ReadInt32(source);
             // The map entries start at offset 4, right after hr.
-            PtrToMapTable(new IntPtr(source.ToInt32() + sizeOfInt),nLength_I, nLength_O, ref MapTable_I, ref MapTable_O);
+            PtrToMapTable(new IntPtr(source.ToInt64() + sizeOfInt),nLength_I, nLength_O, ref MapTable_I, ref MapTable_O);
             return hr;
         }
 
@@ -2183,7 +2183,7 @@ namespace Calleno.OpenCNC
             byte[] tmpByteBuffer =new byte[nMsgBufSize];
             for (int i = 0; i < nMsgBufSize; i++)
             {
-                tmpByteBuffer[i] = Marshal.ReadByte(new IntPtr(source.ToInt32() + sizeOfInt + sizeOfInt), i);
+                tmpByteBuffer[i] = Marshal.ReadByte(new IntPtr(source.ToInt64() + sizeOfInt + sizeOfInt), i);
             }
             // The string always has 16 characters, including any trailing NULs.
             szErr = System.Text.Encoding.ASCII.GetString(tmpByteBuffer, 0,tmpByteBuffer.Length);
@@ -2202,7 +2202,7 @@ namespace Calleno.OpenCNC
                 byte[] tmpByteName = new byte[nSizeOfName];
                 for (int j = 0; j < nSizeOfName; j++)
                 {
-                    tmpByteName[j] = Marshal.ReadByte(new IntPtr(source.ToInt32() + SizeOfMapTable * i), j);
+                    tmpByteName[j] = Marshal.ReadByte(new IntPtr(source.ToInt64() + SizeOfMapTable * i), j);
                 }
                 // ASCII decoding keeps trailing NULs, so the name is always 32 characters and the
                 // port always 16.
@@ -2210,7 +2210,7 @@ namespace Calleno.OpenCNC
                 byte[] tmpBytePort = new byte[nSizeOfPort];
                 for (int j = 0; j < nSizeOfPort; j++)
                 {
-                    tmpBytePort[j] = Marshal.ReadByte(new IntPtr(source.ToInt32() + nSizeOfName + SizeOfMapTable * i), j);
+                    tmpBytePort[j] = Marshal.ReadByte(new IntPtr(source.ToInt64() + nSizeOfName + SizeOfMapTable * i), j);
                 }
                 tmpMapTable[i].Table_RO.szPort = System.Text.Encoding.ASCII.GetString(tmpBytePort, 0, tmpBytePort.Length);
 
@@ -2275,7 +2275,7 @@ namespace Calleno.OpenCNC
         {
             // Data is always a new array of exactly nLength elements.
             Data = new double[nLength];
-            Marshal.Copy(new IntPtr(source.ToInt32() + nOffset), Data, 0, nLength);
+            Marshal.Copy(new IntPtr(source.ToInt64() + nOffset), Data, 0, nLength);
         }
     }
 }

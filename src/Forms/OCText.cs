@@ -823,7 +823,7 @@ namespace Calleno.OpenCNC.Forms
             // 32-bit process.
             Marshal.WriteInt32(plParam, charRange_cpMin, psTmp.ToInt32());
             IntPtr ptr1 = WinApi.SendMessage(Handle, WinApi.EM_FINDTEXTEXW, new IntPtr(wparam), plParam);
-            ft.chrgText = (CHARRANGE)Marshal.PtrToStructure(new IntPtr(plParam.ToInt32() + charRange_cpMax), typeof(CHARRANGE));
+            ft.chrgText = (CHARRANGE)Marshal.PtrToStructure(new IntPtr(plParam.ToInt64() + charRange_cpMax), typeof(CHARRANGE));
             JMarshal.FreeHGlobal(psTmp);
             JMarshal.FreeHGlobal(plParam);
             ret = ptr1.ToInt32();
