@@ -6,8 +6,8 @@ namespace Calleno.OpenCNC
     partial class CKrnlAPI
     {
         /// <summary>
-        /// Reads one parameter of one axis. If the kernel call itself fails, the status code comes
-        /// back in place of the value.
+        /// Reads one parameter of one axis. If the kernel call or the controller fails, its status
+        /// code comes back in place of the value.
         /// </summary>
         public static long LASER_GAxisParamGetValue(int nAxisID, int nNO)
         {
@@ -19,7 +19,7 @@ namespace Calleno.OpenCNC
             int hr = OcApi.KrnlAPI(OCK_CODE.LASER_GAxisParamGetValue, ref inVal,
             Marshal.SizeOf(inVal), ref outVal, Marshal.SizeOf(outVal));
             if (FAILED(hr)) { return hr; }
-            if (FAILED(outVal.hr)) { return hr; }
+            if (FAILED(outVal.hr)) { return outVal.hr; }
             return outVal.nValue;
         }
 
