@@ -591,6 +591,7 @@ namespace Calleno.OpenCNC.Forms
             Msg_PutColor(OCBRM_PUTCARETCOLOR, m_CaretColor);
             Msg_PutInt32(OCBRM_PUTOPMODE, (int)m_nOpMode);
             Msg_PutInt32(OCBRM_PUTREQUESTEDITMODE, m_nRequestEditMode);
+            Msg_PutBoolean(OCBRM_PUTREFRESHENABLED, m_RefreshEnabled);
         }
 
         /// <summary>

@@ -204,6 +204,7 @@ namespace Calleno.OpenCNC.Forms
 
             // 初始化
             Msg_PutColor(OCBRM_PUTCARETCOLOR, m_CaretColor);
+            Msg_PutBoolean(OCBRM_PUTREFRESHENABLED, m_RefreshEnabled);
         }
 
         protected override void OnWindowEvent(uint Id, IntPtr Param)
