@@ -51,6 +51,8 @@ namespace Calleno.OpenCNC.Tests
             {
                 RemoteCnc.Param.PutValue(link, 700, 7007);
                 Assert.Equal(7007, RemoteCnc.Param.GetValue(link, 700));
+                const int E_INVALIDARG = unchecked((int)0x80070057);   // a number past the kernel's table
+                Assert.Equal(new[] { E_INVALIDARG, E_INVALIDARG }, new[] { RemoteCnc.Param.PutValue(link, 10000, 1), RemoteCnc.RegistryVar.PutValue(link, 10000, 1) });
                 RemoteCnc.PLC.RRegister.PutValue(link, 701, -123456);
                 Assert.Equal(-123456, RemoteCnc.PLC.RRegister.GetValue(link, 701));
                 Assert.Equal(new[] { 0, -123456 }, RemoteCnc.PLC.RRegister.Dump(link, 700, 2));
