@@ -171,7 +171,7 @@ static int span(int first, int n, int cap, int room, int size)
  * int first+i). A row with `st` answers the drive's status word 1 (done) at byte 4 of the put's reply
  * and at byte `st` of the get's. */
 static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step, st; } K[] = {
-	/* jobs 2-12: Cnc (and RemoteCnc on a link, job 16) */
+	/* Cnc (and RemoteCnc on a link) */
 	{ 1162, 1163, 4, 0, 0, 12, 0, 4 },	/* NcPutMainProgram -> NcGetMainProgramName */
 	{ 17422, 1208, 0, 0, 0, 0, 4, 4 },	/* SWPSetRapidTravelOverride -> GetRapidTravelOverride */
 	{ 17420, 1209, 0, 0, 0, 0, 4, 4 },	/* SWPSetFeedrateOverride -> GetFeedrateOverride */
@@ -190,7 +190,7 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step, s
 	{ 18433, 18434, 4, 0, 0, 4, 4, 4 },	/* Adjust_SetSpdPosingHomeOffset -> Adjust_GetSpdPosingHomeOffset */
 	{ 23557, 23555, 0, 0, 0, 8, 0, 60, 0, 8, 64 },	/* IOMap_SaveTable -> IOMap_LoadTable (start bit, bit type of 64-byte entries) */
 
-	/* jobs 18-22: laser, serial servo, rotary axis, serial PLC axis */
+	/* laser, serial servo, rotary axis, serial PLC axis */
 	{ 14363, 14364, 4, 0, 0, 4, 4, 4 },	/* LASER_ParamPutValue -> LASER_ParamGetValue */
 	{ 14357, 14358, 8, 0, 0, 8, 4, 4 },	/* LASER_GAxisParamPutValue -> LASER_GAxisParamGetValue */
 	{ 14402, 14401, 8, 0, 0, 8, 4, 4, 0, 0, 0, 8 },	/* LASER_GalvoParamPutValue -> LASER_GalvoParamGetValue */
@@ -214,7 +214,7 @@ static const struct { int put, get, key, pk, gk, in, len, out, ans, rec, step, s
 	{ 12291, 12292, 4, 0, 0, 4, 4, 4 },	/* Rot_ParamPutValue -> Rot_ParamGetValue */
 	{ 9219, 9220, 8, 0, 0, 8, 4, 4 },	/* SPLCA_ParamPutValue -> SPLCA_ParamGetValue */
 
-	/* jobs 23-27: notch filter, friction adjust, XMLDB, remote interface */
+	/* notch filter, friction adjust, XMLDB, remote interface */
 	{ 20483, 20482, 12, 0, 0, 12, 16, 4 },	/* BODE_SetNotchFilterData -> BODE_GetNotchFilterData */
 	{ 25602, 25601, 4, 0, 0, 4, 20, 4 },	/* FrictionAdjust_SetCtrlParam -> FrictionAdjust_GetCtrlParam */
 	{ 4108, 4110, 4, 0, 0, 0, 0, 4, 4 },	/* XMLDB_AddDatabaseLocation -> XMLDB_GetDataBaseLocation */

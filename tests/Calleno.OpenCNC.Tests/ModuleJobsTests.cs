@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Calleno.OpenCNC.Tests
 {
-    // Jobs 18-30 and 32. The kernel stand-in keeps what these modules write and answers the rest with
+    // The kernel stand-in keeps what these modules write and answers the rest with
     // hr 0 and zero-filled buffers, so each test reads back what it wrote or checks what the module
     // decodes from such a device.
     public class ModuleJobsTests
