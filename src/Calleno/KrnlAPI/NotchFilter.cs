@@ -105,10 +105,10 @@ namespace Calleno.KrnlAPI
         /// <returns>true/false</returns>
         public bool IsIdentifyFinished(int nAxisID)
         {
-            // This returns whether the call itself went through, not the bFinish flag the kernel
-            // reports.
-            bool bFinish = false;
-            return Calleno.OpenCNC.CKrnlAPI.BODE_isIdentifyFinished(m_AxisType, nAxisID, ref bFinish);
+            // The call returns the kernel's finished flag, false when it fails; bSuccess is not
+            // needed here.
+            bool bSuccess = false;
+            return Calleno.OpenCNC.CKrnlAPI.BODE_isIdentifyFinished(m_AxisType, nAxisID, ref bSuccess);
         }
 
         /// <summary>
@@ -118,11 +118,11 @@ namespace Calleno.KrnlAPI
         /// <returns>true/false</returns>
         public bool IsIdentifySuccess(int nAxisID)
         {
-            bool bFinish = false;
-            bool bRet = false;
-            bRet = Calleno.OpenCNC.CKrnlAPI.BODE_isIdentifyFinished(m_AxisType, nAxisID, ref bFinish);
-            // Returns the kernel's flag only when the call succeeded, and false otherwise.
-            return bRet ? bFinish : false;
+            bool bSuccess = false;
+            bool bFinished = Calleno.OpenCNC.CKrnlAPI.BODE_isIdentifyFinished(m_AxisType, nAxisID, ref bSuccess);
+            // Returns the kernel's success flag only once the identification has finished, and
+            // false otherwise.
+            return bFinished ? bSuccess : false;
         }
 
         /// <summary>
