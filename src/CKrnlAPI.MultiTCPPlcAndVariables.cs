@@ -599,7 +599,6 @@ namespace Calleno.OpenCNC
             int hRtn = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.CncRegistryPutValue, ref InParam, Marshal.SizeOf(InParam), ref OutParam, Marshal.SizeOf(OutParam));
             // A transport failure gives the transport code, otherwise the controller's result.
             if (FAILED(hRtn)) return hRtn;
-            if (FAILED(OutParam.hr)) return OutParam.hr;
             return OutParam.hr;
         }
 

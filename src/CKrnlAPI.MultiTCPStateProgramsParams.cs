@@ -725,7 +725,6 @@ namespace Calleno.OpenCNC
                 ref iArgs, Marshal.SizeOf(iArgs),
                 ref oArgs, Marshal.SizeOf(oArgs));
             if (FAILED(hr)) return hr;
-            if (FAILED(oArgs.hr)) return oArgs.hr;
             return oArgs.hr;
         }
         // OC_ParamGetValue
