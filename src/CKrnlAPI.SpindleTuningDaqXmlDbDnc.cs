@@ -1270,9 +1270,7 @@ namespace Calleno.OpenCNC
                 return false;
             }
 
-            // True means only that both status codes succeeded; no emptiness field of the output
-            // is read, so the result reflects the call, not the stream contents.
-            return true;
+            return outArg.isEmpty;
         }
 
         /// <summary>

@@ -169,6 +169,7 @@ namespace Calleno.OpenCNC
     internal struct Out_OCK_DNC_IsStreamEmptyParams
     {
         public int hr;
+        public bool isEmpty;
     }
 
     internal struct Out_OCK_DNC_IsStreamReadyParams

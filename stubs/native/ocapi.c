@@ -2,7 +2,7 @@
  * zero-filled out buffer, except a small memory that makes readable what a host writes through the
  * library (NC parameters, registry words, PLC bits, R registers, global variables, and the kept values
  * of table K: programs, overrides, system variables, tools, frames, counts, settings, module parameters,
- * records; the operation log),
+ * records; the operation log; whether blocks were put into the DNC stream since its reset),
  * a few capacities, a use-time limit with no time left and refused licence calls, file and folder
  * calls on a folder standing for the controller's disk ($OCSTUB_CNC_DISK), this machine's clock and
  * NcAdvise events. */
@@ -106,6 +106,9 @@ typedef uint16_t wchar;
 #define NcGetFreeSpace 1155
 #define GetDiskFreeSpace 1207
 #define NcGetEnabledToolNumber 1218
+#define DNC_PutBlocks 6146
+#define DNC_IsStreamEmpty 6147
+#define DNC_Reset 6148
 #define DNC_MaxCmdSizeInChar 6150
 /* OCA codes of #90 (1024 | fn), from src/BridgeAPI/Calleno.OpenCNC.NameSpaceOCA.cs */
 #define OCA_TCPGetAllFileList 1030
@@ -231,7 +234,7 @@ enum { NKEPT = 1024, KEYMAX = 16, NLOG = 256 };
 static struct { int get, len; unsigned char key[KEYMAX], *val; } kept[NKEPT];
 static int nkept;
 static uint32_t oplog[NLOG];
-static int nlog;
+static int nlog, ndnc; /* blocks put into the DNC stream since its reset; nothing runs them */
 
 static int find_kept(int get, const void *key, int add)
 {
@@ -629,6 +632,9 @@ static int kernel(int code, void *in, int cbIn, void *out, int cbOut)
 	case UT_getTimeSet: wr(o, cbOut, 4, 1); break; /* a use-time limit is set; no time remains */
 	case NcCheckRegisterMaxCount: wr(o, cbOut, 4, 32); break;
 	case DNC_MaxCmdSizeInChar: wr(o, cbOut, 4, 256); break;
+	case DNC_PutBlocks: ndnc++; break;
+	case DNC_Reset: ndnc = 0; break;
+	case DNC_IsStreamEmpty: wr(o, cbOut, 4, ndnc == 0); break;
 	case NcGetEnabledToolNumber: wr(o, cbOut, 4, 64); break;
 	case NcGetDirs: case NcGetDirFiles: case NcGetDirFilesInfo: hr = dirs(code, in, cbIn, o, cbOut); break;
 	case NcGetFreeSpace:
