@@ -7,10 +7,10 @@ namespace Calleno.OpenCNC
 	public struct FILETIME 
 	{
 		/// <summary>
-		/// The high part comes before the low part in this layout, so the field order matters when
+		/// The low part comes before the high part in this layout, so the field order matters when
 		/// marshalling.
 		/// </summary>
-		public int dwHighDateTime;
 		public int dwLowDateTime;
+		public int dwHighDateTime;
 	}
 }
