@@ -437,12 +437,12 @@ namespace Calleno.OpenCNC
         // NC program management
         // F51B
         //put the main program
-        public static void NcAssignMainProgram(IntPtr lpLinkHandle, string lpszProgramName, int nCoordID, int nStartSeqNo, int nStartLineNo)
+        public static bool NcAssignMainProgram(IntPtr lpLinkHandle, string lpszProgramName, int nCoordID, int nStartSeqNo, int nStartLineNo)
         {
-            // Names longer than SIZE_DEF.STR are dropped before any call is made. The limit is
+            // Names longer than SIZE_DEF.STR are refused before any call is made. The limit is
             // presumably the fixed string size in the marshalled input struct, so a longer name
             // would not fit.
-            if (lpszProgramName.Length > SIZE_DEF.STR) return;
+            if (lpszProgramName.Length > SIZE_DEF.STR) return false;
 
             In_OCK_NcPutMainProgram iArgs = new In_OCK_NcPutMainProgram();
             Out_OCK_NcPutMainProgram oArgs = new Out_OCK_NcPutMainProgram();
@@ -455,7 +455,9 @@ namespace Calleno.OpenCNC
             var hr = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.NcPutMainProgram,
                 ref iArgs, Marshal.SizeOf(iArgs),
                 ref oArgs, Marshal.SizeOf(oArgs));
-            if (FAILED(hr)) return;
+            if (FAILED(hr)) return false;
+            if (FAILED(oArgs.hr)) return false;
+            return true;
         }
         // F49B
         //get the main program name

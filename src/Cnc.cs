@@ -532,9 +532,9 @@ namespace Calleno.OpenCNC
             return block.ToString();
         }
 
-        public static void AssignMainProgram(int nCoordID, String ProgramName, int nSequenceNumber, int nLineNumber)
+        public static bool AssignMainProgram(int nCoordID, String ProgramName, int nSequenceNumber, int nLineNumber)
         {
-            CKrnlAPI.NcAssignMainProgram(IntPtr.Zero, ProgramName, nCoordID, nSequenceNumber, nLineNumber);
+            return CKrnlAPI.NcAssignMainProgram(IntPtr.Zero, ProgramName, nCoordID, nSequenceNumber, nLineNumber);
         }
 
         public static void PutBreakLineNo(int nCoordID, int nSeqNumber, int nLineNumber)

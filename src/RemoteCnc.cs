@@ -531,12 +531,11 @@ namespace Calleno.OpenCNC
 
       public string CurrentMainProgram(IntPtr lpLinkHandle)
       {
-        return CKrnlAPI.MultiTCPNcGetExeProgramName(lpLinkHandle, 1);
+        return CKrnlAPI.MultiTCPNcGetMainProgramName(lpLinkHandle, 1);
       }
 
       public string CurrentProgram(IntPtr lpLinkHandle)
       {
-        // Passes the same argument as CurrentMainProgram, so both methods return the same name.
         return CKrnlAPI.MultiTCPNcGetExeProgramName(lpLinkHandle, 1);
       }
 
@@ -545,15 +544,15 @@ namespace Calleno.OpenCNC
         return CKrnlAPI.MultiTCPNcStateGetValue(lpLinkHandle, index);
       }
 
-      public void AssignMainProgram(IntPtr lpLinkHandle, string ProgramName, int nSequenceNumber, int nLineNumber)
+      public bool AssignMainProgram(IntPtr lpLinkHandle, string ProgramName, int nSequenceNumber, int nLineNumber)
       {
         // Uses coordinate ID 1 when none is given.
-        this.AssignMainProgram(lpLinkHandle, ProgramName, 1, nSequenceNumber, nLineNumber);
+        return this.AssignMainProgram(lpLinkHandle, ProgramName, 1, nSequenceNumber, nLineNumber);
       }
 
-      public void AssignMainProgram(IntPtr lpLinkHandle, string ProgramName, int nCoordID, int nSequenceNumber, int nLineNumber)
+      public bool AssignMainProgram(IntPtr lpLinkHandle, string ProgramName, int nCoordID, int nSequenceNumber, int nLineNumber)
       {
-        CKrnlAPI.NcAssignMainProgram(lpLinkHandle, ProgramName, nCoordID, nSequenceNumber, nLineNumber);
+        return CKrnlAPI.NcAssignMainProgram(lpLinkHandle, ProgramName, nCoordID, nSequenceNumber, nLineNumber);
       }
 
       public void NcPutRelativePosition(IntPtr lpLinkHandle, int index, int RelValue)
