@@ -35,8 +35,9 @@ namespace Calleno.OpenCNC.Tests
             Assert.Equal(16, Cnc.State.Dump(0, 16).Length);
             Assert.Equal(Cnc.ECncStatus.CNCSTATUS_NOT_READY, Cnc.State.CncStatus);
             Assert.Equal(0, Cnc.State.CurrentLineno);
-            Cnc.AssignMainProgram(2, "O1234.nc", 0, 1);
-            Cnc.AssignMainProgram(3, "O5678.nc", 0, 1);
+            Assert.True(Cnc.AssignMainProgram(2, "O1234.nc", 0, 1));
+            Assert.True(Cnc.AssignMainProgram(3, "O5678.nc", 0, 1));
+            Assert.False(Cnc.AssignMainProgram(3, new string('O', 257), 0, 1));
             Assert.Equal(new[] { "O1234.nc", "O5678.nc" }, new[] { Cnc.State.MainProgram(2), Cnc.State.MainProgram(3) });
             Assert.Equal("", Cnc.State.CurrentExeProgram(1));
             Assert.Equal("", Cnc.State.SysMainProgram(1));
@@ -74,10 +75,15 @@ namespace Calleno.OpenCNC.Tests
             Cnc.SWP.SetJogOverride(50);
             Cnc.SWP.SetSpindleOverride(80);
             Cnc.SWP.SetRapidTravelOverride(25);
-            Assert.Equal(new[] { 25, 80 }, new[] { Cnc.GetRapidTravelOverride(), Cnc.GetSpindleOverride(1) });
+            // The feedrate override was never set, so it must not answer the rapid one.
+            Assert.Equal(new[] { 25, 80, 0 }, new[] { Cnc.GetRapidTravelOverride(), Cnc.GetSpindleOverride(1), Cnc.GetFeedrateOverride() });
+            Cnc.DNC.Reset();
+            Assert.True(Cnc.DNC.IsStreamEmpty());
             Assert.True(Cnc.DNC.PutBlocks("G01 X1\n"));
             Assert.False(Cnc.DNC.PutBlocks(new string('X', Cnc.DNC.MaxCmdSizeInChar() + 1)));
+            Assert.False(Cnc.DNC.IsStreamEmpty());
             Cnc.DNC.Reset();
+            Assert.True(Cnc.DNC.IsStreamEmpty());
         }
 
         [Fact]

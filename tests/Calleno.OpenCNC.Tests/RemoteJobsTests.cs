@@ -74,6 +74,8 @@ namespace Calleno.OpenCNC.Tests
                 Assert.Equal(4096, RemoteCnc.PLC.IBit.Length(link));
                 Assert.Equal(3, RemoteCnc.PLC.Timer.Dump(link, 0, 3).Length);
                 Assert.Equal(5, RemoteCnc.State.Dump(link, 0, 5).Length);
+                Assert.True(RemoteCnc.State.AssignMainProgram(link, "O2468.nc", 0, 1));
+                Assert.Equal(new[] { "O2468.nc", "" }, new[] { RemoteCnc.State.CurrentMainProgram(link), RemoteCnc.State.CurrentProgram(link) });
                 Assert.Equal(0, RemoteCnc.Alarm.PendingCount(link));
                 Assert.Null(RemoteCnc.Alarm.GetPending(link)); // none pending
                 Assert.Equal(Cnc.EOptionStatus.Disabled, RemoteCnc.OptionProtect.isOptionEnabled(link, 1));
